@@ -1,0 +1,39 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// The engine's state is static: the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// A fresh start for each test: the machine's language, fresh storage, and the scene loaded
+/// through the start's scene table, then typed commands as the start reads them.
+/// </summary>
+public abstract class Juego
+{
+    protected readonly StringWriter salida = new StringWriter();
+
+    protected void Arrancar(string escena, string idioma = "en_US.UTF-8", Action antes = null)
+    {
+        Environment.SetEnvironmentVariable("LC_ALL", idioma);
+        Consola.Preparar(null, salida);
+        antes?.Invoke();
+        Motor.CargarEscena(escena);
+    }
+
+    protected void Ordenes(params string[] lineas)
+    {
+        foreach (string linea in lineas) Assert.True(Consola.Ejecutar(linea, salida), linea);
+    }
+
+    protected string Mostrado()
+    {
+        StringWriter s = new StringWriter();
+        Consola.Mostrar(s);
+        return s.ToString();
+    }
+
+    protected static GUIText Texto(string nombre) { return GameObject.Find(nombre).guiText; }
+    protected static bool Visible(string nombre) { GameObject go = GameObject.Find(nombre); return go != null && go.guiTexture.enabled; }
+}

@@ -78,7 +78,7 @@ public static class Consola
         salida.WriteLine("escena " + Motor.Escena);
         foreach (GameObject go in Motor.Objetos.Where(o => o.activeInHierarchy))
         {
-            if (go.GetComponent<GUIText>() is GUIText t && t.enabled && t.text.Trim() != "") salida.WriteLine("  " + go.name + ": " + t.text.Replace("\n", " / "));
+            if (go.GetComponent<GUIText>() is GUIText t && t.enabled && !string.IsNullOrWhiteSpace(t.text)) salida.WriteLine("  " + go.name + ": " + t.text.Replace("\n", " / "));
             if (go.GetComponent<GUITexture>() is GUITexture g && g.enabled) salida.WriteLine("  [" + go.name + "]");
         }
     }

@@ -184,7 +184,7 @@ namespace UnityEngine
                     mb.iniciado = true;
                     if (Llamar(mb, "Start") is IEnumerator rutina) mb.StartCoroutine(rutina);
                 }
-            while (Time.fixedTime + Time.fixedDeltaTime <= Time.tiempo + 1e-6f && Time.fixedDeltaTime > 0)
+            while (Time.fixedTime + Time.fixedDeltaTime <= Time.tiempo + 1e-5 && Time.fixedDeltaTime > 0)
             {
                 Time.fixedTime += Time.fixedDeltaTime;
                 Time.enFijo = true;
@@ -223,7 +223,7 @@ namespace UnityEngine
         internal readonly MonoBehaviour dueno;
         readonly Stack<IEnumerator> pila = new Stack<IEnumerator>();
         object espera;
-        float desde;
+        double desde;
         int fotograma;
         internal bool terminada;
 
@@ -231,7 +231,7 @@ namespace UnityEngine
 
         internal bool Lista()
         {
-            if (espera is WaitForSeconds w) return Time.time >= desde + w.segundos - 1e-6f;
+            if (espera is WaitForSeconds w) return Time.tiempo >= desde + w.segundos - 1e-5;
             if (espera is WWW web) return web.isDone;
             if (espera is Coroutine c) return c.terminada;
             return Motor.Fotograma > fotograma;
@@ -245,7 +245,7 @@ namespace UnityEngine
                 if (!arriba.MoveNext()) { pila.Pop(); continue; }
                 if (arriba.Current is IEnumerator sub) { pila.Push(sub); continue; }
                 espera = arriba.Current;
-                desde = Time.time;
+                desde = Time.enFijo ? Time.fixedTime : Time.tiempo;
                 fotograma = Motor.Fotograma;
                 return;
             }
@@ -262,7 +262,6 @@ namespace UnityEngine
     /// <summary>A real HTTP GET, made when the request is created; error is null when it answered well.</summary>
     public class WWW
     {
-        static readonly HttpClient cliente = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
         public string error;
         public string text = "";
         public bool isDone = true;
@@ -271,6 +270,7 @@ namespace UnityEngine
         {
             try
             {
+                using (HttpClient cliente = new HttpClient { Timeout = TimeSpan.FromSeconds(10) })
                 using (HttpResponseMessage r = cliente.GetAsync(url).GetAwaiter().GetResult())
                 {
                     text = r.Content.ReadAsStringAsync().GetAwaiter().GetResult();
@@ -284,11 +284,13 @@ namespace UnityEngine
     /// <summary>Frame time, not the wall clock.</summary>
     public static class Time
     {
-        internal static float tiempo, fixedTime, delta;
+        // Kept in double, so that long runs add up without drift.
+        internal static double tiempo, fixedTime;
+        internal static float delta;
         internal static bool enFijo;
         public static float timeScale = 1f;
         public static float fixedDeltaTime = 0.02f;
-        public static float time { get { return enFijo ? fixedTime : tiempo; } }
+        public static float time { get { return (float)(enFijo ? fixedTime : tiempo); } }
         public static float deltaTime { get { return enFijo ? fixedDeltaTime : delta; } }
 
         internal static void Reiniciar() { tiempo = fixedTime = delta = 0; enFijo = false; timeScale = 1f; fixedDeltaTime = 0.02f; }

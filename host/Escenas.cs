@@ -43,9 +43,9 @@ public static class Escenas
         // levels 14 24
         { "escena12", () => Nivel("12", false, "wayPoints12") },
         // levels 15 28
-        { "escena22", () => Nivel("22", false, "wayPoints22") },
+        { "escena22", () => Nivel("22", false, "wayPoints22") && Escena22() },
         // levels 16
-        { "escena40", () => Nivel("40", false, "wayPoints40") },
+        { "escena40", () => Nivel("40", false, "wayPoints40") && Escena40() },
         // levels 18 29
         { "escena32", () => Nivel("32", false, "wayPoints32") },
         // levels 25 30
@@ -103,6 +103,22 @@ public static class Escenas
         if (tipo == null) return false;
         foreach (var g in guis) Gui(g.nombre, g.x, g.y);
         Script(new GameObject(script), tipo);
+        return true;
+    }
+
+    /// <summary>escena22: the rivals' first two checkpoints, ahead of Rival01 and then to its side.</summary>
+    static bool Escena22()
+    {
+        new GameObject("way01").transform.position = new Vector3(3, 0.5f, 60);
+        new GameObject("way02").transform.position = new Vector3(60, 0.5f, 60);
+        return true;
+    }
+
+    /// <summary>escena40: the rivals' first two checkpoints, as in escena22.</summary>
+    static bool Escena40()
+    {
+        new GameObject("way01").transform.position = new Vector3(3, 0.5f, 60);
+        new GameObject("way02").transform.position = new Vector3(60, 0.5f, 60);
         return true;
     }
 

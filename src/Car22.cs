@@ -1054,6 +1054,56 @@ public partial class Car22 : MonoBehaviour {
     }
   }
   /// <summary>
+  /// Level 15 (trial, no rivals, no hearts) is won with the 25 coins of defineNivel before the
+  /// clock runs out. The three cases are exclusive, so exactly one ending runs.
+  /// </summary>
+  public virtual void finalizaNivel15() {
+    if (!(monedasContador < monedasNivel) && !finTiempo) {
+      d.nivel = 16;
+      actualizaCadena(15);
+      // Progress and camera are saved at once, so a win survives leaving the scene straight away.
+      PlayerPrefs.SetInt("camara", d.camara);
+      PlayerPrefs.SetString("hechos", d.nivelesHechos);
+      PlayerPrefs.SetString("visibles", d.nivelesVisibles);
+      PlayerPrefs.Save();
+      finalizaBien();
+    }
+    if (finTiempo) {
+      PlayerPrefs.SetInt("camara", d.camara);
+      PlayerPrefs.Save();
+      finalizaMalTiempo();
+    }
+    if (monedasContador < monedasNivel && !finTiempo) {
+      PlayerPrefs.SetInt("camara", d.camara);
+      PlayerPrefs.Save();
+      finalizaMal();
+    }
+  }
+  /// <summary>
+  /// Level 28 (two rivals, two hearts) is won by crossing the line before the rivals with the 40
+  /// coins of defineNivel. A rival that arrived first or a second bomb loses whatever the coins;
+  /// the clock running out shows the time-out loss.
+  /// </summary>
+  public virtual void finalizaNivel28() {
+    if (finTiempo) {
+      PlayerPrefs.SetInt("camara", d.camara);
+      PlayerPrefs.Save();
+      finalizaMalTiempo();
+    } else if (d.rivalLlego || explosiones > 1 || monedasContador < monedasNivel) {
+      PlayerPrefs.SetInt("camara", d.camara);
+      PlayerPrefs.Save();
+      finalizaMal();
+    } else {
+      d.nivel = 29;
+      actualizaCadena(28);
+      PlayerPrefs.SetInt("camara", d.camara);
+      PlayerPrefs.SetString("hechos", d.nivelesHechos);
+      PlayerPrefs.SetString("visibles", d.nivelesVisibles);
+      PlayerPrefs.Save();
+      finalizaBien();
+    }
+  }
+  /// <summary>
   /// Win screen. The level's target coins go straight into the total. The extra count (collected
   /// minus target) is shown and then tallied by resultadosFinales, starting at step 10.
   /// </summary>

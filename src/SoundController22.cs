@@ -102,38 +102,38 @@ public class SoundController22 : MonoBehaviour
         this.FVolume = this.FVolume * 0.4F;
         this.KVolume = this.KVolume * 0.7F;
         this.LVolume = this.LVolume * 0.4F;
-        this.DAudio = (AudioSource)((UnityEngine.Component)this.gameObject).gameObject.AddComponent(typeof(UnityEngine.AudioSource));
+        this.DAudio = (AudioSource)((UnityEngine.Component)this).gameObject.AddComponent(typeof(UnityEngine.AudioSource));
         this.DAudio.loop = true;
         this.DAudio.clip = this.D;
         this.DAudio.volume = this.DVolume;
         this.DAudio.Play();
-        this.EAudio = (AudioSource)((UnityEngine.Component)this.gameObject).gameObject.AddComponent(typeof(UnityEngine.AudioSource));
+        this.EAudio = (AudioSource)((UnityEngine.Component)this).gameObject.AddComponent(typeof(UnityEngine.AudioSource));
         this.EAudio.loop = true;
         this.EAudio.clip = this.E;
         this.EAudio.volume = this.EVolume;
         this.EAudio.Play();
-        this.FAudio = (AudioSource)((UnityEngine.Component)this.gameObject).gameObject.AddComponent(typeof(UnityEngine.AudioSource));
+        this.FAudio = (AudioSource)((UnityEngine.Component)this).gameObject.AddComponent(typeof(UnityEngine.AudioSource));
         this.FAudio.loop = true;
         this.FAudio.clip = this.F;
         this.FAudio.volume = this.FVolume;
         this.FAudio.Play();
-        this.KAudio = (AudioSource)((UnityEngine.Component)this.gameObject).gameObject.AddComponent(typeof(UnityEngine.AudioSource));
+        this.KAudio = (AudioSource)((UnityEngine.Component)this).gameObject.AddComponent(typeof(UnityEngine.AudioSource));
         this.KAudio.loop = true;
         this.KAudio.clip = this.K;
         this.KAudio.volume = this.KVolume;
         this.KAudio.Play();
-        this.LAudio = (AudioSource)((UnityEngine.Component)this.gameObject).gameObject.AddComponent(typeof(UnityEngine.AudioSource));
+        this.LAudio = (AudioSource)((UnityEngine.Component)this).gameObject.AddComponent(typeof(UnityEngine.AudioSource));
         this.LAudio.loop = true;
         this.LAudio.clip = this.L;
         this.LAudio.volume = this.LVolume;
         this.LAudio.Play();
-        this.skidAudio = (AudioSource)((UnityEngine.Component)this.gameObject).gameObject.AddComponent(typeof(UnityEngine.AudioSource));
+        this.skidAudio = (AudioSource)((UnityEngine.Component)this).gameObject.AddComponent(typeof(UnityEngine.AudioSource));
         this.skidAudio.loop = true;
         this.skidAudio.clip = this.skidSound;
         this.skidAudio.volume = (int)0;
         this.skidAudio.Play();
         // Not looped; crash sounds are played on this source as one-shots.
-        this.carAudio = (AudioSource)((UnityEngine.Component)this.gameObject).gameObject.AddComponent(typeof(UnityEngine.AudioSource));
+        this.carAudio = (AudioSource)((UnityEngine.Component)this).gameObject.AddComponent(typeof(UnityEngine.AudioSource));
         this.carAudio.loop = false;
         this.carAudio.playOnAwake = false;
         this.carAudio.Stop();
@@ -144,7 +144,7 @@ public class SoundController22 : MonoBehaviour
         this.speedFadeSpeedDiff = this.speedFadeStopSpeed - this.speedFadeStartSpeed;
     }
     public virtual void Start() {
-        this.backgroundMusicAS = (AudioSource)((UnityEngine.Component)this.gameObject).gameObject.AddComponent(typeof(UnityEngine.AudioSource));
+        this.backgroundMusicAS = (AudioSource)((UnityEngine.Component)this).gameObject.AddComponent(typeof(UnityEngine.AudioSource));
         this.backgroundMusicAS.loop = true;
         this.backgroundMusicAS.clip = this.musicaNivel;
         this.backgroundMusicAS.volume = this.BackgroundMusicVolume;

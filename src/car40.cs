@@ -28,7 +28,7 @@ public partial class Car40 : UnityEngine.MonoBehaviour
 		empujando = (float)(0);
 		UnityEngine.GameObject.Find("boing1").renderer.enabled = false;
 		UnityEngine.GameObject.Find("boing2").renderer.enabled = false;
-		((UnityEngine.Component)(((UnityEngine.Component)(this))).audio).PlayOneShot(sonidoMoneda);
+		((((UnityEngine.Component)(this))).audio).PlayOneShot(sonidoMoneda);
 		UnityEngine.GameObject.Find("llamaSencilla").renderer.enabled = false;
 		UnityEngine.GameObject.Find("llamaDoble1").renderer.enabled = false;
 		UnityEngine.GameObject.Find("llamaDoble2").renderer.enabled = false;
@@ -625,10 +625,10 @@ public partial class Car40 : UnityEngine.MonoBehaviour
 				cronoAnterior = UnityEngine.Time.time;
 				if (crono < 6) {
 					if (crono == 0) {
-						((UnityEngine.Component)(((UnityEngine.Component)(this))).audio).PlayOneShot(biplong);
+						((((UnityEngine.Component)(this))).audio).PlayOneShot(biplong);
 					}
 					else {
-						((UnityEngine.Component)(((UnityEngine.Component)(this))).audio).PlayOneShot(bip);
+						((((UnityEngine.Component)(this))).audio).PlayOneShot(bip);
 					}
 				}
 			}
@@ -643,13 +643,13 @@ public partial class Car40 : UnityEngine.MonoBehaviour
 		}
 		velAnterior = relativeVelocity.z;
 		if (d.juego == 2) {
-			relativeVelocity = ((UnityEngine.Component)(transform)).InverseTransformDirection(GetComponent<UnityEngine.Rigidbody>().velocity);
+			relativeVelocity = ((transform)).InverseTransformDirection(GetComponent<UnityEngine.Rigidbody>().velocity);
 			miVelocidadRelativa = relativeVelocity.z;
 			UpdateDrag();
 			ActualizaModeloRuedas();
 		}
 		if (d.juego == 1) {
-			relativeVelocity = ((UnityEngine.Component)(transform)).InverseTransformDirection(GetComponent<UnityEngine.Rigidbody>().velocity);
+			relativeVelocity = ((transform)).InverseTransformDirection(GetComponent<UnityEngine.Rigidbody>().velocity);
 			miVelocidadRelativa = relativeVelocity.z;
 			DeterminaConduccionGiro();
 			UpdateDrag();
@@ -684,7 +684,7 @@ public partial class Car40 : UnityEngine.MonoBehaviour
 			if (relativeVelocity.z > 0) {
 				AplicaEmpuje();
 			}
-			relativeVelocity = ((UnityEngine.Component)(transform)).InverseTransformDirection(GetComponent<UnityEngine.Rigidbody>().velocity);
+			relativeVelocity = ((transform)).InverseTransformDirection(GetComponent<UnityEngine.Rigidbody>().velocity);
 			miVelocidadRelativa = relativeVelocity.z;
 			UpdateDrag();
 		}
@@ -730,7 +730,7 @@ public partial class Car40 : UnityEngine.MonoBehaviour
 		((UnityEngine.Behaviour)(UnityEngine.GameObject.Find("GUIcamara").guiTexture)).enabled = false;
 		((UnityEngine.Behaviour)(UnityEngine.GameObject.Find("GUImenu").guiTexture)).enabled = false;
 		sound.Skid(false, 0);
-		((UnityEngine.Component)(((UnityEngine.Component)(this))).audio).PlayOneShot(explosion);
+		((((UnityEngine.Component)(this))).audio).PlayOneShot(explosion);
 		// Slow motion is set to one fifth speed. FixedUpdate restores both values after 0.6 scaled
 		// seconds.
 		UnityEngine.Time.timeScale = 0.2f;
@@ -746,7 +746,7 @@ public partial class Car40 : UnityEngine.MonoBehaviour
 		VarNombre = ((UnityEngine.Object) disparador.gameObject).name;
 		VarTag = disparador.gameObject.tag;
 		if (VarNombre == "triggerLlegada") {
-			((UnityEngine.Component)(((UnityEngine.Component)(this))).audio).PlayOneShot(espectadores);
+			((((UnityEngine.Component)(this))).audio).PlayOneShot(espectadores);
 			cronoFunciona = false;
 			d.juego = 0;
 			d.baseMensajes = 8;
@@ -755,17 +755,17 @@ public partial class Car40 : UnityEngine.MonoBehaviour
 			// The integer Range(0, 2) returns 0 or 1, so the sound plays half the time.
 			int VarSonido = Mathf.FloorToInt(UnityEngine.Random.Range(0, 2));
 			if (VarSonido == 1) {
-				((UnityEngine.Component)(((UnityEngine.Component)(this))).audio).PlayOneShot(fxInicio);
+				((((UnityEngine.Component)(this))).audio).PlayOneShot(fxInicio);
 			}
 		}
 		if (VarNombre == "wway06") {
-			((UnityEngine.Component)(((UnityEngine.Component)(this))).audio).PlayOneShot(fxYupi);
+			((((UnityEngine.Component)(this))).audio).PlayOneShot(fxYupi);
 		}
 		if (VarNombre == "wway11") {
-			((UnityEngine.Component)(((UnityEngine.Component)(this))).audio).PlayOneShot(fxOuLargo);
+			((((UnityEngine.Component)(this))).audio).PlayOneShot(fxOuLargo);
 		}
 		if (VarNombre == "wway02" || VarNombre == "wway16") {
-			((UnityEngine.Component)(((UnityEngine.Component)(this))).audio).PlayOneShot(fxToma);
+			((((UnityEngine.Component)(this))).audio).PlayOneShot(fxToma);
 		}
 		if (VarNombre == "rampa1") {
 			// The ramp impulse of 50000 is along the car's forward direction. Clearing empujando
@@ -773,10 +773,10 @@ public partial class Car40 : UnityEngine.MonoBehaviour
 			GetComponent<UnityEngine.Rigidbody>().AddForce(((UnityEngine.Component)(this)).transform.forward * 50000, UnityEngine.ForceMode.Impulse);
 			empujando = 0;
 			if (d.turbo < 1.1f) {
-				((UnityEngine.Component)(((UnityEngine.Component)(this))).audio).PlayOneShot(fxYupi);
+				((((UnityEngine.Component)(this))).audio).PlayOneShot(fxYupi);
 			}
 			else {
-				((UnityEngine.Component)(((UnityEngine.Component)(this))).audio).PlayOneShot(fxYupiTurbo);
+				((((UnityEngine.Component)(this))).audio).PlayOneShot(fxYupiTurbo);
 			}
 			activaTurbos();
 		}
@@ -786,18 +786,18 @@ public partial class Car40 : UnityEngine.MonoBehaviour
 			int VarSonido2 = Mathf.FloorToInt(UnityEngine.Random.Range(0, 2));
 			if (VarSonido2 == 1) {
 				if (d.turbo < 1.1f) {
-					((UnityEngine.Component)(((UnityEngine.Component)(this))).audio).PlayOneShot(fxOuLargo);
+					((((UnityEngine.Component)(this))).audio).PlayOneShot(fxOuLargo);
 				}
 				else {
-					((UnityEngine.Component)(((UnityEngine.Component)(this))).audio).PlayOneShot(fxOuLargoTurbo);
+					((((UnityEngine.Component)(this))).audio).PlayOneShot(fxOuLargoTurbo);
 				}
 			}
 			else {
 				if (d.turbo < 1.1f) {
-					((UnityEngine.Component)(((UnityEngine.Component)(this))).audio).PlayOneShot(fxNana);
+					((((UnityEngine.Component)(this))).audio).PlayOneShot(fxNana);
 				}
 				else {
-					((UnityEngine.Component)(((UnityEngine.Component)(this))).audio).PlayOneShot(fxNanaTurbo);
+					((((UnityEngine.Component)(this))).audio).PlayOneShot(fxNanaTurbo);
 				}
 			}
 			activaTurbos();
@@ -805,7 +805,7 @@ public partial class Car40 : UnityEngine.MonoBehaviour
 		// After a gap of more than 0.8 s since the last coin, the coin sound pitch returns to
 		// normal.
 		if (timeStars > 0.8f) {
-			((UnityEngine.Component)(((UnityEngine.Component)(this))).audio).pitch = 1f;
+			((((UnityEngine.Component)(this))).audio).pitch = 1f;
 		}
 		if (VarTag == "moneda") {
 			UnityEngine.Transform VarEstrellitas;
@@ -817,10 +817,10 @@ public partial class Car40 : UnityEngine.MonoBehaviour
 				timeStars = (float)(0);
 			}
 			else {
-				((UnityEngine.Component)(((UnityEngine.Component)(this))).audio).pitch = ((UnityEngine.Component)(((UnityEngine.Component)(this))).audio).pitch + 0.012f;
+				((((UnityEngine.Component)(this))).audio).pitch = ((((UnityEngine.Component)(this))).audio).pitch + 0.012f;
 				timeStars = (float)(0);
 			}
-			((UnityEngine.Component)(((UnityEngine.Component)(this))).audio).PlayOneShot(sonidoMoneda);
+			((((UnityEngine.Component)(this))).audio).PlayOneShot(sonidoMoneda);
 			monedasContador++;
 			// The counter text is the count followed by the target suffix set in defineNivel, for
 			// example "12/40".
@@ -835,7 +835,7 @@ public partial class Car40 : UnityEngine.MonoBehaviour
 			((UnityEngine.Behaviour)(UnityEngine.GameObject.Find("corazon1").guiTexture)).enabled = false;
 			tiempoExplosion = (float)(0);
 			anguloRot = UnityEngine.Random.Range(0.3f, 0.6f);
-			((UnityEngine.Component)(((UnityEngine.Component)(this))).audio).PlayOneShot(explosionSound);
+			((((UnityEngine.Component)(this))).audio).PlayOneShot(explosionSound);
 			UnityEngine.GameObject.Find("explosion").particleEmitter.emit = true;
 			UnityEngine.Object.Destroy(((UnityEngine.Component) disparador).gameObject);
 			if (explosiones > 1) {
@@ -848,7 +848,7 @@ public partial class Car40 : UnityEngine.MonoBehaviour
 		// and a second oil patch does not restart that timer.
 		if (VarTag == "aceite") {
 			derrapaje = true;
-			((UnityEngine.Component)(((UnityEngine.Component)(this))).audio).PlayOneShot(fxAceite);
+			((((UnityEngine.Component)(this))).audio).PlayOneShot(fxAceite);
 			int VarRigidez;
 			UnityEngine.WheelFrictionCurve VarFriccion;
 			int VarRigidez2;
@@ -874,10 +874,10 @@ public partial class Car40 : UnityEngine.MonoBehaviour
 		}
 		if (VarNombre == "way20") {
 			if (d.turbo < 1.1f) {
-				((UnityEngine.Component)(((UnityEngine.Component)(this))).audio).PlayOneShot(fxSubidon);
+				((((UnityEngine.Component)(this))).audio).PlayOneShot(fxSubidon);
 			}
 			else {
-				((UnityEngine.Component)(((UnityEngine.Component)(this))).audio).PlayOneShot(fxSubidonTurbo);
+				((((UnityEngine.Component)(this))).audio).PlayOneShot(fxSubidonTurbo);
 			}
 			activaTurbos();
 		}
@@ -890,10 +890,10 @@ public partial class Car40 : UnityEngine.MonoBehaviour
 			tiempoVolcado = 5f;
 			normalMulti = 4f;
 			if (d.turbo < 1.1f) {
-				((UnityEngine.Component)(((UnityEngine.Component)(this))).audio).PlayOneShot(fxSubidon);
+				((((UnityEngine.Component)(this))).audio).PlayOneShot(fxSubidon);
 			}
 			else {
-				((UnityEngine.Component)(((UnityEngine.Component)(this))).audio).PlayOneShot(fxSubidonTurbo);
+				((((UnityEngine.Component)(this))).audio).PlayOneShot(fxSubidonTurbo);
 			}
 			activaTurbos();
 		}
@@ -1025,6 +1025,33 @@ public partial class Car40 : UnityEngine.MonoBehaviour
 		// so this writes back the same value.
 		d.nivelesVisibles = VarCadena;
 	}
+	public virtual void finalizaNivel16()
+	{
+		// Level 16 (competition, two rivals, two hearts, one lap) is won by crossing the line
+		// before the rivals with the 40 coins of defineNivel. A rival that arrived first or a
+		// second bomb loses whatever the coins; the clock running out shows the time-out loss.
+		if (finTiempo) {
+			PlayerPrefs.SetInt("camara", d.camara);
+			PlayerPrefs.Save();
+			finalizaMalTiempo();
+		}
+		else if (d.rivalLlego || explosiones > 1 || monedasContador < monedasNivel) {
+			PlayerPrefs.SetInt("camara", d.camara);
+			PlayerPrefs.Save();
+			finalizaMal();
+		}
+		else {
+			d.nivel = 17;
+			actualizaCadena(16);
+			// Progress and camera are saved at once, so a win survives leaving the scene straight
+			// away.
+			PlayerPrefs.SetInt("camara", d.camara);
+			PlayerPrefs.SetString("hechos", d.nivelesHechos);
+			PlayerPrefs.SetString("visibles", d.nivelesVisibles);
+			PlayerPrefs.Save();
+			finalizaBien();
+		}
+	}
 	public virtual void finalizaBien()
 	{
 		UnityEngine.GameObject.Find("baseMensajes").guiTexture.texture = texturaFinalB;
@@ -1066,10 +1093,10 @@ public partial class Car40 : UnityEngine.MonoBehaviour
 		int VarSonidoFin = Mathf.FloorToInt(UnityEngine.Random.Range(0, 2));
 		// Both branches play the same clip.
 		if (VarSonidoFin == 1) {
-			((UnityEngine.Component)(((UnityEngine.Component)(this))).audio).PlayOneShot(finalbien);
+			((((UnityEngine.Component)(this))).audio).PlayOneShot(finalbien);
 		}
 		else {
-			((UnityEngine.Component)(((UnityEngine.Component)(this))).audio).PlayOneShot(finalbien);
+			((((UnityEngine.Component)(this))).audio).PlayOneShot(finalbien);
 		}
 	}
 	public virtual void finalizaMal()
@@ -1077,10 +1104,10 @@ public partial class Car40 : UnityEngine.MonoBehaviour
 		UnityEngine.AudioListener.volume = 1f;
 		int VarSonidoFin = Mathf.FloorToInt(UnityEngine.Random.Range(0, 2));
 		if (VarSonidoFin == 1) {
-			((UnityEngine.Component)(((UnityEngine.Component)(this))).audio).PlayOneShot(finalmal);
+			((((UnityEngine.Component)(this))).audio).PlayOneShot(finalmal);
 		}
 		else {
-			((UnityEngine.Component)(((UnityEngine.Component)(this))).audio).PlayOneShot(finalmal2);
+			((((UnityEngine.Component)(this))).audio).PlayOneShot(finalmal2);
 		}
 		UnityEngine.GameObject.Find("baseMensajes").guiTexture.texture = texturaFinalM;
 		float VarancVertical = (float)(0.5f);
@@ -1119,10 +1146,10 @@ public partial class Car40 : UnityEngine.MonoBehaviour
 		UnityEngine.AudioListener.volume = 1f;
 		int VarSonidoFin = Mathf.FloorToInt(UnityEngine.Random.Range(0, 2));
 		if (VarSonidoFin == 1) {
-			((UnityEngine.Component)(((UnityEngine.Component)(this))).audio).PlayOneShot(finalmal);
+			((((UnityEngine.Component)(this))).audio).PlayOneShot(finalmal);
 		}
 		else {
-			((UnityEngine.Component)(((UnityEngine.Component)(this))).audio).PlayOneShot(finalmal2);
+			((((UnityEngine.Component)(this))).audio).PlayOneShot(finalmal2);
 		}
 		UnityEngine.GameObject.Find("baseMensajes").guiTexture.texture = texturaFinalM;
 		float VarancVertical = (float)(0.5f);
@@ -1171,7 +1198,7 @@ public partial class Car40 : UnityEngine.MonoBehaviour
 					VarVictoria2 = (int)(0);
 				}
 				d.monedasAcumulado += 2;
-				((UnityEngine.Component)(((UnityEngine.Component)(this))).audio).PlayOneShot(sonidoMoneda);
+				((((UnityEngine.Component)(this))).audio).PlayOneShot(sonidoMoneda);
 				UnityEngine.GameObject.Find("textResumen2").guiText.text = VarVictoria2.ToString();
 				UnityEngine.GameObject.Find("textResumen1").guiText.text = d.monedasAcumulado.ToString();
 			}
@@ -1187,7 +1214,7 @@ public partial class Car40 : UnityEngine.MonoBehaviour
 			if (crono > 0) {
 				crono -= 1;
 				d.monedasAcumulado += 1;
-				((UnityEngine.Component)(((UnityEngine.Component)(this))).audio).PlayOneShot(sonidoMoneda);
+				((((UnityEngine.Component)(this))).audio).PlayOneShot(sonidoMoneda);
 				UnityEngine.GameObject.Find("textResumen2").guiText.text = crono.ToString();
 				UnityEngine.GameObject.Find("textResumen1").guiText.text = d.monedasAcumulado.ToString();
 			}
@@ -1372,7 +1399,7 @@ public partial class Car40 : UnityEngine.MonoBehaviour
 		if (Mathf.Abs(relativeVelocity.x) < 5) {
 			VarVelocidad.x = -relativeVelocity.x * dragMultiplier.x;
 		}
-		GetComponent<UnityEngine.Rigidbody>().AddForce(((UnityEngine.Component)(transform)).TransformDirection(VarVelocidad) * GetComponent<UnityEngine.Rigidbody>().mass * UnityEngine.Time.deltaTime);
+		GetComponent<UnityEngine.Rigidbody>().AddForce(((transform)).TransformDirection(VarVelocidad) * GetComponent<UnityEngine.Rigidbody>().mass * UnityEngine.Time.deltaTime);
 	}
 	public virtual void VerificaVolcado()
 	{

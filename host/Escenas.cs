@@ -33,7 +33,7 @@ public static class Escenas
         // levels 6 12 23 26
         { "escena31", () => Nivel("31", false, "wayPoints31") },
         // levels 7 9 21
-        { "escena11", () => Nivel("11", false, "wayPoints11") },
+        { "escena11", () => Nivel("11", false, "wayPoints11", "wayPoints11", "wayPoints11") },
         // levels 8
         { "escena30", () => Nivel("30", false, "wayPoints30") },
         // levels 10 20 27 31

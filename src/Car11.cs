@@ -1051,6 +1051,92 @@ public partial class Car11 : MonoBehaviour
 	}
 
 
+	// Nivel 7, contrarreloj: 25 monedas antes de que acabe el tiempo. No hay rivales ni bombas.
+	public virtual void finalizaNivel07() {
+		bool miFlag = true;
+		if ((monedasContador > 24) && (finTiempo == false)) {
+			d.nivel = 8;
+			actualizaCadena(7);
+			PlayerPrefs.SetInt("camara", d.camara);
+			PlayerPrefs.SetString("hechos", d.nivelesHechos);
+			PlayerPrefs.SetString("visibles", d.nivelesVisibles);
+			PlayerPrefs.Save();
+			finalizaBien();
+		}
+		if (finTiempo == miFlag) {
+			PlayerPrefs.SetInt("camara", d.camara);
+			PlayerPrefs.Save();
+			finalizaMalTiempo();
+		}
+		if ((monedasContador < 25) && (finTiempo == false)) {
+			PlayerPrefs.SetInt("camara", d.camara);
+			PlayerPrefs.Save();
+			finalizaMal();
+		}
+	}
+
+	// Nivel 9, competición: llegar antes que los rivales con 40 monedas, sin perder los dos
+	// corazones y antes de que acabe el tiempo. Si un rival llega primero se pierde siempre.
+	public virtual void finalizaNivel09() {
+		bool miFlag = true;
+		if (d.rivalLlego == miFlag) {
+			PlayerPrefs.SetInt("camara", d.camara);
+			PlayerPrefs.Save();
+			finalizaMal();
+		} else {
+			if ((monedasContador > 39) && (explosiones < 2) && (finTiempo == false)) {
+				d.nivel = 10;
+				actualizaCadena(9);
+				PlayerPrefs.SetInt("camara", d.camara);
+				PlayerPrefs.SetString("hechos", d.nivelesHechos);
+				PlayerPrefs.SetString("visibles", d.nivelesVisibles);
+				PlayerPrefs.Save();
+				finalizaBien();
+			}
+			if (finTiempo == miFlag) {
+				PlayerPrefs.SetInt("camara", d.camara);
+				PlayerPrefs.Save();
+				finalizaMalTiempo();
+			}
+			if (((monedasContador < 40) || (explosiones > 1)) && (finTiempo == false)) {
+				PlayerPrefs.SetInt("camara", d.camara);
+				PlayerPrefs.Save();
+				finalizaMal();
+			}
+		}
+	}
+
+	// Nivel 21, carrera por tramos: la misma regla que el nivel 9 con 50 segundos; los triggers de
+	// más tiempo suman 40 segundos cada uno.
+	public virtual void finalizaNivel21() {
+		bool miFlag = true;
+		if (d.rivalLlego == miFlag) {
+			PlayerPrefs.SetInt("camara", d.camara);
+			PlayerPrefs.Save();
+			finalizaMal();
+		} else {
+			if ((monedasContador > 39) && (explosiones < 2) && (finTiempo == false)) {
+				d.nivel = 22;
+				actualizaCadena(21);
+				PlayerPrefs.SetInt("camara", d.camara);
+				PlayerPrefs.SetString("hechos", d.nivelesHechos);
+				PlayerPrefs.SetString("visibles", d.nivelesVisibles);
+				PlayerPrefs.Save();
+				finalizaBien();
+			}
+			if (finTiempo == miFlag) {
+				PlayerPrefs.SetInt("camara", d.camara);
+				PlayerPrefs.Save();
+				finalizaMalTiempo();
+			}
+			if (((monedasContador < 40) || (explosiones > 1)) && (finTiempo == false)) {
+				PlayerPrefs.SetInt("camara", d.camara);
+				PlayerPrefs.Save();
+				finalizaMal();
+			}
+		}
+	}
+
 	public virtual void finalizaBien() {
 		GameObject.Find("baseMensajes").guiTexture.texture=texturaFinalB;
 		Vector3 posicion = GameObject.Find("baseMensajes").transform.position;

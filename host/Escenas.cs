@@ -47,9 +47,9 @@ public static class Escenas
         // levels 16
         { "escena40", () => Nivel("40", false, "wayPoints40") },
         // levels 18 29
-        { "escena32", () => Nivel("32", false, "wayPoints32") },
+        { "escena32", () => Nivel("32", false, "wayPoints32", "wayPoints32", "wayPoints32") },
         // levels 25 30
-        { "escena52", () => Nivel("52", false, "wayPoints52") },
+        { "escena52", () => Nivel("52", false, "wayPoints52", "wayPoints52", "wayPoints52") },
         // levels 32 33
         { "escena41", () => Nivel("41", false, "wayPoints41") },
         // levels 34 35

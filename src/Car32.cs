@@ -1251,6 +1251,69 @@ public partial class Car32 : MonoBehaviour
 		}
 	}
 	
+	//CALCULOS FINAL NIVEL 18. Contrarreloj: 30 monedas antes de que acabe el tiempo. No hay rivales ni bombas
+	public virtual void finalizaNivel18 (){
+		bool si = true;
+		
+		if (monedasContador > 29 && finTiempo == false){
+			d.nivel = 19;
+			actualizaCadena(18);
+			PlayerPrefs.SetInt("camara", d.camara);
+			PlayerPrefs.SetString("hechos", d.nivelesHechos);
+			PlayerPrefs.SetString("visibles", d.nivelesVisibles);
+			PlayerPrefs.Save();
+			finalizaBien();
+		}
+		
+		if (finTiempo == si){
+			PlayerPrefs.SetInt("camara", d.camara);
+			PlayerPrefs.Save();
+			finalizaMalTiempo();
+		}
+		
+		if (monedasContador < 30 && finTiempo == false){
+			PlayerPrefs.SetInt("camara", d.camara);
+			PlayerPrefs.Save();
+			finalizaMal();
+		}
+	}
+	
+	//CALCULOS FINAL NIVEL 29. Carrera por tramos: llegar antes que los rivales con 60 monedas.
+	//Las dos bombas (corazones) también acaban la carrera
+	public virtual void finalizaNivel29 (){
+		bool si = true;
+		
+		//Si un rival ha llegado antes se pierde
+		if (d.rivalLlego == si){
+			PlayerPrefs.SetInt("camara", d.camara);
+			PlayerPrefs.Save();
+			finalizaMal();
+		}
+		else {
+			if (monedasContador > 59 && explosiones < 2 && finTiempo == false){
+				d.nivel = 30;
+				actualizaCadena(29);
+				PlayerPrefs.SetInt("camara", d.camara);
+				PlayerPrefs.SetString("hechos", d.nivelesHechos);
+				PlayerPrefs.SetString("visibles", d.nivelesVisibles);
+				PlayerPrefs.Save();
+				finalizaBien();
+			}
+			
+			if (finTiempo == si){
+				PlayerPrefs.SetInt("camara", d.camara);
+				PlayerPrefs.Save();
+				finalizaMalTiempo();
+			}
+			
+			if ((monedasContador < 60 || explosiones > 1) && finTiempo == false){
+				PlayerPrefs.SetInt("camara", d.camara);
+				PlayerPrefs.Save();
+				finalizaMal();
+			}
+		}
+	}
+	
 	
 	
 	

@@ -1422,6 +1422,90 @@ public partial class Car52 : MonoBehaviour
     }
 
     /// <summary>
+    /// Level 25: one lap against two rivals, won by crossing the line first with at least 40
+    /// coins before the timer runs out. A rival arriving first loses whatever the coins.
+    /// </summary>
+    public virtual void finalizaNivel25()
+    {
+        bool flag = true;
+        if (d.rivalLlego == flag)
+        {
+            PlayerPrefs.SetInt("camara", d.camara);
+            PlayerPrefs.Save();
+            finalizaMal();
+        }
+        else
+        {
+            if (monedasContador > 39 && finTiempo == false)
+            {
+                d.nivel = 26;
+                actualizaCadena(25);
+                PlayerPrefs.SetInt("camara", d.camara);
+                PlayerPrefs.SetString("hechos", d.nivelesHechos);
+                PlayerPrefs.SetString("visibles", d.nivelesVisibles);
+                PlayerPrefs.Save();
+                finalizaBien();
+            }
+
+            if (finTiempo == flag)
+            {
+                PlayerPrefs.SetInt("camara", d.camara);
+                PlayerPrefs.Save();
+                finalizaMalTiempo();
+            }
+
+            if (monedasContador < 40 && finTiempo == false)
+            {
+                PlayerPrefs.SetInt("camara", d.camara);
+                PlayerPrefs.Save();
+                finalizaMal();
+            }
+        }
+    }
+
+    /// <summary>
+    /// Level 30: two laps against three rivals, won by crossing the line first with at least 60
+    /// coins before the timer runs out.
+    /// </summary>
+    public virtual void finalizaNivel30()
+    {
+        bool flag = true;
+        if (d.rivalLlego == flag)
+        {
+            PlayerPrefs.SetInt("camara", d.camara);
+            PlayerPrefs.Save();
+            finalizaMal();
+        }
+        else
+        {
+            if (monedasContador > 59 && finTiempo == false)
+            {
+                d.nivel = 31;
+                actualizaCadena(30);
+                PlayerPrefs.SetInt("camara", d.camara);
+                PlayerPrefs.SetString("hechos", d.nivelesHechos);
+                PlayerPrefs.SetString("visibles", d.nivelesVisibles);
+                PlayerPrefs.Save();
+                finalizaBien();
+            }
+
+            if (finTiempo == flag)
+            {
+                PlayerPrefs.SetInt("camara", d.camara);
+                PlayerPrefs.Save();
+                finalizaMalTiempo();
+            }
+
+            if (monedasContador < 60 && finTiempo == false)
+            {
+                PlayerPrefs.SetInt("camara", d.camara);
+                PlayerPrefs.Save();
+                finalizaMal();
+            }
+        }
+    }
+
+    /// <summary>
     /// Shows the success banner and puts the tally in state 10. From here the OnGUI tick drives
     /// resultadosFinales.
     /// </summary>

@@ -1102,6 +1102,68 @@ public partial class Car41 : MonoBehaviour {
 		// this writes it back as it was.
 		d.nivelesVisibles = cadenaAuxiliar;
 	}
+	// final nivel 32
+	public virtual void  finalizaNivel32 (){
+		bool oi = true;
+		// Level 32 (one lap) is won by crossing the line before the rival with at least 60
+		// coins and time left. The rival arriving first loses whatever the coins.
+		if(d.rivalLlego == oi){
+			PlayerPrefs.SetInt("camara" , d.camara);
+			PlayerPrefs.Save();
+			finalizaMal();
+		}else{
+			if(monedasContador > 59 && finTiempo == false){
+				d.nivel = 33;
+				actualizaCadena(32);
+				PlayerPrefs.SetInt("camara" , d.camara);
+				PlayerPrefs.SetString("hechos" , d.nivelesHechos);
+				PlayerPrefs.SetString("visibles" , d.nivelesVisibles);
+				PlayerPrefs.Save();
+				finalizaBien();
+			};
+			if(finTiempo == oi){
+				PlayerPrefs.SetInt("camara" , d.camara);
+				PlayerPrefs.Save();
+				finalizaMalTiempo();
+			};
+			if(monedasContador < 60 && finTiempo == false){
+				PlayerPrefs.SetInt("camara" , d.camara);
+				PlayerPrefs.Save();
+				finalizaMal();
+			};
+		};
+	}
+	// final nivel 33
+	public virtual void  finalizaNivel33 (){
+		bool oi = true;
+		// Level 33 (two laps) is won by crossing the line before the rival with at least 80
+		// coins and time left. The rival arriving first loses whatever the coins.
+		if(d.rivalLlego == oi){
+			PlayerPrefs.SetInt("camara" , d.camara);
+			PlayerPrefs.Save();
+			finalizaMal();
+		}else{
+			if(monedasContador > 79 && finTiempo == false){
+				d.nivel = 34;
+				actualizaCadena(33);
+				PlayerPrefs.SetInt("camara" , d.camara);
+				PlayerPrefs.SetString("hechos" , d.nivelesHechos);
+				PlayerPrefs.SetString("visibles" , d.nivelesVisibles);
+				PlayerPrefs.Save();
+				finalizaBien();
+			};
+			if(finTiempo == oi){
+				PlayerPrefs.SetInt("camara" , d.camara);
+				PlayerPrefs.Save();
+				finalizaMalTiempo();
+			};
+			if(monedasContador < 80 && finTiempo == false){
+				PlayerPrefs.SetInt("camara" , d.camara);
+				PlayerPrefs.Save();
+				finalizaMal();
+			};
+		};
+	}
 	/// <summary>
 	/// Win screen: the level's coin quota is added to the total straight away. Coins above the
 	/// quota are counted in one by one by resultadosFinales from state 10.

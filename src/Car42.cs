@@ -1424,6 +1424,53 @@ public partial class Car42 : MonoBehaviour
 	
 	
 	
+	//CALCULOS FINAL NIVEL 34
+	public virtual void finalizaNivel34()
+	{
+		
+bool r = true;
+
+if (d.rivalLlego==r)
+	{
+		PlayerPrefs.SetInt("camara", d.camara); //recupera resolucion
+		PlayerPrefs.Save();
+		
+		finalizaMal();
+	}
+else
+	{
+		
+		// Winning needs at least 60 coins before the timer runs out, in one lap. Running out of
+		// time or collecting fewer coins each leads to their own losing screen. The rival
+		// arriving first loses regardless.
+		if (monedasContador>59 && finTiempo==false) 
+		{
+			d.nivel = 35;
+			actualizaCadena(34);
+			PlayerPrefs.SetInt("camara", d.camara); //recupera resolucion
+			PlayerPrefs.SetString("hechos",d.nivelesHechos);
+			PlayerPrefs.SetString("visibles",d.nivelesVisibles);
+			PlayerPrefs.Save();
+			finalizaBien();
+		}
+
+		if (finTiempo==r) 
+		{
+			PlayerPrefs.SetInt("camara", d.camara); //recupera resolucion
+			PlayerPrefs.Save();
+			finalizaMalTiempo();
+		}
+
+		if (monedasContador<60 && finTiempo==false) 
+		{
+			PlayerPrefs.SetInt("camara", d.camara); //recupera resolucion
+			PlayerPrefs.Save();
+			finalizaMal();
+		}
+	
+	}
+	}
+	
 	//CALCULOS FINAL NIVEL 35
 	public virtual void finalizaNivel35()
 	{

@@ -17,9 +17,9 @@ public static class Escenas
     {
         { "inicio", () => Simple("d", ("logo", 1.5f, 0.5f)) },
         // the free menus
-        { "menuPrevio", () => Simple("menuPrevio") },
+        { "menuPrevio", () => Menu("menuPrevio", 8) },
         // the free menus, Indonesian and Portuguese
-        { "menuIndonesia", () => Simple("menuIndonesia") },
+        { "menuIndonesia", () => Menu("menuIndonesia", 12) },
         { "zrate", () => Simple("rateit", ("GUIplaca", 0.5f, 0.55f), ("GUIplacaNO", 0.5f, 0.2f)) },
         { "publicidad", () => Simple("publicidad") },
         { "compraPre", () => Simple("compraPre", ("wifi", 0.5f, 0.7f), ("wifisi", 0.3f, 0.3f), ("wifino", 0.7f, 0.3f)) },
@@ -103,6 +103,28 @@ public static class Escenas
         if (tipo == null) return false;
         foreach (var g in guis) Gui(g.nombre, g.x, g.y);
         Script(new GameObject(script), tipo);
+        return true;
+    }
+
+    /// <summary>
+    /// A free menu: the buttons of the car screen and of the level browser; the level buttons of
+    /// the levels it offers on the browser's strip GUI3, scenario k's page at x = k, four levels a
+    /// page; the car bodies under ESCENA3D, each with its mesh.
+    /// </summary>
+    static bool Menu(string script, int niveles)
+    {
+        if (!Simple(script, ("GUIcambioMenos", 0f, 0.45f), ("GUIcambioMas", 1f, 0.45f), ("irCoches", 0.5f, 0.35f),
+            ("GUInextF", 0.3f, 0.02f), ("GUInext2", 0.65f, 0.02f), ("GUInext1", 1f, 0.02f))) return false;
+        Transform tira = Gui("GUI3", 0f, 0f).transform;
+        for (int n = 1; n <= niveles; n++)
+            Gui("GUInivel" + n.ToString("00"), (n - 1) / 4 + 0.12f + 0.2f * ((n - 1) % 4), 0.6f).transform.parent = tira;
+        GameObject escena3D = new GameObject("ESCENA3D");
+        for (int i = 1; i <= 3; i++)
+        {
+            GameObject carroceria = new GameObject("carroceria" + i);
+            carroceria.transform.parent = escena3D.transform;
+            carroceria.AddComponent<MeshRenderer>();
+        }
         return true;
     }
 

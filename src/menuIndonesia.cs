@@ -372,8 +372,7 @@ public partial class menuIndonesia : UnityEngine.MonoBehaviour
 	}
 	public virtual void seleccionaCoche() {
 		if (UnityEngine.Input.touchCount > 0) {
-			// Only the first touch is read, and only when it is released. The Escape check below
-			// is therefore reached only on a frame that also has a touch ending.
+			// Only the first touch is read, and only when it is released.
 			if (UnityEngine.Input.GetTouch(0).phase == UnityEngine.TouchPhase.Ended) {
 				if (UnityEngine.GameObject.Find("GUIcambioMas").guiTexture.HitTest((UnityEngine.Vector3)UnityEngine.Input.GetTouch(0).position)) {
 					retraso = (float)0;
@@ -412,13 +411,13 @@ public partial class menuIndonesia : UnityEngine.MonoBehaviour
 						UnityEngine.Application.LoadLevel("zrate");
 					}
 				}
-				if (UnityEngine.Input.GetKey(UnityEngine.KeyCode.Escape)) {
-					if (d.rateit == 1) {
-						UnityEngine.Application.Quit();
-					} else {
-						UnityEngine.Application.LoadLevel("zrate");
-					}
-				}
+			}
+		}
+		if (UnityEngine.Input.GetKey(UnityEngine.KeyCode.Escape)) {
+			if (d.rateit == 1) {
+				UnityEngine.Application.Quit();
+			} else {
+				UnityEngine.Application.LoadLevel("zrate");
 			}
 		}
 	}
@@ -492,9 +491,9 @@ public partial class menuIndonesia : UnityEngine.MonoBehaviour
 		UnityEngine.GameObject.Find("CargaEscenario3").guiTexture.enabled = false;
 		UnityEngine.GameObject.Find("CargaEscenario4").guiTexture.enabled = false;
 		UnityEngine.GameObject.Find("CargaEscenario5").guiTexture.enabled = false;
-		// The backdrop changes with the stage: 0-1 uses 1, 2-3 uses 2, 4-5 uses 3, 6-8 uses 4, and
-		// above 8 uses 5.
-		if (d.escenario > 8) {
+		// The backdrop changes with the stage: 0-1 uses 1, 2-3 uses 2, 4-5 uses 3, 6-7 uses 4, and
+		// 8 uses 5.
+		if (d.escenario > 7) {
 			UnityEngine.GameObject.Find("CargaEscenario5").guiTexture.enabled = true;
 		} else if (d.escenario > 5) {
 			UnityEngine.GameObject.Find("CargaEscenario4").guiTexture.enabled = true;
@@ -533,8 +532,7 @@ public partial class menuIndonesia : UnityEngine.MonoBehaviour
 		UnityEngine.GameObject.Find("CargaEscenario3").guiTexture.enabled = false;
 		UnityEngine.GameObject.Find("CargaEscenario4").guiTexture.enabled = false;
 		UnityEngine.GameObject.Find("CargaEscenario5").guiTexture.enabled = false;
-		// Same backdrop bands as desplazaIzquierda except the top one, which here starts above 7,
-		// so stage 8 shows backdrop 5.
+		// Same backdrop bands as desplazaIzquierda.
 		if (d.escenario > 7) {
 			UnityEngine.GameObject.Find("CargaEscenario5").guiTexture.enabled = true;
 		} else if (d.escenario > 5) {
@@ -566,6 +564,99 @@ public partial class menuIndonesia : UnityEngine.MonoBehaviour
 		UnityEngine.GameObject.Find("GUInext1").guiTexture.enabled = true;
 		UnityEngine.GameObject.Find("irCoches").guiTexture.enabled = true;
 		UnityEngine.GameObject.Find("GUInext2").guiTexture.enabled = false;
+	}
+	/// <summary>
+	/// Opens the level strip on the current stage. GUI3 is put at x = -escenario, where the slides
+	/// snap it, with that stage's backdrop and the arrows as the slides leave them. nivelesVisibles
+	/// and nivelesHechos hold one character per level after the '-' at index 0: a visible level
+	/// shows its number, a level not yet visible shows its candado face, and a finished level
+	/// shows its star.
+	/// </summary>
+	public virtual void reiniciaPantalla3() {
+		pantalla = (int)3;
+		retraso = (float)0;
+		float euler = (float)(-d.escenario);
+		UnityEngine.Vector3 posicion = (UnityEngine.GameObject.Find("GUI3").transform.position);
+		posicion.x = ((float)euler);
+		UnityEngine.GameObject.Find("GUI3").transform.position = posicion;
+		UnityEngine.GameObject.Find("GUIcambioMas").guiTexture.enabled = true;
+		UnityEngine.GameObject.Find("GUIcambioMenos").guiTexture.enabled = true;
+		// Stage 8 has no "next" arrow and stage 0 no "previous" one.
+		if (d.escenario == 8) {
+			UnityEngine.GameObject.Find("GUIcambioMas").guiTexture.enabled = false;
+		}
+		if (d.escenario == 0) {
+			UnityEngine.GameObject.Find("GUIcambioMenos").guiTexture.enabled = false;
+		}
+		UnityEngine.GameObject.Find("GUInext2").guiTexture.enabled = true;
+		ocultaFondos();
+		// Same backdrop bands as the slides: 0-1 uses 1, 2-3 uses 2, 4-5 uses 3, 6-7 uses 4, and 8
+		// uses 5.
+		if (d.escenario > 7) {
+			UnityEngine.GameObject.Find("CargaEscenario5").guiTexture.enabled = true;
+		} else if (d.escenario > 5) {
+			UnityEngine.GameObject.Find("CargaEscenario4").guiTexture.enabled = true;
+		} else if (d.escenario > 3) {
+			UnityEngine.GameObject.Find("CargaEscenario3").guiTexture.enabled = true;
+		} else if (d.escenario > 1) {
+			UnityEngine.GameObject.Find("CargaEscenario2").guiTexture.enabled = true;
+		} else {
+			UnityEngine.GameObject.Find("CargaEscenario1").guiTexture.enabled = true;
+		}
+		// One candado face per level, in the order they are declared. This menu offers levels 1
+		// to 12, the ones cargaNiveles loads.
+		UnityEngine.Texture2D[] candados = new UnityEngine.Texture2D[] { candado0a, candado0b, candado1a, candado1b, candado2a, candado2b, candado3a, candado3b, candado4a, candado4b, candado5a, candado5b, candado6a, candado6b };
+		for (int cicloNivel = (int)1; cicloNivel < 13; ++cicloNivel) {
+			string numero = cicloNivel.ToString("00");
+			UnityEngine.GameObject.Find("GUInivel" + numero).guiTexture.enabled = true;
+			if (d.nivelesVisibles.Substring(cicloNivel, 1) == "1") {
+				UnityEngine.GameObject.Find("textN" + numero).guiText.text = (System.Convert.ToString(cicloNivel));
+				UnityEngine.GameObject.Find("textN" + numero).guiText.enabled = true;
+			} else {
+				UnityEngine.GameObject.Find("GUInivel" + numero).guiTexture.texture = candados[cicloNivel - 1];
+				UnityEngine.GameObject.Find("textN" + numero).guiText.enabled = false;
+			}
+			UnityEngine.GameObject.Find("estrellita" + numero).guiTexture.enabled = (d.nivelesHechos.Substring(cicloNivel, 1) == "1");
+		}
+	}
+	/// <summary>
+	/// Like seleccionaCoche, only a released first touch is read. The arrows start a slide that
+	/// Update carries on: direccion 1 slides right, back one stage. A visible level's button starts
+	/// the fade that ends in cargaNiveles; a level not yet visible does nothing.
+	/// </summary>
+	public virtual void seleccionaNivel() {
+		if (UnityEngine.Input.touchCount > 0) {
+			if (UnityEngine.Input.GetTouch(0).phase == UnityEngine.TouchPhase.Ended) {
+				// An arrow that is off (first or last stage) does not slide.
+				if (UnityEngine.GameObject.Find("GUIcambioMas").guiTexture.enabled && UnityEngine.GameObject.Find("GUIcambioMas").guiTexture.HitTest((UnityEngine.Vector3)UnityEngine.Input.GetTouch(0).position)) {
+					animacion = (int)1;
+					direccion = (int)0;
+				}
+				if (UnityEngine.GameObject.Find("GUIcambioMenos").guiTexture.enabled && UnityEngine.GameObject.Find("GUIcambioMenos").guiTexture.HitTest((UnityEngine.Vector3)UnityEngine.Input.GetTouch(0).position)) {
+					animacion = (int)1;
+					direccion = (int)1;
+				}
+				for (int cicloNivel = (int)1; cicloNivel < 13; ++cicloNivel) {
+					if (UnityEngine.GameObject.Find("GUInivel" + cicloNivel.ToString("00")).guiTexture.HitTest((UnityEngine.Vector3)UnityEngine.Input.GetTouch(0).position)) {
+						if (d.nivelesVisibles.Substring(cicloNivel, 1) == "1") {
+							d.nivel = (int)cicloNivel;
+							pantalla = (int)4;
+							retraso = (float)0;
+							UnityEngine.GameObject.Find("mensajeCarga").guiText.enabled = true;
+						}
+					}
+				}
+				if (UnityEngine.GameObject.Find("GUInext2").guiTexture.HitTest((UnityEngine.Vector3)UnityEngine.Input.GetTouch(0).position)) {
+					eliminaPantalla3();
+					reiniciaPantalla1();
+				}
+			}
+		}
+		// The back key returns to car selection as GUInext2 does.
+		if (UnityEngine.Input.GetKey(UnityEngine.KeyCode.Escape)) {
+			eliminaPantalla3();
+			reiniciaPantalla1();
+		}
 	}
 	public virtual void visualiza(UnityEngine.GameObject objeto) {
 		UnityEngine.Component[] texturaCambia = objeto.GetComponentsInChildren(typeof(UnityEngine.MeshRenderer));

@@ -608,6 +608,136 @@ public partial class menuPrevio : MonoBehaviour
 	}
 
 	/// <summary>
+	/// Opens the level browser on the current scenario. GUI3 is put at x = -escenario, where the
+	/// slides snap it, with that scenario's background and the paging buttons as the slides leave
+	/// them. nivelesVisibles and nivelesHechos hold one character per level after the '-' at index
+	/// 0: a visible level shows its number, a level not yet visible shows its candado face, and a
+	/// finished level shows its star.
+	/// </summary>
+	public void reiniciaPantalla3()
+	{
+		pantalla = 3;
+		retraso = 0;
+		int posicionX = -d.escenario;
+		Vector3 posicion = GameObject.Find("GUI3").transform.position;
+		posicion.x = posicionX;
+		GameObject.Find("GUI3").transform.position = posicion;
+		((UnityEngine.Behaviour)GameObject.Find("GUIcambioMas").guiTexture).enabled = true;
+		((UnityEngine.Behaviour)GameObject.Find("GUIcambioMenos").guiTexture).enabled = true;
+		// No forward button at the last scenario and no back button at the first.
+		if (d.escenario == 8)
+		{
+			((UnityEngine.Behaviour)GameObject.Find("GUIcambioMas").guiTexture).enabled = false;
+		}
+		if (d.escenario == 0)
+		{
+			((UnityEngine.Behaviour)GameObject.Find("GUIcambioMenos").guiTexture).enabled = false;
+		}
+		((UnityEngine.Behaviour)GameObject.Find("GUInext2").guiTexture).enabled = true;
+		ocultaFondos();
+		// Backgrounds cover pairs of scenarios: 0-1, 2-3, 4-5, 6-7, and 8 alone.
+		if (d.escenario > 7)
+		{
+			((UnityEngine.Behaviour)GameObject.Find("CargaEscenario5").guiTexture).enabled = true;
+		}
+		else if (d.escenario > 5)
+		{
+			((UnityEngine.Behaviour)GameObject.Find("CargaEscenario4").guiTexture).enabled = true;
+		}
+		else if (d.escenario > 3)
+		{
+			((UnityEngine.Behaviour)GameObject.Find("CargaEscenario3").guiTexture).enabled = true;
+		}
+		else if (d.escenario > 1)
+		{
+			((UnityEngine.Behaviour)GameObject.Find("CargaEscenario2").guiTexture).enabled = true;
+		}
+		else
+		{
+			((UnityEngine.Behaviour)GameObject.Find("CargaEscenario1").guiTexture).enabled = true;
+		}
+		// One candado face per level, in the order they are declared. This menu offers levels 1
+		// to 8, the ones cargaNiveles loads.
+		Texture2D[] candados = new Texture2D[] { candado0a, candado0b, candado1a, candado1b, candado2a, candado2b, candado3a, candado3b, candado4a, candado4b, candado5a, candado5b, candado6a, candado6b };
+		int n = 1;
+		for (; n < 9; n += 1)
+		{
+			string numero = n.ToString("00");
+			((UnityEngine.Behaviour)GameObject.Find("GUInivel" + numero).guiTexture).enabled = true;
+			if (d.nivelesVisibles.Substring(n, 1) == "1")
+			{
+				GameObject.Find("textN" + numero).guiText.text = n.ToString();
+				((UnityEngine.Behaviour)GameObject.Find("textN" + numero).guiText).enabled = true;
+			}
+			else
+			{
+				GameObject.Find("GUInivel" + numero).guiTexture.texture = candados[n - 1];
+				((UnityEngine.Behaviour)GameObject.Find("textN" + numero).guiText).enabled = false;
+			}
+			if (d.nivelesHechos.Substring(n, 1) == "1")
+			{
+				((UnityEngine.Behaviour)GameObject.Find("estrellita" + numero).guiTexture).enabled = true;
+			}
+			else
+			{
+				((UnityEngine.Behaviour)GameObject.Find("estrellita" + numero).guiTexture).enabled = false;
+			}
+		}
+	}
+
+	/// <summary>
+	/// Only a touch that has just ended is handled, as in seleccionaCoche. The paging buttons start
+	/// a slide that Update carries on: direccion 1 slides right, back to the previous scenario. A
+	/// visible level's button starts the fade that ends in cargaNiveles; a level not yet visible
+	/// does nothing.
+	/// </summary>
+	public void seleccionaNivel()
+	{
+		if (Input.touchCount > 0)
+		{
+			if (Input.GetTouch(0).phase == TouchPhase.Ended)
+			{
+				// A paging button that is off (first or last scenario) does not slide.
+				if (((UnityEngine.Behaviour)GameObject.Find("GUIcambioMas").guiTexture).enabled && GameObject.Find("GUIcambioMas").guiTexture.HitTest(((Vector3)Input.GetTouch(0).position)))
+				{
+					animacion = 1;
+					direccion = 0;
+				}
+				if (((UnityEngine.Behaviour)GameObject.Find("GUIcambioMenos").guiTexture).enabled && GameObject.Find("GUIcambioMenos").guiTexture.HitTest(((Vector3)Input.GetTouch(0).position)))
+				{
+					animacion = 1;
+					direccion = 1;
+				}
+				int n = 1;
+				for (; n < 9; n += 1)
+				{
+					if (GameObject.Find("GUInivel" + n.ToString("00")).guiTexture.HitTest(((Vector3)Input.GetTouch(0).position)))
+					{
+						if (d.nivelesVisibles.Substring(n, 1) == "1")
+						{
+							d.nivel = n;
+							pantalla = 4;
+							retraso = 0;
+							((UnityEngine.Behaviour)GameObject.Find("mensajeCarga").guiText).enabled = true;
+						}
+					}
+				}
+				if (GameObject.Find("GUInext2").guiTexture.HitTest(((Vector3)Input.GetTouch(0).position)))
+				{
+					eliminaPantalla3();
+					reiniciaPantalla1();
+				}
+			}
+		}
+		// Escape (Android's back key) returns to the car screen as GUInext2 does.
+		if (Input.GetKey(KeyCode.Escape))
+		{
+			eliminaPantalla3();
+			reiniciaPantalla1();
+		}
+	}
+
+	/// <summary>
 	/// Enables every mesh renderer under the object and hides all scenario backgrounds.
 	/// </summary>
 	public void visualiza(GameObject objeto)
@@ -845,19 +975,18 @@ public partial class menuPrevio : MonoBehaviour
 						Application.LoadLevel("zrate");
 					}
 				}
-				// Escape is checked only inside the finished-touch branch, so it acts only on a
-				// frame where a touch ends.
-				if (Input.GetKey(KeyCode.Escape))
-				{
-					if (d.rateit == 1)
-					{
-						Application.Quit();
-					}
-					else
-					{
-						Application.LoadLevel("zrate");
-					}
-				}
+			}
+		}
+		// Escape (Android's back key) leaves as GUInextF does.
+		if (Input.GetKey(KeyCode.Escape))
+		{
+			if (d.rateit == 1)
+			{
+				Application.Quit();
+			}
+			else
+			{
+				Application.LoadLevel("zrate");
 			}
 		}
 	}

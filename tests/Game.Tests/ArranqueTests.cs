@@ -89,9 +89,7 @@ public class ArranqueTests : Juego
     [InlineData(11, "imagen01")]
     public void LaPublicidadMuestraLaImagenSiguienteYVuelveAlMenu(int contador, string imagen)
     {
-        Arrancar("inicio", "es_ES.UTF-8", () => PlayerPrefs.SetInt("publicidad", contador));
-        Ordenes("frames 70");
-        Motor.CargarEscena("publicidad");
+        CargarTrasArranque("publicidad", antes: () => PlayerPrefs.SetInt("publicidad", contador), idioma: "es_ES.UTF-8");
         Ordenes("frames 1");
         string[] visibles = Enumerable.Range(1, 11).Select(i => "imagen" + i.ToString("00")).Where(Visible).ToArray();
         Assert.Equal(new[] { imagen }, visibles);
@@ -106,10 +104,7 @@ public class ArranqueTests : Juego
     /// <summary>Boots in Spanish, then opens the rating prompt as the menu does.</summary>
     void Valorar(int respondido = 0)
     {
-        Arrancar("inicio", "es_ES.UTF-8", () => PlayerPrefs.SetInt("rateit", respondido));
-        Ordenes("frames 70");
-        Motor.Avisos.Clear();
-        Motor.CargarEscena("zrate");
+        CargarTrasArranque("zrate", antes: () => PlayerPrefs.SetInt("rateit", respondido), idioma: "es_ES.UTF-8");
     }
 
     [Fact]
@@ -122,7 +117,7 @@ public class ArranqueTests : Juego
         Assert.Equal("No en este momento", Texto("GUImensaje3a").text);
         Ordenes("tap GUIplaca");
         Assert.Equal(1, PlayerPrefs.GetInt("rateit"));
-        Assert.StartsWith("Application.OpenURL: market://", Motor.Avisos[2]);
+        Assert.StartsWith("Application.OpenURL: market://", Motor.Avisos[^2]);
         Assert.Equal("Application.Quit", Motor.Avisos.Last());
     }
 
@@ -153,9 +148,7 @@ public class ArranqueTests : Juego
     [InlineData("key Escape", "inicio")]
     public void SinInternetLaCompraOfreceReintentarOCancelar(string orden, string escena)
     {
-        Arrancar("inicio", "es_ES.UTF-8");
-        Ordenes("frames 70");
-        Motor.CargarEscena("compraPre");
+        CargarTrasArranque("compraPre", idioma: "es_ES.UTF-8");
         Ordenes("frames 3");
         Assert.False(compraPre.internet);
         Assert.True(Visible("wifi") && Visible("wifisi") && Visible("wifino"));

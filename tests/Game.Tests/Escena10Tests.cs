@@ -8,10 +8,7 @@ public class Escena10Tests : Juego
     /// <summary>Boots, then loads escena10 at that level as the menu's level browser does; the intro panel is in.</summary>
     void Nivel(int nivel, System.Action enEscena = null)
     {
-        Arrancar("inicio");
-        Ordenes("frames 70");
-        d.nivel = nivel;
-        Motor.CargarEscena("escena10");
+        CargarTrasArranque("escena10", nivel);
         enEscena?.Invoke();
         Ordenes("frames 70");
     }

@@ -8,10 +8,7 @@ public class Escena11Tests : Juego
     /// <summary>Boots, loads escena11 at that level, and taps the intro panel away: the race runs.</summary>
     void Correr(int nivel)
     {
-        Arrancar("inicio");
-        Ordenes("frames 70");
-        d.nivel = nivel;
-        Motor.CargarEscena("escena11");
+        CargarTrasArranque("escena11", nivel);
         Ordenes("frames 70", "tap", "frames 30");
     }
 
@@ -33,10 +30,7 @@ public class Escena11Tests : Juego
     [InlineData(21, "texto18", "texto21", 3)]
     public void ElPanelMuestraElObjetivoYElCocheCorreConElAcelerador(int nivel, string titulo, string objetivo, int rivales)
     {
-        Arrancar("inicio");
-        Ordenes("frames 70");
-        d.nivel = nivel;
-        Motor.CargarEscena("escena11");
+        CargarTrasArranque("escena11", nivel);
         Ordenes("frames 70");
         Assert.True(Visible("baseMensajes"));
         Assert.Equal(typeof(d).GetField(titulo).GetValue(null), Texto("mensaje1").text);

@@ -12,10 +12,7 @@ public abstract class Juego22y40 : Juego
     /// <summary>Boots, then loads the scene at that level as the bought version's menu would, and waits for the intro panel.</summary>
     internal void Nivel(string escena, int nivel, int hechos, int visibles)
     {
-        Arrancar("inicio", antes: () => { PlayerPrefs.SetString("hechos", Progreso(hechos)); PlayerPrefs.SetString("visibles", Progreso(visibles)); });
-        Ordenes("frames 70");
-        d.nivel = nivel;
-        Motor.CargarEscena(escena);
+        CargarTrasArranque(escena, nivel, () => { PlayerPrefs.SetString("hechos", Progreso(hechos)); PlayerPrefs.SetString("visibles", Progreso(visibles)); });
         Ordenes("frames 60");
     }
 

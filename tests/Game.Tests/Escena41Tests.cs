@@ -12,14 +12,11 @@ public class Escena41Tests : Juego
     // Levels 1..n-2 done and 1..n visible: two open, so the boot opens nothing more.
     void Cargar(int nivel)
     {
-        Arrancar("inicio", antes: () =>
+        CargarTrasArranque("escena41", nivel, () =>
         {
             PlayerPrefs.SetString("hechos", "-" + new string('1', nivel - 2) + new string('0', 37 - nivel));
             PlayerPrefs.SetString("visibles", "-" + new string('1', nivel) + new string('0', 35 - nivel));
         });
-        Ordenes("frames 70");
-        d.nivel = nivel;
-        Motor.CargarEscena("escena41");
         Ordenes("frames 70");
     }
 

@@ -12,14 +12,11 @@ public class Escena42Tests : Juego
     // Levels 1..31 done and 1..n visible: two or more open, so the boot opens nothing more.
     void Cargar(int nivel)
     {
-        Arrancar("inicio", antes: () =>
+        CargarTrasArranque("escena42", nivel, () =>
         {
             PlayerPrefs.SetString("hechos", "-" + new string('1', 31) + "0000");
             PlayerPrefs.SetString("visibles", "-" + new string('1', nivel) + new string('0', 35 - nivel));
         });
-        Ordenes("frames 70");
-        d.nivel = nivel;
-        Motor.CargarEscena("escena42");
         Ordenes("frames 70");
     }
 

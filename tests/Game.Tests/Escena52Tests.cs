@@ -11,14 +11,11 @@ public class Escena52Tests : Juego
     /// </summary>
     void Carrera(int nivel)
     {
-        Arrancar("inicio", antes: () =>
+        CargarTrasArranque("escena52", nivel, () =>
         {
             PlayerPrefs.SetString("hechos", "-" + new string('1', nivel - 2).PadRight(35, '0'));
             PlayerPrefs.SetString("visibles", "-" + new string('1', nivel).PadRight(35, '0'));
         });
-        Ordenes("frames 70");
-        d.nivel = nivel;
-        Motor.CargarEscena("escena52");
     }
 
     /// <summary>

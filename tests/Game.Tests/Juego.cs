@@ -22,6 +22,15 @@ public abstract class Juego
         Motor.CargarEscena(escena);
     }
 
+    /// <summary>Boots (texts, progress strings), then loads the scene (at that level) as the menus do.</summary>
+    protected void CargarTrasArranque(string escena, int nivel = 0, Action antes = null, string idioma = "en_US.UTF-8")
+    {
+        Arrancar("inicio", idioma, antes);
+        while (Motor.Escena == "inicio") Motor.UnFotograma();
+        d.nivel = nivel;
+        Motor.CargarEscena(escena);
+    }
+
     protected void Ordenes(params string[] lineas)
     {
         foreach (string linea in lineas) Assert.True(Consola.Ejecutar(linea, salida), linea);

@@ -23,7 +23,8 @@ public static class Consola
     public static Vector2 Centro(string nombre)
     {
         GameObject go = GameObject.Find(nombre);
-        Rect r = go.GetComponent<GUITexture>() is GUITexture t ? t.Rectangulo : go.guiText.Rectangulo;
+        Component[] partes = go.GetComponentsInChildren(typeof(GUIElement)).Where(c => c.gameObject == go).ToArray();
+        Rect r = partes.OfType<GUITexture>().FirstOrDefault() is GUITexture t ? t.Rectangulo : go.guiText.Rectangulo;
         return new Vector2(r.x + r.width / 2, r.y + r.height / 2);
     }
 
@@ -78,8 +79,10 @@ public static class Consola
         salida.WriteLine("escena " + Motor.Escena);
         foreach (GameObject go in Motor.Objetos.Where(o => o.activeInHierarchy))
         {
-            if (go.GetComponent<GUIText>() is GUIText t && t.enabled && !string.IsNullOrWhiteSpace(t.text)) salida.WriteLine("  " + go.name + ": " + t.text.Replace("\n", " / "));
-            if (go.GetComponent<GUITexture>() is GUITexture g && g.enabled) salida.WriteLine("  [" + go.name + "]");
+            // Only the parts it has: GetComponent would make them.
+            Component[] partes = go.GetComponentsInChildren(typeof(GUIElement)).Where(c => c.gameObject == go).ToArray();
+            if (partes.OfType<GUIText>().FirstOrDefault() is GUIText t && t.enabled && !string.IsNullOrWhiteSpace(t.text)) salida.WriteLine("  " + go.name + ": " + t.text.Replace("\n", " / "));
+            if (partes.OfType<GUITexture>().FirstOrDefault() is GUITexture g && g.enabled) salida.WriteLine("  [" + go.name + "]");
         }
     }
 

@@ -29,9 +29,9 @@ public static class Escenas
         // levels 1 2 3 4
         { "escena10", () => Nivel("10", true, "wayPoints10") },
         // levels 5 11 17 22
-        { "escena21", () => Nivel("21", false, "wayPoints21") },
+        { "escena21", () => Nivel("21", false, "wayPoints21", "wayPoints21", "wayPoints21") && Escena21() },
         // levels 6 12 23 26
-        { "escena31", () => Nivel("31", false, "wayPoints31") },
+        { "escena31", () => Nivel("31", false, "wayPoints31", "wayPoints31", "wayPoints31") && Escena31() },
         // levels 7 9 21
         { "escena11", () => Nivel("11", false, "wayPoints11") },
         // levels 8
@@ -103,6 +103,22 @@ public static class Escenas
         if (tipo == null) return false;
         foreach (var g in guis) Gui(g.nombre, g.x, g.y);
         Script(new GameObject(script), tipo);
+        return true;
+    }
+
+    /// <summary>escena21's first two checkpoints, which its rivals (Rival01-03) drive toward.</summary>
+    static bool Escena21()
+    {
+        new GameObject("way01").transform.position = new Vector3(0, 0.5f, 100);
+        new GameObject("way02").transform.position = new Vector3(100, 0.5f, 100);
+        return true;
+    }
+
+    /// <summary>escena31's first two checkpoints, which its rivals (Rival01-03) drive toward.</summary>
+    static bool Escena31()
+    {
+        new GameObject("way01").transform.position = new Vector3(0, 0.5f, 100);
+        new GameObject("way02").transform.position = new Vector3(100, 0.5f, 100);
         return true;
     }
 

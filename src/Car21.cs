@@ -1386,6 +1386,7 @@ public partial class Car21 : MonoBehaviour
         text = text.Remove(n, 1);
         text = text.Insert(n, "1");
         d.nivelesHechos = text;
+        text = d.nivelesVisibles;
         // Positions 1..29 are summed as digits. Position 0 is not counted, and both strings must
         // hold at least 30 characters.
         for (int i = 1; i < 30; i++)
@@ -1408,6 +1409,153 @@ public partial class Car21 : MonoBehaviour
             text = text.Insert(num4, "1");
         }
         d.nivelesVisibles = text;
+    }
+
+    public virtual void finalizaNivel05()
+    {
+        bool flag = true;
+        // Level 5 is the time trial: 25 coins at the finish before the 80 s run out. It has no
+        // rivals and no bombs. The three conditions are exclusive, so exactly one ending runs.
+        if (monedasContador > 24 && !finTiempo)
+        {
+            // d.nivel stays on the level played, because resultadosFinales reads it during the
+            // tally that finalizaBien starts.
+            d.nivel = 5;
+            actualizaCadena(5);
+            // Progress is saved at once, so the win survives leaving the scene during the tally.
+            PlayerPrefs.SetInt("camara", d.camara);
+            PlayerPrefs.SetString("hechos", d.nivelesHechos);
+            PlayerPrefs.SetString("visibles", d.nivelesVisibles);
+            PlayerPrefs.Save();
+            finalizaBien();
+        }
+        if (finTiempo == flag)
+        {
+            PlayerPrefs.SetInt("camara", d.camara);
+            PlayerPrefs.Save();
+            finalizaMalTiempo();
+        }
+        if (monedasContador < 25 && !finTiempo)
+        {
+            PlayerPrefs.SetInt("camara", d.camara);
+            PlayerPrefs.Save();
+            finalizaMal();
+        }
+    }
+
+    public virtual void finalizaNivel11()
+    {
+        bool flag = true;
+        // Level 11 is a race against Rival01 with 25 coins to collect. The rival reaching the
+        // finish first loses the level whatever the coins or the clock say.
+        if (d.rivalLlego == flag)
+        {
+            PlayerPrefs.SetInt("camara", d.camara);
+            PlayerPrefs.Save();
+            finalizaMal();
+        }
+        else
+        {
+            if (monedasContador > 24 && !finTiempo)
+            {
+                d.nivel = 11;
+                actualizaCadena(11);
+                PlayerPrefs.SetInt("camara", d.camara);
+                PlayerPrefs.SetString("hechos", d.nivelesHechos);
+                PlayerPrefs.SetString("visibles", d.nivelesVisibles);
+                PlayerPrefs.Save();
+                finalizaBien();
+            }
+            if (finTiempo == flag)
+            {
+                PlayerPrefs.SetInt("camara", d.camara);
+                PlayerPrefs.Save();
+                finalizaMalTiempo();
+            }
+            if (monedasContador < 25 && !finTiempo)
+            {
+                PlayerPrefs.SetInt("camara", d.camara);
+                PlayerPrefs.Save();
+                finalizaMal();
+            }
+        }
+    }
+
+    public virtual void finalizaNivel17()
+    {
+        bool flag = true;
+        // Level 17 races Rival01 and Rival02 for 40 coins, with bombs on the track. The second
+        // bomb already ends the race from OnTriggerEnter, and it loses like a rival arriving
+        // first.
+        if (d.rivalLlego == flag)
+        {
+            PlayerPrefs.SetInt("camara", d.camara);
+            PlayerPrefs.Save();
+            finalizaMal();
+        }
+        else
+        {
+            if (monedasContador > 39 && explosiones < 2 && !finTiempo)
+            {
+                d.nivel = 17;
+                actualizaCadena(17);
+                PlayerPrefs.SetInt("camara", d.camara);
+                PlayerPrefs.SetString("hechos", d.nivelesHechos);
+                PlayerPrefs.SetString("visibles", d.nivelesVisibles);
+                PlayerPrefs.Save();
+                finalizaBien();
+            }
+            if (finTiempo == flag)
+            {
+                PlayerPrefs.SetInt("camara", d.camara);
+                PlayerPrefs.Save();
+                finalizaMalTiempo();
+            }
+            if ((monedasContador < 40 || explosiones > 1) && !finTiempo)
+            {
+                PlayerPrefs.SetInt("camara", d.camara);
+                PlayerPrefs.Save();
+                finalizaMal();
+            }
+        }
+    }
+
+    public virtual void finalizaNivel22()
+    {
+        bool flag = true;
+        // Level 22 is the race by sections against all three rivals: 40 coins and no second bomb,
+        // with only 60 s that the time pickups stretch.
+        if (d.rivalLlego == flag)
+        {
+            PlayerPrefs.SetInt("camara", d.camara);
+            PlayerPrefs.Save();
+            finalizaMal();
+        }
+        else
+        {
+            if (monedasContador > 39 && explosiones < 2 && !finTiempo)
+            {
+                d.nivel = 22;
+                actualizaCadena(22);
+                PlayerPrefs.SetInt("camara", d.camara);
+                PlayerPrefs.SetString("hechos", d.nivelesHechos);
+                PlayerPrefs.SetString("visibles", d.nivelesVisibles);
+                PlayerPrefs.Save();
+                finalizaBien();
+            }
+            if (finTiempo == flag)
+            {
+                PlayerPrefs.SetInt("camara", d.camara);
+                PlayerPrefs.Save();
+                finalizaMalTiempo();
+            }
+            if ((monedasContador < 40 || explosiones > 1) && !finTiempo)
+            {
+                PlayerPrefs.SetInt("camara", d.camara);
+                PlayerPrefs.Save();
+                finalizaMal();
+            }
+        }
     }
 
     public virtual void finalizaBien()

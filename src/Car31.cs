@@ -1255,6 +1255,171 @@ public partial class Car31 : MonoBehaviour
     	}
 	}
 
+	//CALCULOS FINAL NIVEL 06
+	public virtual void finalizaNivel06()
+	{	// contrarreloj con Rival03, 30 monedas
+		bool r = true;
+		// Level 6 keeps only Rival03 and asks for 30 coins in 80 s. The rival arriving first loses
+		// whatever the coins say. Otherwise the coins and the clock decide, and the three endings
+		// are exclusive. d.nivel stays on the level played: resultadosFinales reads it during the
+		// tally that finalizaBien starts.
+		if (d.rivalLlego == r)
+		{	// el rival ha llegado antes a la meta
+			PlayerPrefs.SetInt("camara", d.camara);
+			PlayerPrefs.Save();
+			finalizaMal();
+		} else
+		{
+			if (monedasContador > 29 && finTiempo == false)
+			{	// nivel superado: se marca hecho y se descubre el siguiente
+				d.nivel = 6;
+				actualizaCadena(6);
+				PlayerPrefs.SetInt("camara", d.camara);
+				PlayerPrefs.SetString("hechos", d.nivelesHechos);
+				PlayerPrefs.SetString("visibles", d.nivelesVisibles);
+				PlayerPrefs.Save();
+				finalizaBien();
+			}
+
+			if (finTiempo == r)
+			{	// se ha terminado el tiempo
+				PlayerPrefs.SetInt("camara", d.camara);
+				PlayerPrefs.Save();
+				finalizaMalTiempo();
+			}
+
+			if (monedasContador < 30 && finTiempo == false)
+			{	// no ha conseguido las monedas
+				PlayerPrefs.SetInt("camara", d.camara);
+				PlayerPrefs.Save();
+				finalizaMal();
+			}
+		}
+	}
+
+
+	//CALCULOS FINAL NIVEL 12
+	public virtual void finalizaNivel12()
+	{	// competicion contra Rival01, 30 monedas
+		bool r = true;
+		// Level 12 races Rival01 for 30 coins in 75 s, with the same three endings as level 6.
+		if (d.rivalLlego == r)
+		{	// el rival ha llegado antes a la meta
+			PlayerPrefs.SetInt("camara", d.camara);
+			PlayerPrefs.Save();
+			finalizaMal();
+		} else
+		{
+			if (monedasContador > 29 && finTiempo == false)
+			{	// nivel superado: se marca hecho y se descubre el siguiente
+				d.nivel = 12;
+				actualizaCadena(12);
+				PlayerPrefs.SetInt("camara", d.camara);
+				PlayerPrefs.SetString("hechos", d.nivelesHechos);
+				PlayerPrefs.SetString("visibles", d.nivelesVisibles);
+				PlayerPrefs.Save();
+				finalizaBien();
+			}
+
+			if (finTiempo == r)
+			{	// se ha terminado el tiempo
+				PlayerPrefs.SetInt("camara", d.camara);
+				PlayerPrefs.Save();
+				finalizaMalTiempo();
+			}
+
+			if (monedasContador < 30 && finTiempo == false)
+			{	// no ha conseguido las monedas
+				PlayerPrefs.SetInt("camara", d.camara);
+				PlayerPrefs.Save();
+				finalizaMal();
+			}
+		}
+	}
+
+
+	//CALCULOS FINAL NIVEL 23
+	public virtual void finalizaNivel23()
+	{	// competicion contra Rival01 y Rival02, 50 monedas y bombas
+		bool r = true;
+		// Level 23 races two rivals for 50 coins in 150 s, with bombs. The second bomb already ends
+		// the race from OnTriggerEnter, and it loses like too few coins.
+		if (d.rivalLlego == r)
+		{	// el rival ha llegado antes a la meta
+			PlayerPrefs.SetInt("camara", d.camara);
+			PlayerPrefs.Save();
+			finalizaMal();
+		} else
+		{
+			if (monedasContador > 49 && explosiones < 2 && finTiempo == false)
+			{	// nivel superado: se marca hecho y se descubre el siguiente
+				d.nivel = 23;
+				actualizaCadena(23);
+				PlayerPrefs.SetInt("camara", d.camara);
+				PlayerPrefs.SetString("hechos", d.nivelesHechos);
+				PlayerPrefs.SetString("visibles", d.nivelesVisibles);
+				PlayerPrefs.Save();
+				finalizaBien();
+			}
+
+			if (finTiempo == r)
+			{	// se ha terminado el tiempo
+				PlayerPrefs.SetInt("camara", d.camara);
+				PlayerPrefs.Save();
+				finalizaMalTiempo();
+			}
+
+			if ((monedasContador < 50 || explosiones > 1) && finTiempo == false)
+			{	// no ha conseguido las monedas
+				PlayerPrefs.SetInt("camara", d.camara);
+				PlayerPrefs.Save();
+				finalizaMal();
+			}
+		}
+	}
+
+
+	//CALCULOS FINAL NIVEL 26
+	public virtual void finalizaNivel26()
+	{	// carrera por tramos contra los tres rivales, 50 monedas y bombas
+		bool r = true;
+		// Level 26 is the race by sections against all three rivals: 50 coins and no second bomb,
+		// with only 70 s that the time pickups stretch.
+		if (d.rivalLlego == r)
+		{	// el rival ha llegado antes a la meta
+			PlayerPrefs.SetInt("camara", d.camara);
+			PlayerPrefs.Save();
+			finalizaMal();
+		} else
+		{
+			if (monedasContador > 49 && explosiones < 2 && finTiempo == false)
+			{	// nivel superado: se marca hecho y se descubre el siguiente
+				d.nivel = 26;
+				actualizaCadena(26);
+				PlayerPrefs.SetInt("camara", d.camara);
+				PlayerPrefs.SetString("hechos", d.nivelesHechos);
+				PlayerPrefs.SetString("visibles", d.nivelesVisibles);
+				PlayerPrefs.Save();
+				finalizaBien();
+			}
+
+			if (finTiempo == r)
+			{	// se ha terminado el tiempo
+				PlayerPrefs.SetInt("camara", d.camara);
+				PlayerPrefs.Save();
+				finalizaMalTiempo();
+			}
+
+			if ((monedasContador < 50 || explosiones > 1) && finTiempo == false)
+			{	// no ha conseguido las monedas
+				PlayerPrefs.SetInt("camara", d.camara);
+				PlayerPrefs.Save();
+				finalizaMal();
+			}
+		}
+	}
+
+
 	public virtual void finalizaBien()
 	{	// nivel superado
 		GameObject.Find("baseMensajes").guiTexture.texture = texturaFinalB;

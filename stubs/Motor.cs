@@ -190,7 +190,7 @@ namespace UnityEngine
                 Time.enFijo = true;
                 Todos("FixedUpdate", true);
                 foreach (GameObject o in objetos.ToList())
-                    if (o.activeInHierarchy && o.GetComponent<Rigidbody>() is Rigidbody rb)
+                    if (o.activeInHierarchy && o.componentes.OfType<Rigidbody>().FirstOrDefault() is Rigidbody rb)
                         o.transform.position = o.transform.position + rb.velocity * Time.fixedDeltaTime;
                 Time.enFijo = false;
             }

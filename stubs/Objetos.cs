@@ -85,7 +85,14 @@ namespace UnityEngine
         }
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
-        public Component GetComponent(Type tipo) { return componentes.FirstOrDefault(c => tipo.IsInstanceOfType(c)); }
+        public Component GetComponent(Type tipo)
+        {
+            Component c = componentes.FirstOrDefault(x => tipo.IsInstanceOfType(x));
+            // An engine part is made blank on first use, asked for by GetComponent as by its shortcut (renderer, guiText ...).
+            if (c == null && Array.IndexOf(partes, tipo) >= 0) c = AddComponent(tipo == typeof(Renderer) ? typeof(MeshRenderer) : tipo);
+            return c;
+        }
+        static readonly Type[] partes = { typeof(Renderer), typeof(GUIText), typeof(GUITexture), typeof(Collider), typeof(ParticleEmitter), typeof(Rigidbody), typeof(AudioSource) };
         public T GetComponent<T>() where T : Component { return (T)GetComponent(typeof(T)); }
 
         public Component[] GetComponentsInChildren(Type tipo)

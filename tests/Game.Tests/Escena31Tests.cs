@@ -1,0 +1,152 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>escena31: levels 6 (time trial against Rival03), 12, 23 (races) and 26 (race by sections).</summary>
+public class Escena31Tests : Juego
+{
+    /// <summary>Progress strings with levels 1..unos marked.</summary>
+    static string Cadena(int unos) { return "-" + new string('1', unos) + new string('0', 35 - unos); }
+
+    /// <summary>Boots, sets the level as the bought menu would, loads escena31 and waits for the intro panel.</summary>
+    void Nivel(int nivel, int hechos, int visibles)
+    {
+        Arrancar("inicio", antes: () =>
+        {
+            PlayerPrefs.SetString("hechos", Cadena(hechos));
+            PlayerPrefs.SetString("visibles", Cadena(visibles));
+        });
+        Ordenes("frames 70");
+        d.nivel = nivel;
+        Motor.CargarEscena("escena31");
+        Ordenes("frames 60");
+    }
+
+    void Monedas(int n) { for (int i = 0; i < n; i++) Ordenes("enter moneda" + i + " moneda"); }
+
+    static string Panel() { return GameObject.Find("baseMensajes").guiTexture.texture.name; }
+
+    [Theory]
+    [InlineData(6, "TRIAL", "Cross the line first, get 30 coins", 80, 30)]
+    [InlineData(12, "COMPETITION", "Cross the line first, get 30 coins", 75, 30)]
+    [InlineData(23, "COMPETITION", "Cross the line first, get 50 coins", 150, 50)]
+    [InlineData(26, "RACE BY SECTIONS", "Cross the line first, get 50 coins", 70, 50)]
+    public void ElNivelSeJuegaYSeGanaConSusMonedasEnLaMeta(int nivel, string titulo, string meta, int tiempo, int monedas)
+    {
+        Nivel(nivel, nivel - 1, nivel);
+        Assert.Equal(titulo, Texto("mensaje1").text);
+        Assert.Equal(meta, Texto("mensaje2").text);
+        Assert.Equal(tiempo.ToString(), Texto("textTime").text);
+        Ordenes("tap", "frames 40", "hold GUIacelerador", "frames 60");
+        Assert.True(Visible("GUIacelerador"));
+        Assert.True(int.Parse(Texto("textTime").text) < tiempo);
+        Assert.True(GameObject.Find("Car").rigidbody.velocity.z > 3);
+        Monedas(monedas);
+        Ordenes("enter triggerLlegada", "frames 100");
+        Assert.Equal("texturaFinalB", Panel());
+        Assert.Equal("Very good!", Texto("mensaje1").text);
+        Assert.Equal('1', PlayerPrefs.GetString("hechos")[nivel]);
+        Assert.Equal('1', PlayerPrefs.GetString("visibles")[nivel + 1]);
+        Ordenes("frames 2000");
+        Assert.Contains("escena: publicidad", Motor.Avisos);
+    }
+
+    [Theory]
+    [InlineData(6, 29)]
+    [InlineData(12, 29)]
+    [InlineData(23, 49)]
+    [InlineData(26, 49)]
+    public void UnaMonedaDeMenosEnLaMetaPierde(int nivel, int monedas)
+    {
+        Nivel(nivel, nivel - 1, nivel);
+        Ordenes("tap", "frames 40");
+        Monedas(monedas);
+        Ordenes("enter triggerLlegada", "frames 100");
+        Assert.Equal("texturaFinalM", Panel());
+        Assert.Equal("Sorry!", Texto("mensaje1").text);
+        Assert.Equal('0', PlayerPrefs.GetString("hechos")[nivel]);
+        Ordenes("frames 90");
+        Assert.Contains("escena: publicidad", Motor.Avisos);
+    }
+
+    [Theory]
+    [InlineData(6, 80, 30)]
+    [InlineData(12, 75, 30)]
+    [InlineData(23, 150, 50)]
+    [InlineData(26, 70, 50)]
+    public void ElTiempoAgotadoPierdeAunqueHayaMonedas(int nivel, int tiempo, int monedas)
+    {
+        Nivel(nivel, nivel - 1, nivel);
+        Ordenes("tap", "frames 40");
+        Monedas(monedas);
+        Ordenes("frames " + tiempo * 29);
+        for (int i = 0; i < 300 && d.baseMensajes < 9; i++) Ordenes("frames 1");
+        Ordenes("frames 1");
+        Assert.Equal("texturaFinalM", Panel());
+        Assert.Equal("Time over", Texto("mensaje2").text);
+        Assert.Equal('0', PlayerPrefs.GetString("hechos")[nivel]);
+        Ordenes("frames 90");
+        Assert.Contains("escena: publicidad", Motor.Avisos);
+    }
+
+    [Theory]
+    [InlineData(6, 30, "Rival03")]
+    [InlineData(12, 30, "Rival01")]
+    [InlineData(23, 50, "Rival02")]
+    [InlineData(26, 50, "Rival03")]
+    public void UnRivalQueLlegaAntesHacePerderConTodasLasMonedas(int nivel, int monedas, string rival)
+    {
+        Nivel(nivel, nivel - 1, nivel);
+        Ordenes("tap", "frames 40", "enter triggerLlegada - " + rival);
+        Monedas(monedas);
+        Ordenes("enter triggerLlegada", "frames 100");
+        Assert.Equal("Sorry!", Texto("mensaje1").text);
+        Assert.Equal('0', PlayerPrefs.GetString("hechos")[nivel]);
+    }
+
+    [Theory]
+    [InlineData(23)]
+    [InlineData(26)]
+    public void LaSegundaBombaTerminaLaCarreraPerdida(int nivel)
+    {
+        Nivel(nivel, nivel - 1, nivel);
+        Ordenes("tap", "frames 40");
+        Monedas(50);
+        Ordenes("enter bomba1 bomba", "frames 10");
+        Assert.False(Visible("corazon1"));
+        Assert.True(Visible("corazon2"));
+        Ordenes("enter bomba2 bomba", "frames 100");
+        Assert.Equal("Sorry!", Texto("mensaje1").text);
+        Assert.Equal('0', PlayerPrefs.GetString("hechos")[nivel]);
+    }
+
+    [Fact]
+    public void LosRivalesVanHaciaSusPuntosDeControl()
+    {
+        Nivel(26, 25, 26);
+        Vector3 way01 = GameObject.Find("way01").transform.position, way02 = GameObject.Find("way02").transform.position;
+        string[] rivales = { "Rival01", "Rival02", "Rival03" };
+        float[] antes = rivales.Select(r => Vector3.Distance(GameObject.Find(r).transform.position, way01)).ToArray();
+        Ordenes("tap", "frames 90");
+        for (int i = 0; i < 3; i++)
+            Assert.True(Vector3.Distance(GameObject.Find(rivales[i]).transform.position, way01) < antes[i] - 10, rivales[i]);
+        Transform rival = GameObject.Find("Rival01").transform;
+        float hastaWay02 = Vector3.Distance(rival.position, way02);
+        Ordenes("enter way01 - Rival01", "frames 60");
+        Assert.True(Vector3.Distance(rival.position, way02) < hastaWay02 - 5);
+    }
+
+    [Fact]
+    public void UnChoqueSuenaPorElCrashControllerYElSoundController()
+    {
+        Nivel(12, 11, 12);
+        Ordenes("tap", "frames 40", "hold GUIacelerador", "frames 30");
+        AudioSource[] fuentes = GameObject.Find("Car").transform.GetComponentsInChildren<AudioSource>();
+        Assert.DoesNotContain(fuentes, f => f.ultimoDisparo != null && f.ultimoDisparo.name.StartsWith("crashHighSpeed"));
+        Ordenes("hit 20");
+        Assert.Contains(fuentes, f => f.ultimoDisparo != null && f.ultimoDisparo.name.StartsWith("crashHighSpeed"));
+        Assert.True(GameObject.Find("boing1").renderer.enabled || GameObject.Find("boing2").renderer.enabled);
+        Ordenes("frames 20");
+        Assert.False(GameObject.Find("boing1").renderer.enabled || GameObject.Find("boing2").renderer.enabled);
+    }
+}

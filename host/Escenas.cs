@@ -29,9 +29,9 @@ public static class Escenas
         // levels 1 2 3 4
         { "escena10", () => Nivel("10", true, "wayPoints10") },
         // levels 5 11 17 22
-        { "escena21", () => Nivel("21", false, "wayPoints21") },
+        { "escena21", () => Nivel("21", false, "wayPoints21", "wayPoints21", "wayPoints21") },
         // levels 6 12 23 26
-        { "escena31", () => Nivel("31", false, "wayPoints31") },
+        { "escena31", () => Nivel("31", false, "wayPoints31", "wayPoints31", "wayPoints31") },
         // levels 7 9 21
         { "escena11", () => Nivel("11", false, "wayPoints11", "wayPoints11", "wayPoints11") },
         // levels 8
@@ -43,9 +43,9 @@ public static class Escenas
         // levels 14 24
         { "escena12", () => Nivel("12", false, "wayPoints12") },
         // levels 15 28
-        { "escena22", () => Nivel("22", false, "wayPoints22") && Escena22() },
+        { "escena22", () => Nivel("22", false, "wayPoints22") },
         // levels 16
-        { "escena40", () => Nivel("40", false, "wayPoints40") && Escena40() },
+        { "escena40", () => Nivel("40", false, "wayPoints40") },
         // levels 18 29
         { "escena32", () => Nivel("32", false, "wayPoints32", "wayPoints32", "wayPoints32") },
         // levels 25 30
@@ -103,22 +103,6 @@ public static class Escenas
         if (tipo == null) return false;
         foreach (var g in guis) Gui(g.nombre, g.x, g.y);
         Script(new GameObject(script), tipo);
-        return true;
-    }
-
-    /// <summary>escena22: the rivals' first two checkpoints, ahead of Rival01 and then to its side.</summary>
-    static bool Escena22()
-    {
-        new GameObject("way01").transform.position = new Vector3(3, 0.5f, 60);
-        new GameObject("way02").transform.position = new Vector3(60, 0.5f, 60);
-        return true;
-    }
-
-    /// <summary>escena40: the rivals' first two checkpoints, as in escena22.</summary>
-    static bool Escena40()
-    {
-        new GameObject("way01").transform.position = new Vector3(3, 0.5f, 60);
-        new GameObject("way02").transform.position = new Vector3(60, 0.5f, 60);
         return true;
     }
 

@@ -13,6 +13,7 @@ public abstract class Juego22y40 : Juego
     internal void Nivel(string escena, int nivel, int hechos, int visibles)
     {
         CargarTrasArranque(escena, nivel, () => { PlayerPrefs.SetString("hechos", Progreso(hechos)); PlayerPrefs.SetString("visibles", Progreso(visibles)); });
+        PuntosDeControl();
         Ordenes("frames 60");
     }
 

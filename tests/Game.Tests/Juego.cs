@@ -31,6 +31,13 @@ public abstract class Juego
         Motor.CargarEscena(escena);
     }
 
+    /// <summary>The rivals' first two checkpoints, ahead and then to the side (the scene's own are not here).</summary>
+    protected static void PuntosDeControl()
+    {
+        GameObject.Find("way01").transform.position = new Vector3(0, 0.5f, 100);
+        GameObject.Find("way02").transform.position = new Vector3(100, 0.5f, 100);
+    }
+
     protected void Ordenes(params string[] lineas)
     {
         foreach (string linea in lineas) Assert.True(Consola.Ejecutar(linea, salida), linea);

@@ -39,9 +39,9 @@ public static class Escenas
         // levels 10 20 27 31
         { "escena60", () => Nivel("60", false, "wayPoints60", "wayPoints601", "wayPoints602", "wayPoints603", "wayPoints604") },
         // levels 13 19
-        { "escena51", () => Nivel("51", false, "wayPoints51") },
+        { "escena51", () => Nivel("51", false, "wayPoints51", "wayPoints51", "wayPoints51") },
         // levels 14 24
-        { "escena12", () => Nivel("12", false, "wayPoints12") },
+        { "escena12", () => Nivel("12", false, "wayPoints12", "wayPoints12", "wayPoints12") },
         // levels 15 28
         { "escena22", () => Nivel("22", false, "wayPoints22") },
         // levels 16

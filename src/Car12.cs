@@ -1165,6 +1165,62 @@ public partial class Car12 : MonoBehaviour
 		}
 	}
 	
+	//CALCULOS FINAL NIVEL 14
+	public virtual void finalizaNivel14 () {
+		// Level 14 is a trial with no rivals and no hearts: at least 25 coins before the timer
+		// runs out wins; exactly one ending runs.
+		if (monedasContador > 24 && finTiempo == false) {
+			d.nivel = 15;
+			actualizaCadena(14);
+			PlayerPrefs.SetInt("camara", d.camara); //recupera resolucion
+			PlayerPrefs.SetString("hechos", d.nivelesHechos);
+			PlayerPrefs.SetString("visibles", d.nivelesVisibles);
+			PlayerPrefs.Save();
+			finalizaBien();
+		}
+		if (finTiempo == true) {
+			PlayerPrefs.SetInt("camara", d.camara); //recupera resolucion
+			PlayerPrefs.Save();
+			finalizaMalTiempo();
+		}
+		if (monedasContador < 25 && finTiempo == false) {
+			PlayerPrefs.SetInt("camara", d.camara); //recupera resolucion
+			PlayerPrefs.Save();
+			finalizaMal();
+		}
+	}
+	
+	//CALCULOS FINAL NIVEL 24
+	public virtual void finalizaNivel24 () {
+		// Level 24 is a race by sections against two rivals, with bombs (two hearts): a rival
+		// first or a second bomb loses it; otherwise 40 coins before the timer runs out win.
+		if (d.rivalLlego == true || explosiones > 1) {
+			PlayerPrefs.SetInt("camara", d.camara); //recupera resolucion
+			PlayerPrefs.Save();
+			finalizaMal();
+		} else {
+			if (monedasContador > 39 && finTiempo == false) {
+				d.nivel = 25;
+				actualizaCadena(24);
+				PlayerPrefs.SetInt("camara", d.camara); //recupera resolucion
+				PlayerPrefs.SetString("hechos", d.nivelesHechos);
+				PlayerPrefs.SetString("visibles", d.nivelesVisibles);
+				PlayerPrefs.Save();
+				finalizaBien();
+			}
+			if (finTiempo == true) {
+				PlayerPrefs.SetInt("camara", d.camara); //recupera resolucion
+				PlayerPrefs.Save();
+				finalizaMalTiempo();
+			}
+			if (monedasContador < 40 && finTiempo == false) {
+				PlayerPrefs.SetInt("camara", d.camara); //recupera resolucion
+				PlayerPrefs.Save();
+				finalizaMal();
+			}
+		}
+	}
+	
 	
 	public virtual void finalizaBien () {
 		GameObject.Find("baseMensajes").guiTexture.texture = texturaFinalB;

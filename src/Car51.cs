@@ -284,10 +284,10 @@ public partial class Car51 : MonoBehaviour
 
 	public virtual void Start()
 	{
-		DatosJuego.posVolante = 0;
-		DatosJuego.posAcelerador = 0;
-		DatosJuego.juego = 3;
-		DatosJuego.rivalLlego = false;
+		d.posVolante = 0;
+		d.posAcelerador = 0;
+		d.juego = 3;
+		d.rivalLlego = false;
 		tiempoVolcado = 1.5f;
 		tiempoTurbos = 0f;
 		turboActivo = false;
@@ -299,7 +299,7 @@ public partial class Car51 : MonoBehaviour
 		GameObject.Find("boing2").renderer.enabled = false;
 		vuelta = 0;
 		// defineNivel later sets totalVueltas again for levels 13 and 19.
-		if (DatosJuego.nivel == 12)
+		if (d.nivel == 12)
 		{
 			totalVueltas = 1;
 		}
@@ -316,7 +316,7 @@ public partial class Car51 : MonoBehaviour
 		GameObject.Find("letreroStart").renderer.enabled = true;
 		GameObject.Find("letreroFinish").renderer.enabled = false;
 		// Turbo levels are matched by exact float equality with these literals.
-		float turbo = DatosJuego.turbo;
+		float turbo = d.turbo;
 		if (turbo == 1f)
 		{
 			GameObject.Find("turbo1").SetActive(false);
@@ -376,7 +376,7 @@ public partial class Car51 : MonoBehaviour
 		pantalla = 0;
 		transpa = 0.5f;
 		monedasContador = 0;
-		DatosJuego.baseMensajes = 0;
+		d.baseMensajes = 0;
 		posMensajes = 1.5f;
 		accelerationTimer = Time.time;
 		Rueda0 = GameObject.Find("gizmoRueda0");
@@ -497,7 +497,7 @@ public partial class Car51 : MonoBehaviour
 		GameObject.Find("textResumen2").guiText.enabled = false;
 		fSize = Mathf.CeilToInt(46 * coefH);
 		GameObject.Find("salidaT").guiText.fontSize = fSize;
-		GameObject.Find("salidaT").guiText.text = DatosJuego.texto28 + "-/-";
+		GameObject.Find("salidaT").guiText.text = d.texto28 + "-/-";
 		fSize = Mathf.CeilToInt(32 * coefH);
 		GameObject.Find("mensaje2").guiText.fontSize = fSize;
 		GameObject.Find("mensaje3").guiText.fontSize = fSize;
@@ -534,7 +534,7 @@ public partial class Car51 : MonoBehaviour
 	/// </summary>
 	public virtual void texturasCoche()
 	{
-		int coche = DatosJuego.coche;
+		int coche = d.coche;
 		if (coche == 1)
 		{
 			UnityEngine.Object.Destroy(carroceria2);
@@ -569,10 +569,10 @@ public partial class Car51 : MonoBehaviour
 
 	public virtual void OnGUI()
 	{
-		// Message panel states in DatosJuego.baseMensajes: 0 slides in, 1 is shown, 2 slides out,
+		// Message panel states in d.baseMensajes: 0 slides in, 1 is shown, 2 slides out,
 		// 3 is racing, 8–9 are finishing, 10–11 count rewards and 12 exits. The slides step once
 		// per OnGUI call.
-		if (DatosJuego.baseMensajes == 0 && pantalla > 0)
+		if (d.baseMensajes == 0 && pantalla > 0)
 		{
 			posMensajes -= 0.025f;
 			Vector3 position = GameObject.Find("baseMensajes").transform.position;
@@ -583,11 +583,11 @@ public partial class Car51 : MonoBehaviour
 				GameObject.Find("mensaje1").guiText.enabled = true;
 				GameObject.Find("mensaje2").guiText.enabled = true;
 				GameObject.Find("mensaje3").guiText.enabled = true;
-				DatosJuego.baseMensajes = 1;
-				DatosJuego.juego = 2;
+				d.baseMensajes = 1;
+				d.juego = 2;
 			}
 		}
-		if (DatosJuego.baseMensajes == 2)
+		if (d.baseMensajes == 2)
 		{
 			GameObject.Find("mensaje1").guiText.enabled = false;
 			GameObject.Find("mensaje2").guiText.enabled = false;
@@ -601,8 +601,8 @@ public partial class Car51 : MonoBehaviour
 			if (!(posMensajes > -0.6f))
 			{
 				GameObject.Find("baseMensajes").guiTexture.enabled = false;
-				DatosJuego.baseMensajes = 3;
-				DatosJuego.juego = 1;
+				d.baseMensajes = 3;
+				d.juego = 1;
 				cronoFunciona = true;
 				cronoAnterior = Time.time;
 				finTiempo = false;
@@ -614,7 +614,7 @@ public partial class Car51 : MonoBehaviour
 			}
 		}
 		// monedasTiempo paces the reward count at one tick per 0.3 s.
-		if (DatosJuego.baseMensajes > 9)
+		if (d.baseMensajes > 9)
 		{
 			monedasTiempo += Time.deltaTime;
 			if (!(monedasTiempo <= 0.3f))
@@ -623,7 +623,7 @@ public partial class Car51 : MonoBehaviour
 				monedasTiempo = 0f;
 			}
 		}
-		if (DatosJuego.baseMensajes == 12)
+		if (d.baseMensajes == 12)
 		{
 			StartCoroutine(salida());
 		}
@@ -695,7 +695,7 @@ public partial class Car51 : MonoBehaviour
 		}
 		// Finish fade: volume drops by 0.01 per step while the pedal icons slide off. At 0 the
 		// level moves on to state 9 and the per-level ending.
-		if (DatosJuego.baseMensajes == 8 && !controlCLenta)
+		if (d.baseMensajes == 8 && !controlCLenta)
 		{
 			if (!(AudioListener.volume <= 0f))
 			{
@@ -713,12 +713,12 @@ public partial class Car51 : MonoBehaviour
 			}
 			else
 			{
-				DatosJuego.baseMensajes = 9;
+				d.baseMensajes = 9;
 				pantalla = 2;
 				AudioListener.volume = 0f;
 				GameObject.Find("luzFrenos1a").renderer.enabled = false;
 				sound.Skid(false, 0f);
-				int nivel = DatosJuego.nivel;
+				int nivel = d.nivel;
 				if (nivel == 13)
 				{
 					finalizaNivel13();
@@ -772,7 +772,7 @@ public partial class Car51 : MonoBehaviour
 		}
 		// Turbo flames stay on for 2.2 s after a ramp, but only when a turbo level above 1 is
 		// owned.
-		if (!(DatosJuego.turbo <= 1f) && turboActivo)
+		if (!(d.turbo <= 1f) && turboActivo)
 		{
 			tiempoTurbos += Time.deltaTime;
 			if (!(tiempoTurbos <= 2.2f))
@@ -780,17 +780,17 @@ public partial class Car51 : MonoBehaviour
 				desactivaTurbos();
 			}
 		}
-		// Driving states in DatosJuego.juego: 2 is the intro (physics only), 1 is racing, 0 is
+		// Driving states in d.juego: 2 is the intro (physics only), 1 is racing, 0 is
 		// after the finish. In state 0 the pedal is forced to brake until the car stops.
 		velAnterior = relativeVelocity.z;
-		if (DatosJuego.juego == 2)
+		if (d.juego == 2)
 		{
 			relativeVelocity = transform.InverseTransformDirection(rigidbody.velocity);
 			miVelocidadRelativa = relativeVelocity.z;
 			UpdateDrag();
 			ActualizaModeloRuedas();
 		}
-		if (DatosJuego.juego == 1)
+		if (d.juego == 1)
 		{
 			relativeVelocity = transform.InverseTransformDirection(rigidbody.velocity);
 			miVelocidadRelativa = relativeVelocity.z;
@@ -818,9 +818,9 @@ public partial class Car51 : MonoBehaviour
 				}
 			}
 		}
-		if (DatosJuego.juego == 0)
+		if (d.juego == 0)
 		{
-			DatosJuego.posAcelerador = -1;
+			d.posAcelerador = -1;
 			if (!(relativeVelocity.z <= 0f))
 			{
 				AplicaEmpuje();
@@ -829,7 +829,7 @@ public partial class Car51 : MonoBehaviour
 			miVelocidadRelativa = relativeVelocity.z;
 			UpdateDrag();
 		}
-		if (DatosJuego.juego == 1 && !controlCLenta)
+		if (d.juego == 1 && !controlCLenta)
 		{
 			VerificaVolcado();
 			// A drop of more than 7 units/s between two steps is treated as a crash. The previous
@@ -841,7 +841,7 @@ public partial class Car51 : MonoBehaviour
 			}
 		}
 		ActualizaModeloRuedas();
-		if (DatosJuego.juego == 1)
+		if (d.juego == 1)
 		{
 			rmiVelocidadRelativa = miVelocidadRelativa;
 			// When the clock runs out, racing stops and state 8 starts the finish fade with
@@ -849,9 +849,9 @@ public partial class Car51 : MonoBehaviour
 			if (!(crono >= 1))
 			{
 				cronoFunciona = false;
-				DatosJuego.juego = 0;
+				d.juego = 0;
 				crono = 0;
-				DatosJuego.baseMensajes = 8;
+				d.baseMensajes = 8;
 				finTiempo = true;
 			}
 		}
@@ -859,7 +859,7 @@ public partial class Car51 : MonoBehaviour
 		// straight into play.
 		if (!(transform.position.y >= -10f))
 		{
-			DatosJuego.estoyJugando = true;
+			d.estoyJugando = true;
 			sound.Skid(false, 0f);
 			Application.LoadLevel("escena51");
 		}
@@ -895,15 +895,15 @@ public partial class Car51 : MonoBehaviour
 		{
 			audio.PlayOneShot(espectadores);
 			cronoFunciona = false;
-			DatosJuego.juego = 0;
-			DatosJuego.baseMensajes = 8;
+			d.juego = 0;
+			d.baseMensajes = 8;
 		}
 		// A lap counts once per circuit. The first crossing (0 → 1) starts lap 1. Each counted
 		// crossing adds 10 s and restarts the checkpoint sequence.
 		if (nombreTrigger == "triggerSalida" && vuelta < totalVueltas && vueltaCompleta)
 		{
 			vuelta++;
-			GameObject.Find("salidaT").guiText.text = DatosJuego.texto28 + vuelta + "/" + totalVueltas;
+			GameObject.Find("salidaT").guiText.text = d.texto28 + vuelta + "/" + totalVueltas;
 			vueltaCompleta = false;
 			aPasarPor = 0;
 			crono += 10;
@@ -1046,7 +1046,7 @@ public partial class Car51 : MonoBehaviour
 			// slow motion.
 			rigidbody.AddForce(transform.forward * 50000f, ForceMode.Impulse);
 			empujando = 0f;
-			if (!(DatosJuego.turbo >= 1.1f))
+			if (!(d.turbo >= 1.1f))
 			{
 				audio.PlayOneShot(fxYupi);
 			}
@@ -1084,7 +1084,7 @@ public partial class Car51 : MonoBehaviour
 	public virtual void activaTurbos()
 	{
 		turboActivo = true;
-		float turbo = DatosJuego.turbo;
+		float turbo = d.turbo;
 		if (turbo == 1.1f)
 		{
 			GameObject.Find("llamaSencilla").renderer.enabled = true;
@@ -1126,7 +1126,7 @@ public partial class Car51 : MonoBehaviour
 	public virtual void desactivaTurbos()
 	{
 		turboActivo = false;
-		float turbo = DatosJuego.turbo;
+		float turbo = d.turbo;
 		if (turbo == 1.1f)
 		{
 			GameObject.Find("llamaSencilla").renderer.enabled = false;
@@ -1175,15 +1175,15 @@ public partial class Car51 : MonoBehaviour
 		int diferencia = 0;
 		int hechos = 0;
 		int visibles = 0;
-		cadena = DatosJuego.nivelesHechos;
+		cadena = d.nivelesHechos;
 		cadena = cadena.Remove(n, 1);
 		cadena = cadena.Insert(n, "1");
-		DatosJuego.nivelesHechos = cadena;
-		cadena = DatosJuego.nivelesVisibles;
+		d.nivelesHechos = cadena;
+		cadena = d.nivelesVisibles;
 		for (int i = 1; i < 32; i++)
 		{
-			hechos += UnityScript.Lang.UnityBuiltins.parseInt(DatosJuego.nivelesHechos.Substring(i, 1));
-			visibles += UnityScript.Lang.UnityBuiltins.parseInt(DatosJuego.nivelesVisibles.Substring(i, 1));
+			hechos += UnityScript.Lang.UnityBuiltins.parseInt(d.nivelesHechos.Substring(i, 1));
+			visibles += UnityScript.Lang.UnityBuiltins.parseInt(d.nivelesVisibles.Substring(i, 1));
 		}
 		diferencia = visibles - hechos;
 		if (diferencia < 2)
@@ -1192,18 +1192,93 @@ public partial class Car51 : MonoBehaviour
 			// Finds the first '0' flag in nivelesVisibles. That level becomes visible.
 			for (; primeraOculta < 32; primeraOculta++)
 			{
-				if (DatosJuego.nivelesVisibles.Substring(primeraOculta, 1) == "0")
+				if (d.nivelesVisibles.Substring(primeraOculta, 1) == "0")
 				{
 					break;
 				}
 			}
 			
-			cadena = DatosJuego.nivelesVisibles;
+			cadena = d.nivelesVisibles;
 			cadena = cadena.Remove(primeraOculta, 1);
 			cadena = cadena.Insert(primeraOculta, "1");
 			
 		}
-		DatosJuego.nivelesVisibles = cadena;
+		d.nivelesVisibles = cadena;
+	}
+
+	//CALCULOS FINAL NIVEL 13
+	public virtual void finalizaNivel13()
+	{
+		// Level 13 is one lap by sections: the rival crossing first loses it. Otherwise it is won
+		// with at least 40 coins before the timer runs out, and exactly one ending runs.
+		if (d.rivalLlego)
+		{
+			PlayerPrefs.SetInt("camara", d.camara); //recupera resolucion
+			PlayerPrefs.Save();
+			finalizaMal();
+		}
+		else
+		{
+			if (monedasContador > 39 && !finTiempo)
+			{
+				d.nivel = 14;
+				actualizaCadena(13);
+				PlayerPrefs.SetInt("camara", d.camara); //recupera resolucion
+				PlayerPrefs.SetString("hechos", d.nivelesHechos);
+				PlayerPrefs.SetString("visibles", d.nivelesVisibles);
+				PlayerPrefs.Save();
+				finalizaBien();
+			}
+			if (finTiempo)
+			{
+				PlayerPrefs.SetInt("camara", d.camara); //recupera resolucion
+				PlayerPrefs.Save();
+				finalizaMalTiempo();
+			}
+			if (monedasContador < 40 && !finTiempo)
+			{
+				PlayerPrefs.SetInt("camara", d.camara); //recupera resolucion
+				PlayerPrefs.Save();
+				finalizaMal();
+			}
+		}
+	}
+
+	//CALCULOS FINAL NIVEL 19
+	public virtual void finalizaNivel19()
+	{
+		// Level 19 is the same race over two laps, won with at least 60 coins.
+		if (d.rivalLlego)
+		{
+			PlayerPrefs.SetInt("camara", d.camara); //recupera resolucion
+			PlayerPrefs.Save();
+			finalizaMal();
+		}
+		else
+		{
+			if (monedasContador > 59 && !finTiempo)
+			{
+				d.nivel = 20;
+				actualizaCadena(19);
+				PlayerPrefs.SetInt("camara", d.camara); //recupera resolucion
+				PlayerPrefs.SetString("hechos", d.nivelesHechos);
+				PlayerPrefs.SetString("visibles", d.nivelesVisibles);
+				PlayerPrefs.Save();
+				finalizaBien();
+			}
+			if (finTiempo)
+			{
+				PlayerPrefs.SetInt("camara", d.camara); //recupera resolucion
+				PlayerPrefs.Save();
+				finalizaMalTiempo();
+			}
+			if (monedasContador < 60 && !finTiempo)
+			{
+				PlayerPrefs.SetInt("camara", d.camara); //recupera resolucion
+				PlayerPrefs.Save();
+				finalizaMal();
+			}
+		}
 	}
 
 	/// <summary>
@@ -1223,20 +1298,20 @@ public partial class Car51 : MonoBehaviour
 		GameObject.Find("baseMensajes").guiTexture.enabled = true;
 		GameObject.Find("textResumen1").guiText.enabled = true;
 		GameObject.Find("textResumen2").guiText.enabled = true;
-		GameObject.Find("mensaje1").guiText.text = DatosJuego.texto04;
+		GameObject.Find("mensaje1").guiText.text = d.texto04;
 		GameObject.Find("mensaje1").guiText.enabled = true;
 		GameObject.Find("mensaje2").guiText.text = " ";
 		GameObject.Find("mensaje2").guiText.enabled = false;
-		GameObject.Find("mensaje3").guiText.text = DatosJuego.texto05;
+		GameObject.Find("mensaje3").guiText.text = d.texto05;
 		GameObject.Find("mensaje3").guiText.enabled = true;
 		// Example: 45 coins collected with a quota of 40 adds 40 now and leaves 5 extra.
-		DatosJuego.monedasAcumulado += monedasNivel;
+		d.monedasAcumulado += monedasNivel;
 		monedasExtra = monedasContador - monedasNivel;
-		GameObject.Find("textResumen1").guiText.text = DatosJuego.monedasAcumulado.ToString();
+		GameObject.Find("textResumen1").guiText.text = d.monedasAcumulado.ToString();
 		GameObject.Find("textResumen2").guiText.text = monedasExtra.ToString();
 		ActualizaModeloRuedas();
 		relativeVelocity = new Vector3(0f, 0f, 0f);
-		DatosJuego.baseMensajes = 10;
+		d.baseMensajes = 10;
 		AudioListener.volume = 1f;
 		int azar = Mathf.FloorToInt(UnityEngine.Random.Range(0, 2));
 		if (azar == 1)
@@ -1269,18 +1344,18 @@ public partial class Car51 : MonoBehaviour
 		position2.y = 0.58f;
 		GameObject.Find("baseMensajes").transform.position = position2;
 		GameObject.Find("baseMensajes").guiTexture.enabled = true;
-		GameObject.Find("mensaje1").guiText.text = DatosJuego.texto06;
+		GameObject.Find("mensaje1").guiText.text = d.texto06;
 		GameObject.Find("mensaje1").guiText.enabled = true;
 		GameObject.Find("mensaje2").guiText.text = " ";
 		GameObject.Find("mensaje2").guiText.enabled = false;
-		GameObject.Find("mensaje3").guiText.text = DatosJuego.texto07;
+		GameObject.Find("mensaje3").guiText.text = d.texto07;
 		GameObject.Find("mensaje3").guiText.enabled = true;
 		// Bad endings credit every collected coin once and save straight away, with no counting
 		// phase.
-		DatosJuego.monedasAcumulado += monedasContador;
-		GameObject.Find("textResumen1").guiText.text = DatosJuego.monedasAcumulado.ToString();
+		d.monedasAcumulado += monedasContador;
+		GameObject.Find("textResumen1").guiText.text = d.monedasAcumulado.ToString();
 		GameObject.Find("textResumen1").guiText.enabled = true;
-		PlayerPrefs.SetInt("monedasAcumulado", DatosJuego.monedasAcumulado);
+		PlayerPrefs.SetInt("monedasAcumulado", d.monedasAcumulado);
 		PlayerPrefs.Save();
 		ActualizaModeloRuedas();
 		relativeVelocity = new Vector3(0f, 0f, 0f);
@@ -1307,16 +1382,16 @@ public partial class Car51 : MonoBehaviour
 		position2.y = 0.58f;
 		GameObject.Find("baseMensajes").transform.position = position2;
 		GameObject.Find("baseMensajes").guiTexture.enabled = true;
-		GameObject.Find("mensaje1").guiText.text = DatosJuego.texto06;
+		GameObject.Find("mensaje1").guiText.text = d.texto06;
 		GameObject.Find("mensaje1").guiText.enabled = true;
-		GameObject.Find("mensaje2").guiText.text = DatosJuego.texto08;
+		GameObject.Find("mensaje2").guiText.text = d.texto08;
 		GameObject.Find("mensaje2").guiText.enabled = true;
-		GameObject.Find("mensaje3").guiText.text = DatosJuego.texto07;
+		GameObject.Find("mensaje3").guiText.text = d.texto07;
 		GameObject.Find("mensaje3").guiText.enabled = true;
-		DatosJuego.monedasAcumulado += monedasContador;
-		GameObject.Find("textResumen1").guiText.text = DatosJuego.monedasAcumulado.ToString();
+		d.monedasAcumulado += monedasContador;
+		GameObject.Find("textResumen1").guiText.text = d.monedasAcumulado.ToString();
 		GameObject.Find("textResumen1").guiText.enabled = true;
-		PlayerPrefs.SetInt("monedasAcumulado", DatosJuego.monedasAcumulado);
+		PlayerPrefs.SetInt("monedasAcumulado", d.monedasAcumulado);
 		PlayerPrefs.Save();
 		ActualizaModeloRuedas();
 		relativeVelocity = new Vector3(0f, 0f, 0f);
@@ -1331,7 +1406,7 @@ public partial class Car51 : MonoBehaviour
 	public virtual void resultadosFinales()
 	{
 		int monedasExtra = 0;
-		if (DatosJuego.baseMensajes == 10)
+		if (d.baseMensajes == 10)
 		{
 			monedasExtra = monedasContador - monedasNivel;
 			if (monedasExtra > 0)
@@ -1342,32 +1417,32 @@ public partial class Car51 : MonoBehaviour
 				{
 					monedasExtra = 0;
 				}
-				DatosJuego.monedasAcumulado += 2;
+				d.monedasAcumulado += 2;
 				audio.PlayOneShot(sonidoMoneda);
 				GameObject.Find("textResumen2").guiText.text = monedasExtra.ToString();
-				GameObject.Find("textResumen1").guiText.text = DatosJuego.monedasAcumulado.ToString();
+				GameObject.Find("textResumen1").guiText.text = d.monedasAcumulado.ToString();
 			}
 			if (monedasExtra < 1)
 			{
-				DatosJuego.baseMensajes = 11;
+				d.baseMensajes = 11;
 			}
 		}
-		if (DatosJuego.baseMensajes == 11)
+		if (d.baseMensajes == 11)
 		{
 			// The clock is reused as the counter of seconds left to convert.
 			if (!(crono <= 0))
 			{
 				crono--;
-				DatosJuego.monedasAcumulado++;
+				d.monedasAcumulado++;
 				audio.PlayOneShot(sonidoMoneda);
 				GameObject.Find("textResumen2").guiText.text = crono.ToString();
-				GameObject.Find("textResumen1").guiText.text = DatosJuego.monedasAcumulado.ToString();
+				GameObject.Find("textResumen1").guiText.text = d.monedasAcumulado.ToString();
 			}
 			if (!(crono >= 1))
 			{
-				PlayerPrefs.SetInt("monedasAcumulado", DatosJuego.monedasAcumulado);
+				PlayerPrefs.SetInt("monedasAcumulado", d.monedasAcumulado);
 				PlayerPrefs.Save();
-				DatosJuego.baseMensajes = 12;
+				d.baseMensajes = 12;
 			}
 		}
 	}
@@ -1399,7 +1474,7 @@ public partial class Car51 : MonoBehaviour
 
 	public virtual void defineNivel()
 	{
-		if (DatosJuego.nivel == 13)
+		if (d.nivel == 13)
 		{
 			totalVueltas = 1;
 			cronoNivel = 10f;
@@ -1407,34 +1482,34 @@ public partial class Car51 : MonoBehaviour
 			aAlcanzar = "/40";
 			GameObject.Find("textCoin").guiText.text = RuntimeServices.op_Addition(monedasContador.ToString(), aAlcanzar);
 			// The base multiplier scales with the owned turbo level. semiMulti is half of it.
-			normalMulti = 1.6f * DatosJuego.turbo;
+			normalMulti = 1.6f * d.turbo;
 			semiMulti = normalMulti / 2f;
 			multiplicador = normalMulti;
 			GameObject.Find("baseMensajes").guiTexture.texture = texturaNivel29;
-			GameObject.Find("mensaje1").guiText.text = DatosJuego.texto26;
+			GameObject.Find("mensaje1").guiText.text = d.texto26;
 			GameObject.Find("mensaje1").guiText.enabled = false;
-			GameObject.Find("mensaje2").guiText.text = DatosJuego.texto21;
+			GameObject.Find("mensaje2").guiText.text = d.texto21;
 			GameObject.Find("mensaje2").guiText.enabled = false;
-			GameObject.Find("mensaje3").guiText.text = DatosJuego.texto03;
+			GameObject.Find("mensaje3").guiText.text = d.texto03;
 			GameObject.Find("mensaje3").guiText.enabled = false;
 			UnityEngine.Object.Destroy(GameObject.Find("Rival03"));
 		}
-		if (DatosJuego.nivel == 19)
+		if (d.nivel == 19)
 		{
 			totalVueltas = 2;
 			cronoNivel = 10f;
 			monedasNivel = 60;
 			aAlcanzar = "/60";
 			GameObject.Find("textCoin").guiText.text = RuntimeServices.op_Addition(monedasContador.ToString(), aAlcanzar);
-			normalMulti = 1.6f * DatosJuego.turbo;
+			normalMulti = 1.6f * d.turbo;
 			semiMulti = normalMulti / 2f;
 			multiplicador = normalMulti;
 			GameObject.Find("baseMensajes").guiTexture.texture = texturaNivel30;
-			GameObject.Find("mensaje1").guiText.text = DatosJuego.texto27;
+			GameObject.Find("mensaje1").guiText.text = d.texto27;
 			GameObject.Find("mensaje1").guiText.enabled = false;
-			GameObject.Find("mensaje2").guiText.text = DatosJuego.texto24;
+			GameObject.Find("mensaje2").guiText.text = d.texto24;
 			GameObject.Find("mensaje2").guiText.enabled = false;
-			GameObject.Find("mensaje3").guiText.text = DatosJuego.texto03;
+			GameObject.Find("mensaje3").guiText.text = d.texto03;
 			GameObject.Find("mensaje3").guiText.enabled = false;
 		}
 	}
@@ -1472,13 +1547,13 @@ public partial class Car51 : MonoBehaviour
 		// When pedal and motion point the same way, the engine drives the car. Otherwise the
 		// first-gear force acts as a brake against the motion, which also covers reversing from a
 		// standstill.
-		if (Mathf.Sign(relativeVelocity.z) == Mathf.Sign(DatosJuego.posAcelerador))
+		if (Mathf.Sign(relativeVelocity.z) == Mathf.Sign(d.posAcelerador))
 		{
-			FuerzaAceleracion = Mathf.Sign(DatosJuego.posAcelerador) * currentEnginePower * rigidbody.mass * multiplicador;
+			FuerzaAceleracion = Mathf.Sign(d.posAcelerador) * currentEnginePower * rigidbody.mass * multiplicador;
 		}
 		else
 		{
-			FuerzaFrenada = Mathf.Sign(DatosJuego.posAcelerador) * engineForceValues[0] * rigidbody.mass * multiplicador;
+			FuerzaFrenada = Mathf.Sign(d.posAcelerador) * engineForceValues[0] * rigidbody.mass * multiplicador;
 		}
 		// The force is multiplied by deltaTime, so multiplicador and mass scale the push per
 		// physics step.
@@ -1528,11 +1603,11 @@ public partial class Car51 : MonoBehaviour
 
 	public virtual void CalculateEnginePower()
 	{
-		if (DatosJuego.posAcelerador == 0)
+		if (d.posAcelerador == 0)
 		{
 			currentEnginePower -= Time.deltaTime * 100;
 		}
-		else if (Mathf.Sign(relativeVelocity.z) == Mathf.Sign(DatosJuego.posAcelerador))
+		else if (Mathf.Sign(relativeVelocity.z) == Mathf.Sign(d.posAcelerador))
 		{
 			// Scaled against the last gear's force (280), times 2. A power of 140 gives normPower
 			// 1.0, and 280 gives 2.0.
@@ -1557,7 +1632,7 @@ public partial class Car51 : MonoBehaviour
 		}
 		// When coasting forward with no pedal, this replaces the clamped value with a braking
 		// power proportional to speed. At 10 units/s it gives -200.
-		if (DatosJuego.posAcelerador == 0 && !(relativeVelocity.z <= 0f))
+		if (d.posAcelerador == 0 && !(relativeVelocity.z <= 0f))
 		{
 			currentEnginePower = -20f * relativeVelocity.z;
 		}
@@ -1611,7 +1686,7 @@ public partial class Car51 : MonoBehaviour
 		// Steering narrows with speed: 20 degrees at rest, 10 at 40 units/s and 0 at
 		// velocidadMaxima. It is then multiplied by 4, so full lock at rest is 80 times
 		// posVolante.
-		anguloDireccion.y = DatosJuego.posVolante * (anguloGiroBajaVel - miVelocidadRelativa / velocidadMaxima * anguloGiroBajaVel);
+		anguloDireccion.y = d.posVolante * (anguloGiroBajaVel - miVelocidadRelativa / velocidadMaxima * anguloGiroBajaVel);
 		anguloDireccion.y = anguloDireccion.y * 4f;
 		Rueda0.transform.localEulerAngles = anguloDireccion;
 		Rueda1.transform.localEulerAngles = anguloDireccion;
@@ -1626,7 +1701,7 @@ public partial class Car51 : MonoBehaviour
 		GameObject.Find("WheelFR.2").transform.Rotate(rotacionRueda);
 		// Braking while moving forward faster than 3 units/s locks the rear wheels. They stop
 		// spinning visually, and bloqueo forces skid marks in huellas2/huellas3.
-		if (!(relativeVelocity.z <= 3f) && DatosJuego.posAcelerador == -1)
+		if (!(relativeVelocity.z <= 3f) && d.posAcelerador == -1)
 		{
 			bloqueo = true;
 		}
@@ -1749,7 +1824,7 @@ public partial class Car51 : MonoBehaviour
 		velocidadDerrapeLateral = Mathf.Abs(groundSpeed.x);
 		// Flooring the throttle below 2 units/s counts as wheelspin. The value is forced just
 		// above the 0.39 threshold, and the visual wheel is spun.
-		if (DatosJuego.posAcelerador == 1 && !(relativeVelocity.z >= 2f))
+		if (d.posAcelerador == 1 && !(relativeVelocity.z >= 2f))
 		{
 			velocidadDerrapeLateral = 0.4f;
 			GameObject.Find("WheelRL.2").transform.Rotate(Vector3.right * 50f);
@@ -1801,7 +1876,7 @@ public partial class Car51 : MonoBehaviour
 		}
 		skidmarkTime[3] = 0f;
 		velocidadDerrapeLateral = Mathf.Abs(groundSpeed.x);
-		if (DatosJuego.posAcelerador == 1 && !(relativeVelocity.z >= 2f))
+		if (d.posAcelerador == 1 && !(relativeVelocity.z >= 2f))
 		{
 			velocidadDerrapeLateral = 0.4f;
 			GameObject.Find("WheelRR.2").transform.Rotate(Vector3.right * 50f);

@@ -971,6 +971,32 @@ public partial class Car30 : MonoBehaviour{
 		 
 		d.nivelesVisibles = miCad;
 	}
+	//CALCULOS FINAL NIVEL 08
+	public virtual  void finalizaNivel08 (){
+		bool si = true;
+		// Level 8 is won by crossing the line before the rival with at least 25 coins. A bomb
+		// also ends the run, so a run with a bomb never reached the line. The three conditions
+		// are exclusive, so exactly one ending runs.
+		if (d.rivalLlego == false && monedasContador > 24 && explosiones < 1 && finTiempo == false) {
+			d.nivel = 9;
+			actualizaCadena(8);
+			PlayerPrefs.SetInt("camara", d.camara); //recupera resolucion
+			PlayerPrefs.SetString("hechos", d.nivelesHechos);
+			PlayerPrefs.SetString("visibles", d.nivelesVisibles);
+			PlayerPrefs.Save();
+			finalizaBien();
+		}
+		if (finTiempo == si) {
+			PlayerPrefs.SetInt("camara", d.camara); //recupera resolucion
+			PlayerPrefs.Save();
+			finalizaMalTiempo();
+		}
+		if ((d.rivalLlego == si || monedasContador < 25 || explosiones > 0) && finTiempo == false) {
+			PlayerPrefs.SetInt("camara", d.camara); //recupera resolucion
+			PlayerPrefs.Save();
+			finalizaMal();
+		}
+	}
 	public virtual  void finalizaBien (){
 		GameObject.Find("baseMensajes").guiTexture.texture= texturaFinalB;
 		Vector3 posBase= GameObject.Find("baseMensajes").transform.position;

@@ -1354,6 +1354,138 @@ public partial class Car60 : MonoBehaviour
 		d.nivelesVisibles = docs;
 	}
 
+	//CALCULOS FINAL NIVEL 10
+	public virtual void finalizaNivel10()
+	{
+		bool r = true;
+		// The race only ends on the finish crossing after the last lap or when the clock runs
+		// out. It is won if the rival (Rival01) has not arrived first and at least 40 coins
+		// were taken. The three conditions are exclusive, so exactly one ending runs.
+		if ((d.rivalLlego == false) & (this.monedasContador > 39) & (this.finTiempo == false))
+		{
+			d.nivel = 11;
+			this.actualizaCadena(10);
+			PlayerPrefs.SetInt("camara", d.camara); //recupera resolucion
+			PlayerPrefs.SetString("hechos", d.nivelesHechos);
+			PlayerPrefs.SetString("visibles", d.nivelesVisibles);
+			PlayerPrefs.Save();
+			this.finalizaBien();
+		}
+
+		if (this.finTiempo == r)
+		{
+			PlayerPrefs.SetInt("camara", d.camara); //recupera resolucion
+			PlayerPrefs.Save();
+			this.finalizaMalTiempo();
+		}
+
+		if (((d.rivalLlego == r) | (this.monedasContador < 40)) & (this.finTiempo == false))
+		{
+			PlayerPrefs.SetInt("camara", d.camara); //recupera resolucion
+			PlayerPrefs.Save();
+			this.finalizaMal();
+		}
+	}
+
+	//CALCULOS FINAL NIVEL 20
+	public virtual void finalizaNivel20()
+	{
+		bool r = true;
+		// The race only ends on the finish crossing after the last lap or when the clock runs
+		// out. It is won if the rival (Rival01) has not arrived first and at least 40 coins
+		// were taken. The three conditions are exclusive, so exactly one ending runs.
+		if ((d.rivalLlego == false) & (this.monedasContador > 39) & (this.finTiempo == false))
+		{
+			d.nivel = 21;
+			this.actualizaCadena(20);
+			PlayerPrefs.SetInt("camara", d.camara); //recupera resolucion
+			PlayerPrefs.SetString("hechos", d.nivelesHechos);
+			PlayerPrefs.SetString("visibles", d.nivelesVisibles);
+			PlayerPrefs.Save();
+			this.finalizaBien();
+		}
+
+		if (this.finTiempo == r)
+		{
+			PlayerPrefs.SetInt("camara", d.camara); //recupera resolucion
+			PlayerPrefs.Save();
+			this.finalizaMalTiempo();
+		}
+
+		if (((d.rivalLlego == r) | (this.monedasContador < 40)) & (this.finTiempo == false))
+		{
+			PlayerPrefs.SetInt("camara", d.camara); //recupera resolucion
+			PlayerPrefs.Save();
+			this.finalizaMal();
+		}
+	}
+
+	//CALCULOS FINAL NIVEL 27
+	public virtual void finalizaNivel27()
+	{
+		bool r = true;
+		// The race only ends on the finish crossing after the last lap or when the clock runs
+		// out. It is won if the rival (Rival01) has not arrived first and at least 80 coins
+		// were taken. The three conditions are exclusive, so exactly one ending runs.
+		if ((d.rivalLlego == false) & (this.monedasContador > 79) & (this.finTiempo == false))
+		{
+			d.nivel = 28;
+			this.actualizaCadena(27);
+			PlayerPrefs.SetInt("camara", d.camara); //recupera resolucion
+			PlayerPrefs.SetString("hechos", d.nivelesHechos);
+			PlayerPrefs.SetString("visibles", d.nivelesVisibles);
+			PlayerPrefs.Save();
+			this.finalizaBien();
+		}
+
+		if (this.finTiempo == r)
+		{
+			PlayerPrefs.SetInt("camara", d.camara); //recupera resolucion
+			PlayerPrefs.Save();
+			this.finalizaMalTiempo();
+		}
+
+		if (((d.rivalLlego == r) | (this.monedasContador < 80)) & (this.finTiempo == false))
+		{
+			PlayerPrefs.SetInt("camara", d.camara); //recupera resolucion
+			PlayerPrefs.Save();
+			this.finalizaMal();
+		}
+	}
+
+	//CALCULOS FINAL NIVEL 31
+	public virtual void finalizaNivel31()
+	{
+		bool r = true;
+		// The race only ends on the finish crossing after the last lap or when the clock runs
+		// out. It is won if the rival (Rival01) has not arrived first and at least 80 coins
+		// were taken. The three conditions are exclusive, so exactly one ending runs.
+		if ((d.rivalLlego == false) & (this.monedasContador > 79) & (this.finTiempo == false))
+		{
+			d.nivel = 32;
+			this.actualizaCadena(31);
+			PlayerPrefs.SetInt("camara", d.camara); //recupera resolucion
+			PlayerPrefs.SetString("hechos", d.nivelesHechos);
+			PlayerPrefs.SetString("visibles", d.nivelesVisibles);
+			PlayerPrefs.Save();
+			this.finalizaBien();
+		}
+
+		if (this.finTiempo == r)
+		{
+			PlayerPrefs.SetInt("camara", d.camara); //recupera resolucion
+			PlayerPrefs.Save();
+			this.finalizaMalTiempo();
+		}
+
+		if (((d.rivalLlego == r) | (this.monedasContador < 80)) & (this.finTiempo == false))
+		{
+			PlayerPrefs.SetInt("camara", d.camara); //recupera resolucion
+			PlayerPrefs.Save();
+			this.finalizaMal();
+		}
+	}
+
 	public virtual void finalizaBien()
 	{
 		GameObject.Find("baseMensajes").guiTexture.texture = this.texturaFinalB;

@@ -547,7 +547,7 @@ public class wayPoints30 : MonoBehaviour
 			// Update. way30 has no branch of its own.
 			punto = 30;
 		}
-		if(micolision == "triggerLegada")
+		if(micolision == "triggerLlegada")
 			d.rivalLlego = true;
 		if(micolision == "triggerInferior")
 			reseteo();

@@ -11,14 +11,11 @@ public class Escena12Tests : Juego
     /// <summary>Boot, then level n as the bought version's menu loads it (levels before it done); the intro panel slid in.</summary>
     void Nivel(int n, System.Action escena = null)
     {
-        Arrancar("inicio", antes: () =>
+        CargarTrasArranque("escena12", n, () =>
         {
             PlayerPrefs.SetString("hechos", Cadena(n - 1));
             PlayerPrefs.SetString("visibles", Cadena(n));
         });
-        Ordenes("frames 70");
-        d.nivel = n;
-        Motor.CargarEscena("escena12");
         escena?.Invoke();
         Ordenes("frames 60");
     }
@@ -71,7 +68,7 @@ public class Escena12Tests : Juego
     [InlineData(24, 39, false, 0, 0)]
     [InlineData(24, 40, true, 0, 0)]
     [InlineData(24, 40, false, 2, 0)]
-    [InlineData(14, 25, false, 0, 3010)]
+    [InlineData(14, 25, false, 0, 3040)]
     [InlineData(24, 40, false, 0, 1810)]
     public void PierdeElNivel(int n, int monedas, bool rival, int bombas, int frames)
     {

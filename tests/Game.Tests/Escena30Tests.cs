@@ -9,14 +9,11 @@ public class Escena30Tests : Juego
     /// <summary>Boot with levels 1-7 done and 1-8 visible, then load escena30 as the menu would.</summary>
     void Nivel8()
     {
-        Arrancar("inicio", antes: () =>
+        CargarTrasArranque("escena30", 8, () =>
         {
             PlayerPrefs.SetString("hechos", "-11111110000000000000000000000000000");
             PlayerPrefs.SetString("visibles", "-11111111000000000000000000000000000");
         });
-        Ordenes("frames 70");
-        d.nivel = 8;
-        Motor.CargarEscena("escena30");
         Ordenes("frames 60");
     }
 

@@ -11,14 +11,11 @@ public class Escena51Tests : Juego
     /// <summary>Boot, then level n as the bought version's menu loads it; the intro panel slid in.</summary>
     void Nivel(int n, int hechos = -1, int visibles = -1, System.Action escena = null)
     {
-        Arrancar("inicio", antes: () =>
+        CargarTrasArranque("escena51", n, () =>
         {
             PlayerPrefs.SetString("hechos", Cadena(hechos < 0 ? n - 1 : hechos));
             PlayerPrefs.SetString("visibles", Cadena(visibles < 0 ? n : visibles));
         });
-        Ordenes("frames 70");
-        d.nivel = n;
-        Motor.CargarEscena("escena51");
         escena?.Invoke();
         Ordenes("frames 60");
     }

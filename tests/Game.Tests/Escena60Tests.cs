@@ -12,10 +12,7 @@ public class Escena60Tests : Juego
     {
         string h = "-", v = "-";
         for (int i = 1; i <= 35; i++) { h += i < n ? "1" : "0"; v += i <= n ? "1" : "0"; }
-        Arrancar("inicio", antes: () => { PlayerPrefs.SetString("hechos", h); PlayerPrefs.SetString("visibles", v); });
-        Ordenes("frames 70");
-        d.nivel = n;
-        Motor.CargarEscena("escena60");
+        CargarTrasArranque("escena60", n, () => { PlayerPrefs.SetString("hechos", h); PlayerPrefs.SetString("visibles", v); });
         Ordenes("frames 60");
     }
 

@@ -37,7 +37,7 @@ public static class Escenas
         // levels 8
         { "escena30", () => Nivel("30", false, "wayPoints30") },
         // levels 10 20 27 31
-        { "escena60", () => Nivel("60", false, "wayPoints60", "wayPoints601", "wayPoints602", "wayPoints603", "wayPoints604") },
+        { "escena60", () => Nivel("60", false, "wayPoints60", "wayPoints60", "wayPoints60") && Trafico() },
         // levels 13 19
         { "escena51", () => Nivel("51", false, "wayPoints51", "wayPoints51", "wayPoints51") },
         // levels 14 24
@@ -103,6 +103,18 @@ public static class Escenas
         if (tipo == null) return false;
         foreach (var g in guis) Gui(g.nombre, g.x, g.y);
         Script(new GameObject(script), tipo);
+        return true;
+    }
+
+    /// <summary>escena60's traffic: a car on each loop, named as wayPoints601-604 look for it.</summary>
+    static bool Trafico()
+    {
+        for (int i = 0; i < 4; i++)
+        {
+            GameObject coche = new GameObject("Trafico" + i + "1");
+            coche.AddComponent<Rigidbody>();
+            Script(coche, Tipo("wayPoints60" + (i + 1)));
+        }
         return true;
     }
 

@@ -108,13 +108,14 @@ public class Escena60Tests : Juego
     {
         Nivel(10);
         Ordenes("tap", "frames 40");
-        Transform rival = GameObject.Find("Rival01").transform, trafico = GameObject.Find("Rival02").transform;
+        Transform rival = GameObject.Find("Rival01").transform, trafico = GameObject.Find("Trafico01").transform;
         GameObject.Find("vay02").transform.position = new Vector3(0, 0, 100);
-        Ordenes("enter vay01 - Rival01");
-        float antes = Vector3.Distance(rival.position, new Vector3(0, 0, 100));
+        GameObject.Find("way12").transform.position = new Vector3(0, 0, 100);
+        Ordenes("enter vay01 - Rival01", "enter way11 - Trafico01");
+        float antes = Vector3.Distance(rival.position, new Vector3(0, 0, 100)), antesTrafico = Vector3.Distance(trafico.position, new Vector3(0, 0, 100));
         Ordenes("hold GUIacelerador", "frames 60", "release", "hit 20");
         Assert.True(Vector3.Distance(rival.position, new Vector3(0, 0, 100)) < antes - 15);
-        Assert.True(Vector3.Distance(trafico.position, GameObject.Find("way11").transform.position) < 3); // it started 6 away
+        Assert.True(Vector3.Distance(trafico.position, new Vector3(0, 0, 100)) < antesTrafico - 15);
         Assert.Contains(GameObject.Find("Car").transform.GetComponentsInChildren<AudioSource>(),
             a => a.ultimoDisparo != null && a.ultimoDisparo.name.StartsWith("crashHighSpeed"));
     }

@@ -109,18 +109,14 @@ namespace UnityEngine
             foreach (Transform hijo in transform.hijos) hijo.gameObject.Recoger(tipo, lista);
         }
 
-        // Engine parts: the scene's own, or blank ones made on first use.
-        internal T Parte<T, TNuevo>() where T : Component where TNuevo : T
-        {
-            return GetComponent<T>() ?? AddComponent<TNuevo>();
-        }
-        public Renderer renderer { get { return Parte<Renderer, MeshRenderer>(); } }
-        public GUIText guiText { get { return Parte<GUIText, GUIText>(); } }
-        public GUITexture guiTexture { get { return Parte<GUITexture, GUITexture>(); } }
-        public Collider collider { get { return Parte<Collider, Collider>(); } }
-        public ParticleEmitter particleEmitter { get { return Parte<ParticleEmitter, ParticleEmitter>(); } }
-        public Rigidbody rigidbody { get { return Parte<Rigidbody, Rigidbody>(); } }
-        public AudioSource audio { get { return Parte<AudioSource, AudioSource>(); } }
+        // Engine parts: the scene's own, or blank ones made on first use (GetComponent makes them).
+        public Renderer renderer { get { return GetComponent<Renderer>(); } }
+        public GUIText guiText { get { return GetComponent<GUIText>(); } }
+        public GUITexture guiTexture { get { return GetComponent<GUITexture>(); } }
+        public Collider collider { get { return GetComponent<Collider>(); } }
+        public ParticleEmitter particleEmitter { get { return GetComponent<ParticleEmitter>(); } }
+        public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
+        public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 
         internal GameObject Copia(Transform padre)
         {

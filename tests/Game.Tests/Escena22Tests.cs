@@ -7,12 +7,11 @@ using Xunit;
 public abstract class Juego22y40 : Juego
 {
     /// <summary>"-" and levels 1..n marked, as the progress strings are saved.</summary>
-    internal static string Progreso(int n) { return "-" + new string('1', n).PadRight(35, '0'); }
 
     /// <summary>Boots, then loads the scene at that level as the bought version's menu would, and waits for the intro panel.</summary>
     internal void Nivel(string escena, int nivel, int hechos, int visibles)
     {
-        CargarTrasArranque(escena, nivel, () => { PlayerPrefs.SetString("hechos", Progreso(hechos)); PlayerPrefs.SetString("visibles", Progreso(visibles)); });
+        CargarTrasArranque(escena, nivel, () => { PlayerPrefs.SetString("hechos", Cadena(hechos)); PlayerPrefs.SetString("visibles", Cadena(visibles)); });
         PuntosDeControl();
         Ordenes("frames 60");
     }
@@ -47,7 +46,6 @@ public abstract class Juego22y40 : Juego
         Assert.True(GameObject.Find("Car").rigidbody.velocity.z > 1);
     }
 
-    internal void Monedas(int n) { for (int i = 0; i < n; i++) Ordenes("enter moneda" + i + " moneda"); }
 
 }
 

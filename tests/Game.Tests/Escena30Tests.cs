@@ -17,7 +17,6 @@ public class Escena30Tests : Juego
         Ordenes("frames 60");
     }
 
-    void Monedas(int n) { for (int i = 0; i < n; i++) Ordenes("enter moneda" + i + " moneda"); }
 
     void HastaPanel() { for (int i = 0; i < 4000 && !Visible("baseMensajes"); i++) Ordenes("frames 1"); }
 

@@ -3,24 +3,9 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>escena51, levels 13 and 19 (bought version): a race by sections against rivals.</summary>
-public class Escena51Tests : Juego
+public class Escena51Tests : Juego12y51
 {
-    /// <summary>Levels 1..unos set, the rest not, as the progress strings are saved.</summary>
-    static string Cadena(int unos) { return "-" + new string('1', unos) + new string('0', 35 - unos); }
-
-    /// <summary>Boot, then level n as the bought version's menu loads it; the intro panel slid in.</summary>
-    void Nivel(int n, int hechos = -1, int visibles = -1, System.Action escena = null)
-    {
-        CargarTrasArranque("escena51", n, () =>
-        {
-            PlayerPrefs.SetString("hechos", Cadena(hechos < 0 ? n - 1 : hechos));
-            PlayerPrefs.SetString("visibles", Cadena(visibles < 0 ? n : visibles));
-        });
-        escena?.Invoke();
-        Ordenes("frames 60");
-    }
-
-    static void Monedas(int n) { for (int i = 0; i < n; i++) Consola.Entrar("moneda", "moneda", "Car"); }
+    protected override string Escena => "escena51";
 
     /// <summary>The laps of the level: each crossing of the start line is armed by way68.</summary>
     void Vueltas(int n)
@@ -29,42 +14,18 @@ public class Escena51Tests : Juego
         for (int i = 0; i < n; i++) Ordenes("enter way68", "enter triggerSalida");
     }
 
-    /// <summary>The texture of the message panel when it is shown (texturaFinalB wins, texturaFinalM loses).</summary>
-    static string Panel() { return Visible("baseMensajes") ? GameObject.Find("baseMensajes").guiTexture.texture.name : null; }
-
-    /// <summary>Past the intro panel: the race runs.</summary>
-    void Carrera() { Ordenes("tap", "frames 40"); }
-
     [Theory]
     [InlineData(13, 1, 40)]
     [InlineData(19, 2, 60)]
     public void GanaElNivel(int n, int vueltas, int monedas)
     {
-        Nivel(n);
-        string visibles = d.nivelesVisibles;
-        Assert.Equal(n == 13 ? d.texto26 : d.texto27, Texto("mensaje1").text);
-        Assert.Equal(n == 13 ? d.texto21 : d.texto24, Texto("mensaje2").text);
-        Assert.Contains("mensaje3: " + d.texto03, Mostrado());
+        string visibles = Intro(n, () => n == 13 ? d.texto26 : d.texto27, () => n == 13 ? d.texto21 : d.texto24);
         Carrera();
         Assert.True(Visible("GUIacelerador"));
         Assert.Equal("10", Texto("textTime").text);
-        Ordenes("hold GUIacelerador", "frames 45");
-        Assert.True(int.Parse(Texto("textTime").text) < 10);
-        Assert.True(GameObject.Find("Car").transform.position.z > 1f);
-        Ordenes("release");
-        Monedas(monedas);
-        Assert.Equal(monedas + "/" + monedas, Texto("textCoin").text);
+        Corre(10, monedas);
         Vueltas(vueltas);
-        Ordenes("frames 100");
-        Assert.Equal("texturaFinalB", Panel());
-        Assert.Equal(d.texto04, Texto("mensaje1").text);
-        Assert.Equal(d.texto05, Texto("mensaje3").text);
-        Assert.Equal('1', PlayerPrefs.GetString("hechos")[n]);
-        int hueco = visibles.IndexOf('0');
-        Assert.Equal(visibles.Remove(hueco, 1).Insert(hueco, "1"), PlayerPrefs.GetString("visibles"));
-        Assert.Equal('1', PlayerPrefs.GetString("visibles")[n + 1]);
-        Ordenes("frames 600");
-        Assert.Contains("escena: publicidad", salida.ToString());
+        Ganado(n, visibles, 600);
     }
 
     /// <summary>
@@ -94,14 +55,7 @@ public class Escena51Tests : Juego
             Assert.Equal(pasosRival > 0, d.rivalLlego);
             for (int i = 0; i < vueltas; i++) Ordenes("enter way68", "enter triggerSalida");
         }
-        Ordenes("frames 100");
-        Assert.Equal("texturaFinalM", Panel());
-        Assert.Equal(d.texto06, Texto("mensaje1").text);
-        Assert.Equal(tiempo, Texto("mensaje2").enabled);
-        if (tiempo) Assert.Equal(d.texto08, Texto("mensaje2").text);
-        Assert.Equal(Cadena(n - 1), PlayerPrefs.GetString("hechos"));
-        Ordenes("frames 80");
-        Assert.Contains("escena: publicidad", salida.ToString());
+        Perdido(n, 100, tiempo);
     }
 
     /// <summary>actualizaCadena uncovers the first hidden level only while fewer than two visible levels are left undone.</summary>
@@ -126,13 +80,7 @@ public class Escena51Tests : Juego
     public void LosRivalesVanASusPuntos(int n, int rivales)
     {
         // the checkpoints each rival starts toward, 80 m down the track
-        Nivel(n, escena: () => { for (int i = 1; i <= 3; i++) GameObject.Find("way0" + i).transform.position = new Vector3(3 * i, 0, 80); });
-        Assert.Equal(rivales, Enumerable.Range(1, 3).Count(i => GameObject.Find("Rival0" + i) != null));
-        GameObject rival = GameObject.Find("Rival01"), punto = GameObject.Find("way01");
-        float antes = Vector3.Distance(rival.transform.position, punto.transform.position);
-        Carrera();
-        Ordenes("frames 60");
-        Assert.True(Vector3.Distance(rival.transform.position, punto.transform.position) < antes - 5);
+        Rivales(n, rivales, () => { for (int i = 1; i <= 3; i++) GameObject.Find("way0" + i).transform.position = new Vector3(3 * i, 0, 80); });
     }
 
     /// <summary>A head-on crash while racing sounds through CrashController51 and SoundController51.</summary>

@@ -28,7 +28,6 @@ public class Escena60Tests : Juego
         return o.ToArray();
     }
 
-    void Monedas(int n) { for (int i = 0; i < n; i++) Ordenes("enter moneda" + i + " moneda"); }
 
     void HastaPanel() { for (int i = 0; i < 4000 && !Visible("baseMensajes"); i++) Ordenes("frames 1"); }
 

@@ -38,6 +38,12 @@ public abstract class Juego
         GameObject.Find("way02").transform.position = new Vector3(100, 0.5f, 100);
     }
 
+    /// <summary>A progress string (hechos, visibles) with levels 1..unos marked.</summary>
+    protected static string Cadena(int unos) { return "-" + new string('1', unos) + new string('0', 35 - unos); }
+
+    /// <summary>The car picks up n coins.</summary>
+    protected void Monedas(int n) { for (int i = 0; i < n; i++) Ordenes("enter moneda" + i + " moneda"); }
+
     protected void Ordenes(params string[] lineas)
     {
         foreach (string linea in lineas) Assert.True(Consola.Ejecutar(linea, salida), linea);

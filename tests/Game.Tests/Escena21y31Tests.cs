@@ -2,16 +2,18 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>escena31: levels 6 (time trial against Rival03), 12, 23 (races) and 26 (race by sections).</summary>
-public class Escena31Tests : Juego
+/// <summary>
+/// escena21, levels 5 (time trial), 11, 17 (races) and 22 (race by sections), and escena31, the
+/// same four on another track: levels 6 (time trial against Rival03), 12, 23 and 26.
+/// </summary>
+public class Escena21y31Tests : Juego
 {
     /// <summary>Progress strings with levels 1..unos marked.</summary>
-    static string Cadena(int unos) { return "-" + new string('1', unos) + new string('0', 35 - unos); }
 
-    /// <summary>Boots, sets the level as the bought menu would, loads escena31 and waits for the intro panel.</summary>
-    void Nivel(int nivel, int hechos, int visibles)
+    /// <summary>Boots, sets the level as the bought menu would, loads the scene and waits for the intro panel.</summary>
+    void Nivel(string escena, int nivel, int hechos, int visibles)
     {
-        CargarTrasArranque("escena31", nivel, () =>
+        CargarTrasArranque(escena, nivel, () =>
         {
             PlayerPrefs.SetString("hechos", Cadena(hechos));
             PlayerPrefs.SetString("visibles", Cadena(visibles));
@@ -20,18 +22,21 @@ public class Escena31Tests : Juego
         Ordenes("frames 60");
     }
 
-    void Monedas(int n) { for (int i = 0; i < n; i++) Ordenes("enter moneda" + i + " moneda"); }
 
     static string Panel() { return GameObject.Find("baseMensajes").guiTexture.texture.name; }
 
     [Theory]
-    [InlineData(6, "TRIAL", "Cross the line first, get 30 coins", 80, 30)]
-    [InlineData(12, "COMPETITION", "Cross the line first, get 30 coins", 75, 30)]
-    [InlineData(23, "COMPETITION", "Cross the line first, get 50 coins", 150, 50)]
-    [InlineData(26, "RACE BY SECTIONS", "Cross the line first, get 50 coins", 70, 50)]
-    public void ElNivelSeJuegaYSeGanaConSusMonedasEnLaMeta(int nivel, string titulo, string meta, int tiempo, int monedas)
+    [InlineData("escena21", 5, "TRIAL", "Get 25 coins in 80 seconds", 80, 25)]
+    [InlineData("escena21", 11, "COMPETITION", "Cross the line first, get 25 coins", 80, 25)]
+    [InlineData("escena21", 17, "COMPETITION", "Cross the line first, get 40 coins", 150, 40)]
+    [InlineData("escena21", 22, "RACE BY SECTIONS", "Cross the line first, get 40 coins", 60, 40)]
+    [InlineData("escena31", 6, "TRIAL", "Cross the line first, get 30 coins", 80, 30)]
+    [InlineData("escena31", 12, "COMPETITION", "Cross the line first, get 30 coins", 75, 30)]
+    [InlineData("escena31", 23, "COMPETITION", "Cross the line first, get 50 coins", 150, 50)]
+    [InlineData("escena31", 26, "RACE BY SECTIONS", "Cross the line first, get 50 coins", 70, 50)]
+    public void ElNivelSeJuegaYSeGanaConSusMonedasEnLaMeta(string escena, int nivel, string titulo, string meta, int tiempo, int monedas)
     {
-        Nivel(nivel, nivel - 1, nivel);
+        Nivel(escena, nivel, nivel - 1, nivel);
         Assert.Equal(titulo, Texto("mensaje1").text);
         Assert.Equal(meta, Texto("mensaje2").text);
         Assert.Equal(tiempo.ToString(), Texto("textTime").text);
@@ -50,13 +55,17 @@ public class Escena31Tests : Juego
     }
 
     [Theory]
-    [InlineData(6, 29)]
-    [InlineData(12, 29)]
-    [InlineData(23, 49)]
-    [InlineData(26, 49)]
-    public void UnaMonedaDeMenosEnLaMetaPierde(int nivel, int monedas)
+    [InlineData("escena21", 5, 24)]
+    [InlineData("escena21", 11, 24)]
+    [InlineData("escena21", 17, 39)]
+    [InlineData("escena21", 22, 39)]
+    [InlineData("escena31", 6, 29)]
+    [InlineData("escena31", 12, 29)]
+    [InlineData("escena31", 23, 49)]
+    [InlineData("escena31", 26, 49)]
+    public void UnaMonedaDeMenosEnLaMetaPierde(string escena, int nivel, int monedas)
     {
-        Nivel(nivel, nivel - 1, nivel);
+        Nivel(escena, nivel, nivel - 1, nivel);
         Ordenes("tap", "frames 40");
         Monedas(monedas);
         Ordenes("enter triggerLlegada", "frames 100");
@@ -68,13 +77,17 @@ public class Escena31Tests : Juego
     }
 
     [Theory]
-    [InlineData(6, 80, 30)]
-    [InlineData(12, 75, 30)]
-    [InlineData(23, 150, 50)]
-    [InlineData(26, 70, 50)]
-    public void ElTiempoAgotadoPierdeAunqueHayaMonedas(int nivel, int tiempo, int monedas)
+    [InlineData("escena21", 5, 80, 25)]
+    [InlineData("escena21", 11, 80, 25)]
+    [InlineData("escena21", 17, 150, 40)]
+    [InlineData("escena21", 22, 60, 40)]
+    [InlineData("escena31", 6, 80, 30)]
+    [InlineData("escena31", 12, 75, 30)]
+    [InlineData("escena31", 23, 150, 50)]
+    [InlineData("escena31", 26, 70, 50)]
+    public void ElTiempoAgotadoPierdeAunqueHayaMonedas(string escena, int nivel, int tiempo, int monedas)
     {
-        Nivel(nivel, nivel - 1, nivel);
+        Nivel(escena, nivel, nivel - 1, nivel);
         Ordenes("tap", "frames 40");
         Monedas(monedas);
         Ordenes("frames " + tiempo * 29);
@@ -88,13 +101,16 @@ public class Escena31Tests : Juego
     }
 
     [Theory]
-    [InlineData(6, 30, "Rival03")]
-    [InlineData(12, 30, "Rival01")]
-    [InlineData(23, 50, "Rival02")]
-    [InlineData(26, 50, "Rival03")]
-    public void UnRivalQueLlegaAntesHacePerderConTodasLasMonedas(int nivel, int monedas, string rival)
+    [InlineData("escena21", 11, 25, "Rival01")]
+    [InlineData("escena21", 17, 40, "Rival02")]
+    [InlineData("escena21", 22, 40, "Rival03")]
+    [InlineData("escena31", 6, 30, "Rival03")]
+    [InlineData("escena31", 12, 30, "Rival01")]
+    [InlineData("escena31", 23, 50, "Rival02")]
+    [InlineData("escena31", 26, 50, "Rival03")]
+    public void UnRivalQueLlegaAntesHacePerderConTodasLasMonedas(string escena, int nivel, int monedas, string rival)
     {
-        Nivel(nivel, nivel - 1, nivel);
+        Nivel(escena, nivel, nivel - 1, nivel);
         Ordenes("tap", "frames 40", "enter triggerLlegada - " + rival);
         Monedas(monedas);
         Ordenes("enter triggerLlegada", "frames 100");
@@ -103,13 +119,15 @@ public class Escena31Tests : Juego
     }
 
     [Theory]
-    [InlineData(23)]
-    [InlineData(26)]
-    public void LaSegundaBombaTerminaLaCarreraPerdida(int nivel)
+    [InlineData("escena21", 17, 40)]
+    [InlineData("escena21", 22, 40)]
+    [InlineData("escena31", 23, 50)]
+    [InlineData("escena31", 26, 50)]
+    public void LaSegundaBombaTerminaLaCarreraPerdida(string escena, int nivel, int monedas)
     {
-        Nivel(nivel, nivel - 1, nivel);
+        Nivel(escena, nivel, nivel - 1, nivel);
         Ordenes("tap", "frames 40");
-        Monedas(50);
+        Monedas(monedas);
         Ordenes("enter bomba1 bomba", "frames 10");
         Assert.False(Visible("corazon1"));
         Assert.True(Visible("corazon2"));
@@ -119,9 +137,24 @@ public class Escena31Tests : Juego
     }
 
     [Fact]
-    public void LosRivalesVanHaciaSusPuntosDeControl()
+    public void GanarUnNivelYaHechoDejaLosVisiblesComoEstaban()
     {
-        Nivel(26, 25, 26);
+        // Levels 6 and 7 are open and not done: replaying level 5 opens nothing and hides nothing.
+        Nivel("escena21", 5, 5, 7);
+        Ordenes("tap", "frames 40");
+        Monedas(25);
+        Ordenes("enter triggerLlegada", "frames 100");
+        Assert.Equal("Very good!", Texto("mensaje1").text);
+        Assert.Equal(Cadena(5), PlayerPrefs.GetString("hechos"));
+        Assert.Equal(Cadena(7), PlayerPrefs.GetString("visibles"));
+    }
+
+    [Theory]
+    [InlineData("escena21", 22)]
+    [InlineData("escena31", 26)]
+    public void LosRivalesVanHaciaSusPuntosDeControl(string escena, int nivel)
+    {
+        Nivel(escena, nivel, nivel - 1, nivel);
         Vector3 way01 = GameObject.Find("way01").transform.position, way02 = GameObject.Find("way02").transform.position;
         string[] rivales = { "Rival01", "Rival02", "Rival03" };
         float[] antes = rivales.Select(r => Vector3.Distance(GameObject.Find(r).transform.position, way01)).ToArray();
@@ -137,7 +170,7 @@ public class Escena31Tests : Juego
     [Fact]
     public void UnChoqueSuenaPorElCrashControllerYElSoundController()
     {
-        Nivel(12, 11, 12);
+        Nivel("escena31", 12, 11, 12);
         Ordenes("tap", "frames 40", "hold GUIacelerador", "frames 30");
         AudioSource[] fuentes = GameObject.Find("Car").transform.GetComponentsInChildren<AudioSource>();
         Assert.DoesNotContain(fuentes, f => f.ultimoDisparo != null && f.ultimoDisparo.name.StartsWith("crashHighSpeed"));

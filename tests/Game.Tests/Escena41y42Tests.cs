@@ -4,17 +4,18 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// escena42, levels 34 (one lap, 60 coins) and 35 (two laps, 80 coins), 40 s each, a rival and
-/// bombs: reached as the bought version's menu would, after the boot.
+/// escena41, levels 32 (one lap, 60 coins) and 33 (two laps, 80 coins), 50 s each, and escena42,
+/// levels 34 and 35 the same, 40 s each; a rival and bombs: reached as the bought version's menu
+/// would, after the boot.
 /// </summary>
-public class Escena42Tests : Juego
+public class Escena41y42Tests : Juego
 {
-    // Levels 1..31 done and 1..n visible: two or more open, so the boot opens nothing more.
-    void Cargar(int nivel)
+    // Levels 1..n-2 done (1..31 at most) and 1..n visible: two or more open, so the boot opens nothing more.
+    void Cargar(string escena, int nivel)
     {
-        CargarTrasArranque("escena42", nivel, () =>
+        CargarTrasArranque(escena, nivel, () =>
         {
-            PlayerPrefs.SetString("hechos", "-" + new string('1', 31) + "0000");
+            PlayerPrefs.SetString("hechos", "-" + new string('1', Math.Min(nivel - 2, 31)).PadRight(35, '0'));
             PlayerPrefs.SetString("visibles", "-" + new string('1', nivel) + new string('0', 35 - nivel));
         });
         Ordenes("frames 70");
@@ -27,41 +28,50 @@ public class Escena42Tests : Juego
     bool EnPublicidad() { return salida.ToString().Contains("escena: publicidad"); }
 
     [Theory]
-    [InlineData(34, 1, 60, "RACE BY SECTIONS, 1 LAP", "Cross the line first, get 60 coins")]
-    [InlineData(35, 2, 80, "RACE BY SECTIONS, 2 LAPS", "Cross the line first, get 80 coins")]
-    public void Nivel_se_gana_con_las_vueltas_y_las_monedas(int nivel, int vueltas, int monedas, string tipo, string meta)
+    [InlineData("escena41", 32, 1, 60, 50, "RACE BY SECTIONS, 1 LAP", "Cross the line first, get 60 coins")]
+    [InlineData("escena41", 33, 2, 80, 50, "RACE BY SECTIONS, 2 LAPS", "Cross the line first, get 80 coins")]
+    [InlineData("escena42", 34, 1, 60, 40, "RACE BY SECTIONS, 1 LAP", "Cross the line first, get 60 coins")]
+    [InlineData("escena42", 35, 2, 80, 40, "RACE BY SECTIONS, 2 LAPS", "Cross the line first, get 80 coins")]
+    public void Nivel_se_gana_con_las_vueltas_y_las_monedas(string escena, int nivel, int vueltas, int monedas, int tiempo, string tipo, string meta)
     {
-        Cargar(nivel);
+        Cargar(escena, nivel);
         Assert.Equal(tipo, Texto("mensaje1").text);
         Assert.Equal(meta, Texto("mensaje2").text);
-        Assert.Equal("40", Texto("textTime").text);
+        Assert.Equal(tiempo.ToString(), Texto("textTime").text);
         Ordenes("tap", "frames 40", "hold GUIacelerador", "frames 30");
-        Assert.Equal("39", Texto("textTime").text);
+        Assert.Equal((tiempo - 1).ToString(), Texto("textTime").text);
         Assert.True(GameObject.Find("Car").transform.position.z > 1);
         Ordenes("enter triggerSalida");
         for (int v = 0; v < vueltas; v++) Ordenes(Monedas(monedas / vueltas).Append("enter triggerSalida").ToArray());
         Hasta(() => Texto("mensaje1").text == d.texto04);
         Assert.Equal("Level completed", Texto("mensaje3").text);
         Assert.Equal('1', PlayerPrefs.GetString("hechos")[nivel]);
-        Assert.Equal('1', PlayerPrefs.GetString("visibles")[35]); // Car42 always opens 35, the last
+        Assert.Equal('1', PlayerPrefs.GetString("visibles")[Math.Min(nivel + 1, 35)]); // Car42 always opens 35, the last
         Hasta(EnPublicidad);
         Assert.True(EnPublicidad());
     }
 
     // The rival's crossings count 30 s apart; it arrives on its last lap's crossing.
     [Theory]
-    [InlineData(34, "tiempo")]
-    [InlineData(34, "bombas")]
-    [InlineData(34, "rival")]
-    [InlineData(34, "pocas")]
-    [InlineData(35, "tiempo")]
-    [InlineData(35, "bombas")]
-    [InlineData(35, "rival")]
-    [InlineData(35, "pocas")]
-    public void Nivel_se_pierde(int nivel, string como)
+    [InlineData("escena41", 32, 1, 60, "tiempo")]
+    [InlineData("escena41", 32, 1, 60, "bombas")]
+    [InlineData("escena41", 32, 1, 60, "rival")]
+    [InlineData("escena41", 32, 1, 60, "pocas")]
+    [InlineData("escena41", 33, 2, 80, "tiempo")]
+    [InlineData("escena41", 33, 2, 80, "bombas")]
+    [InlineData("escena41", 33, 2, 80, "rival")]
+    [InlineData("escena41", 33, 2, 80, "pocas")]
+    [InlineData("escena42", 34, 1, 60, "tiempo")]
+    [InlineData("escena42", 34, 1, 60, "bombas")]
+    [InlineData("escena42", 34, 1, 60, "rival")]
+    [InlineData("escena42", 34, 1, 60, "pocas")]
+    [InlineData("escena42", 35, 2, 80, "tiempo")]
+    [InlineData("escena42", 35, 2, 80, "bombas")]
+    [InlineData("escena42", 35, 2, 80, "rival")]
+    [InlineData("escena42", 35, 2, 80, "pocas")]
+    public void Nivel_se_pierde(string escena, int nivel, int vueltas, int monedas, string como)
     {
-        int vueltas = nivel - 33, monedas = nivel == 34 ? 60 : 80;
-        Cargar(nivel);
+        Cargar(escena, nivel);
         Ordenes("tap", "frames 40", "enter triggerSalida");
         if (como == "bombas") Ordenes("enter bomba bomba", "frames 5", "enter bomba bomba");
         if (como == "pocas" || como == "rival") Ordenes(Monedas(como == "pocas" ? monedas - 1 : monedas));
@@ -76,10 +86,12 @@ public class Escena42Tests : Juego
         Assert.True(EnPublicidad());
     }
 
-    [Fact]
-    public void Rival_va_hacia_su_siguiente_punto()
+    [Theory]
+    [InlineData("escena41", 32)]
+    [InlineData("escena42", 34)]
+    public void Rival_va_hacia_su_siguiente_punto(string escena, int nivel)
     {
-        Cargar(34);
+        Cargar(escena, nivel);
         Ordenes("tap", "frames 40");
         Vector3 punto = new Vector3(0, 0.5f, 200);
         GameObject.Find("way02").transform.position = punto;
@@ -90,10 +102,12 @@ public class Escena42Tests : Juego
         Assert.True(Vector3.Distance(rival.position, punto) < antes - 5);
     }
 
-    [Fact]
-    public void Choque_suena_por_el_CrashController()
+    [Theory]
+    [InlineData("escena41", 32)]
+    [InlineData("escena42", 34)]
+    public void Choque_suena_por_el_CrashController(string escena, int nivel)
     {
-        Cargar(34);
+        Cargar(escena, nivel);
         Ordenes("tap", "frames 40", "hold GUIacelerador", "frames 30", "hit 20", "frames 1");
         Assert.Contains(GameObject.Find("Car").GetComponentsInChildren(typeof(AudioSource)),
             a => ((AudioSource)a).ultimoDisparo?.name.StartsWith("crashHighSpeed") == true);

@@ -183,7 +183,7 @@ public static class Escenas
         GameObject humo = new GameObject("humoHuellas");
         humo.transform.parent = huellas.transform;
         humo.AddComponent<ParticleEmitter>();
-        if (Tipo("controlCarrera") is Type controles) Script(new GameObject("controles"), controles);
+        Script(new GameObject("controles"), typeof(controlCarrera));
         Gui("GUIfreno", 0f, 0f);
         Gui("GUIacelerador", 1f, 0f);
         Gui("GUIreset", 0.2f, 0.75f);

@@ -19,11 +19,17 @@ public static class Consola
         Motor.AlAviso = texto => salida.WriteLine(texto);
     }
 
+    /// <summary>The GUI parts the object has (GetComponent would make them).</summary>
+    static Component[] PartesGui(GameObject go)
+    {
+        return go.GetComponentsInChildren(typeof(GUIElement)).Where(c => c.gameObject == go).ToArray();
+    }
+
     /// <summary>The centre of the GUI element's screen rectangle.</summary>
     public static Vector2 Centro(string nombre)
     {
         GameObject go = GameObject.Find(nombre);
-        Component[] partes = go.GetComponentsInChildren(typeof(GUIElement)).Where(c => c.gameObject == go).ToArray();
+        Component[] partes = PartesGui(go);
         Rect r = partes.OfType<GUITexture>().FirstOrDefault() is GUITexture t ? t.Rectangulo : go.guiText.Rectangulo;
         return new Vector2(r.x + r.width / 2, r.y + r.height / 2);
     }
@@ -79,8 +85,7 @@ public static class Consola
         salida.WriteLine("escena " + Motor.Escena);
         foreach (GameObject go in Motor.Objetos.Where(o => o.activeInHierarchy))
         {
-            // Only the parts it has: GetComponent would make them.
-            Component[] partes = go.GetComponentsInChildren(typeof(GUIElement)).Where(c => c.gameObject == go).ToArray();
+            Component[] partes = PartesGui(go);
             if (partes.OfType<GUIText>().FirstOrDefault() is GUIText t && t.enabled && !string.IsNullOrWhiteSpace(t.text)) salida.WriteLine("  " + go.name + ": " + t.text.Replace("\n", " / "));
             if (partes.OfType<GUITexture>().FirstOrDefault() is GUITexture g && g.enabled) salida.WriteLine("  [" + go.name + "]");
         }

@@ -1448,7 +1448,7 @@ public partial class Car11 : MonoBehaviour
 			currentEnginePower += Time.deltaTime * 100 * EvaluateNormPower(normPower);
 		} else { currentEnginePower -= Time.deltaTime * 100; }
 		
-		marchaActual = SoundController11.gear;
+		marchaActual = Mathf.Min(SoundController11.gear, engineForceValues.Length - 1);
 		if (marchaActual == 0) currentEnginePower = Mathf.Clamp(currentEnginePower, 0, engineForceValues[0]);
 		else currentEnginePower = Mathf.Clamp(currentEnginePower, engineForceValues[marchaActual-1], engineForceValues[(marchaActual)]);
 		// When coasting forward, the power becomes a negative value proportional to speed. For

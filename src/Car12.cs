@@ -1405,9 +1405,9 @@ public partial class Car12 : MonoBehaviour
 	
 	//COCHE CAMBIOS
 	public virtual void SetupCajaCambios () {
-		// Only five force values although numeroDeCambios is 6; CalculateEnginePower indexes
-		// engineForceValues[marchaActual], so a gear above 4 from SoundController12.gear is out of
-		// range, and the last entry (200) is the value normPower is scaled against.
+		// Only five force values although numeroDeCambios is 6; CalculateEnginePower holds the gear
+		// from SoundController12.gear within them, so the top gears use the last entry (200), which
+		// is also the value normPower is scaled against.
 		engineForceValues = new float[] {100,140,200,200,200};
 	}
 	
@@ -1563,7 +1563,7 @@ public partial class Car12 : MonoBehaviour
 		}
 		
 		// Restricciones:
-		marchaActual = SoundController12.gear;
+		marchaActual = Mathf.Min(SoundController12.gear, engineForceValues.Length - 1);
 		// Power is boxed between the previous and current gear force, so changing gear jumps the
 		// floor; in gear 0 it may fall to 0 but never above engineForceValues[0].
 		if (marchaActual==0) currentEnginePower = Mathf.Clamp(currentEnginePower,0,engineForceValues[0]);

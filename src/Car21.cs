@@ -1967,7 +1967,7 @@ public partial class Car21 : MonoBehaviour
         {
             currentEnginePower -= Time.deltaTime * 100f;
         }
-        marchaActual = SoundController21.gear;
+        marchaActual = Mathf.Min(SoundController21.gear, engineForceValues.Length - 1);
         // The gear comes from SoundController21.gear, so the engine sound owns the gear choice and
         // this method only clamps power to that gear's band.
         if (marchaActual == 0)

@@ -1399,7 +1399,7 @@ public partial class Car22 : MonoBehaviour {
     } else {
       currentEnginePower -= Time.deltaTime * 100f;
     }
-    marchaActual = SoundController22.gear;
+    marchaActual = Mathf.Min(SoundController22.gear, engineForceValues.Length - 1);
     if (marchaActual == 0) {
       currentEnginePower = Mathf.Clamp(currentEnginePower, 0f, engineForceValues[0]);
     } else {

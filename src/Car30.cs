@@ -1237,7 +1237,7 @@ public partial class Car30 : MonoBehaviour{
 		} else currentEnginePower -= Time.deltaTime * 100; // apply the brake or go faster backwards
 		
 		// clamp before using our value in the find gear function
-		marchaActual = SoundController30.gear;
+		marchaActual = Mathf.Min(SoundController30.gear, engineForceValues.Length - 1);
 		// Power is held inside the band of the gear reported by the sound controller. Gear 0
 		// clamps to 0..100, and gear 2 clamps to 140..200.
 		if (marchaActual == 0) currentEnginePower = Mathf.Clamp (currentEnginePower, 0, engineForceValues [0]);

@@ -1660,7 +1660,7 @@ public partial class Car32 : MonoBehaviour
 		else currentEnginePower -=Time.deltaTime * 100;
 			
 		
-		marchaActual = SoundController32.gear;
+		marchaActual = Mathf.Min(SoundController32.gear, engineForceValues.Length - 1);
 		
 		// The gear comes from SoundController32.gear. Gear 0 keeps power within 0..100; gear n
 		// keeps it between engineForceValues[n-1] and engineForceValues[n]. The array holds only

@@ -1449,7 +1449,7 @@ public partial class Car41 : MonoBehaviour {
 		};
 		// The gear comes from SoundController41. Power is clamped into that gear's band: gear 0
 		// allows 0..100, and gear n allows engineForceValues[n-1]..engineForceValues[n].
-		marchaActual = SoundController41.gear;
+		marchaActual = Mathf.Min(SoundController41.gear, engineForceValues.Length - 1);
 		if ( marchaActual == 0 ){
 			currentEnginePower = Mathf.Clamp( currentEnginePower, 0f, engineForceValues[0]);
 		}else{

@@ -1899,7 +1899,7 @@ else
 		
 		// The gear comes from the sound controller, so the clamp below depends on its gear index
 		// staying within 0..6.
-		marchaActual = SoundController42.gear;
+		marchaActual = Mathf.Min(SoundController42.gear, engineForceValues.Length - 1);
 		
 		//PISAS ACELERADOR
 		if (marchaActual==0)// Primera velocidad

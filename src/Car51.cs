@@ -1618,7 +1618,7 @@ public partial class Car51 : MonoBehaviour
 		{
 			currentEnginePower -= Time.deltaTime * 100;
 		}
-		marchaActual = SoundController51.gear;
+		marchaActual = Mathf.Min(SoundController51.gear, engineForceValues.Length - 1);
 		if (marchaActual == 0)
 		{
 			currentEnginePower = Mathf.Clamp(currentEnginePower, 0f, engineForceValues[0]);

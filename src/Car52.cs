@@ -1884,7 +1884,7 @@ public partial class Car52 : MonoBehaviour
 
         // The gear index comes from the sound controller, which is read as a static. The power
         // band here follows whatever gear that controller reports.
-        marchaActual = SoundController52.gear;
+        marchaActual = Mathf.Min(SoundController52.gear, engineForceValues.Length - 1);
         if (marchaActual == 0)
         {
             currentEnginePower = Mathf.Clamp(currentEnginePower, 0, engineForceValues[0]);

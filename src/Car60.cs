@@ -1824,7 +1824,7 @@ public partial class Car60 : MonoBehaviour
 			}
 		}
 
-		this.marchaActual = SoundController60.gear;
+		this.marchaActual = Mathf.Min(SoundController60.gear, this.engineForceValues.Length - 1);
 		if (this.marchaActual == 0)
 		{
 			this.currentEnginePower = Mathf.Clamp(this.currentEnginePower, 0, this.engineForceValues[0]);

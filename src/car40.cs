@@ -1367,7 +1367,7 @@ public partial class Car40 : UnityEngine.MonoBehaviour
 		}
 		// The gear comes from SoundController40, and it indexes engineForceValues as marchaActual
 		// and marchaActual - 1. It must therefore stay between 0 and 6 for the 7-entry table.
-		marchaActual = SoundController40.gear;
+		marchaActual = Mathf.Min(SoundController40.gear, engineForceValues.Length - 1);
 		if (marchaActual == 0) {
 			currentEnginePower = Mathf.Clamp(currentEnginePower, 0.0f, engineForceValues[0]);
 		}

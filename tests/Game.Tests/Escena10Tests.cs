@@ -57,6 +57,20 @@ public class Escena10Tests : Juego
         Assert.Equal(0, SoundController10.gear);
     }
 
+    [Fact]
+    public void PasadaLaMitadDeVelocidadMaximaLasMarchasAltasUsanLaUltimaFuerzaYElNivelTermina()
+    {
+        Correr(2);
+        Ordenes("hold GUIacelerador", "frames 60", "enter rampa1");
+        int marcha = 0;
+        for (int i = 0; i < 30; i++) { Ordenes("frames 1"); marcha = Mathf.Max(marcha, SoundController10.gear); }
+        // Car10 has five force values; the sound controller's gear goes past them.
+        Assert.True(marcha >= 5, "marcha " + marcha);
+        Ordenes("frames 30", "enter triggerLlegada", "frames 62");
+        Assert.Equal(d.texto04, Texto("mensaje1").text);
+        Assert.Equal('1', PlayerPrefs.GetString("hechos")[2]);
+    }
+
     [Theory]
     [InlineData(1, "moneda:10 triggerLlegada", true)]
     [InlineData(1, "moneda:9 triggerLlegada", false)]

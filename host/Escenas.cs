@@ -119,14 +119,16 @@ public static class Escenas
     }
 
     /// <summary>
-    /// A free menu: the buttons of the car screen and of the level browser; the level buttons of
-    /// the levels it offers on the browser's strip GUI3, scenario k's page at x = k, four levels a
-    /// page; the car bodies under ESCENA3D, each with its mesh.
+    /// A free menu: the buttons of the car screen (the full-version panel desbloqueo above the car)
+    /// and of the level browser; the level buttons of the levels it offers on the browser's strip
+    /// GUI3, scenario k's page at x = k, four levels a page; the car bodies under ESCENA3D, each
+    /// with its mesh.
     /// </summary>
     static bool Menu(string script, int niveles)
     {
         if (!Simple(script, ("GUIcambioMenos", 0f, 0.45f), ("GUIcambioMas", 1f, 0.45f), ("irCoches", 0.5f, 0.35f),
-            ("GUInextF", 0.3f, 0.02f), ("GUInext2", 0.65f, 0.02f), ("GUInext1", 1f, 0.02f))) return false;
+            ("GUInextF", 0.3f, 0.02f), ("GUInext2", 0.65f, 0.02f), ("GUInext1", 1f, 0.02f),
+            ("desbloqueo", 0.5f, 0.8f))) return false;
         Transform tira = Gui("GUI3", 0f, 0f).transform;
         for (int n = 1; n <= niveles; n++)
             Gui("GUInivel" + n.ToString("00"), (n - 1) / 4 + 0.12f + 0.2f * ((n - 1) % 4), 0.6f).transform.parent = tira;

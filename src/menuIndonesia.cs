@@ -411,6 +411,9 @@ public partial class menuIndonesia : UnityEngine.MonoBehaviour
 						UnityEngine.Application.LoadLevel("zrate");
 					}
 				}
+				if (UnityEngine.GameObject.Find("desbloqueo").guiTexture.HitTest((UnityEngine.Vector3)UnityEngine.Input.GetTouch(0).position)) {
+					UnityEngine.Application.LoadLevel("compraPre");
+				}
 			}
 		}
 		if (UnityEngine.Input.GetKey(UnityEngine.KeyCode.Escape)) {

@@ -975,6 +975,10 @@ public partial class menuPrevio : MonoBehaviour
 						Application.LoadLevel("zrate");
 					}
 				}
+				if (GameObject.Find("desbloqueo").guiTexture.HitTest(((Vector3)Input.GetTouch(0).position)))
+				{
+					Application.LoadLevel("compraPre");
+				}
 			}
 		}
 		// Escape (Android's back key) leaves as GUInextF does.

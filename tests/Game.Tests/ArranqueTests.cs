@@ -144,7 +144,6 @@ public class ArranqueTests : Juego
 
     [Theory]
     [InlineData("tap wifisi", "compraPre")]
-    [InlineData("tap wifino", "inicio")]
     [InlineData("key Escape", "inicio")]
     public void SinInternetLaCompraOfreceReintentarOCancelar(string orden, string escena)
     {

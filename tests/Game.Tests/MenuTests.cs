@@ -76,6 +76,18 @@ public class MenuTests : Juego
         Assert.Equal(quedan.ToString(), Texto("monedasTotal").text);
     }
 
+    [Theory, InlineData("menuPrevio"), InlineData("menuIndonesia")]
+    public void ElPanelDeLaVersionCompletaLlevaALaComprobacionDeConexion(string menu)
+    {
+        AlMenu(menu);
+        Ordenes("tap desbloqueo", "frames 3");
+        Assert.Equal("compraPre", Motor.Escena);
+        Assert.Equal(new[] { d.texto41, d.texto42, d.texto43 }, new[] { "salida", "twifisi", "twifino" }.Select(n => Texto(n).text));
+        // Offline here: cancelling goes back to the start.
+        Ordenes("tap wifino");
+        Assert.Equal("inicio", Motor.Escena);
+    }
+
     [Theory]
     [InlineData("menuPrevio", "tap GUInextF", 0)]
     [InlineData("menuIndonesia", "key Escape", 0)]

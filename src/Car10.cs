@@ -1310,8 +1310,8 @@ public class Car10 : MonoBehaviour {
         }
         // The gear index picks the allowed power band. Gear 0 clamps to [0, engineForceValues[0]]
         // and gear g clamps to [engineForceValues[g-1], engineForceValues[g]]. With the array set
-        // in SetupCajaCambios, gear 1 is 100..140 and gear 2 is 140..200. A gear index of 5 or
-        // more would read past the end of that five-entry array.
+        // in SetupCajaCambios, gear 1 is 100..140 and gear 2 is 140..200. The gear is held within
+        // that five-entry array, so the top gears use its last entry.
         marchaActual = Mathf.Min(SoundController10.gear, engineForceValues.Length - 1);
         if (marchaActual==0)
         currentEnginePower = Mathf.Clamp(currentEnginePower,0,engineForceValues[0]);

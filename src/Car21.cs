@@ -1977,8 +1977,8 @@ public partial class Car21 : MonoBehaviour
         else
         {
             // Each gear clamps power between the previous entry and its own entry. Gear 1 gives
-            // 100..140 and gear 2 gives 140..200. The gear value must stay below the table length
-            // (5) or the index throws.
+            // 100..140 and gear 2 gives 140..200. The gear is held within the table (5 entries),
+            // so the top gears use its last entry.
             currentEnginePower = Mathf.Clamp(currentEnginePower, engineForceValues[marchaActual - 1], engineForceValues[marchaActual]);
         }
         // Coasting forward with no pedal overrides the clamp with a negative power proportional to

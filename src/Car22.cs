@@ -1262,8 +1262,8 @@ public partial class Car22 : MonoBehaviour {
   }
   /// <summary>
   /// Only five values, even though numeroDeCambios is 6. The last entry (200) is the top power used
-  /// in normPower, and SoundController22.gear must stay within 0 to 4 for the clamp in
-  /// CalculateEnginePower.
+  /// in normPower; CalculateEnginePower holds SoundController22.gear within the table, so the
+  /// top gears use that last entry.
   /// </summary>
   public virtual void SetupCajaCambios() {
     engineForceValues = new float[5] { 100f, 140f, 200f, 200f, 200f };

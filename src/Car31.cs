@@ -1829,8 +1829,8 @@ public partial class Car31 : MonoBehaviour
             	currentEnginePower -= Time.deltaTime * 100;
       	}
 
-        // The gear comes from SoundController31. It must stay below engineForceValues.Length (5),
-        // because marchaActual indexes the array directly in the clamp below.
+        // The gear comes from SoundController31. It is held within engineForceValues (5 entries),
+        // so the top gears use its last entry.
         marchaActual = Mathf.Min(SoundController31.gear, engineForceValues.Length - 1);
       	// Each gear limits power to a band between two neighbouring table entries. Gear 0 gives 0
       	// to 100, gear 1 gives 100 to 140, gear 2 gives 140 to 200.

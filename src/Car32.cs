@@ -1664,7 +1664,7 @@ public partial class Car32 : MonoBehaviour
 		
 		// The gear comes from SoundController32.gear. Gear 0 keeps power within 0..100; gear n
 		// keeps it between engineForceValues[n-1] and engineForceValues[n]. The array holds only
-		// five entries (indices 0..4), so any gear above 4 would read past its end.
+		// five entries (indices 0..4); the gear is held within them, so the top gears use the last one.
 		if (marchaActual == 0) currentEnginePower = Mathf.Clamp(currentEnginePower, 0 ,engineForceValues[0]);
 		else currentEnginePower = Mathf.Clamp(currentEnginePower, engineForceValues[marchaActual-1] ,engineForceValues[marchaActual]);
 		

@@ -1032,8 +1032,12 @@ public partial class Car21 : MonoBehaviour
             GetComponent<AudioSource>().PlayOneShot(espectadores);
             cronoFunciona = false;
             d.juego = 0;
-            // Slow motion is cleared so the end fade, which waits for it, can proceed.
+            // Slow motion is ended here, at normal speed with the mask hidden, so the end fade, which
+            // waits for it, can proceed.
             controlCLenta = false;
+            Time.timeScale = 1f;
+            Time.fixedDeltaTime = 0.03f * Time.timeScale;
+            GameObject.Find("mascaraMenuCL").GetComponent<GUITexture>().enabled = false;
             d.baseMensajes = 8;
         }
         if (name == "way01")
@@ -1386,7 +1390,6 @@ public partial class Car21 : MonoBehaviour
         text = text.Remove(n, 1);
         text = text.Insert(n, "1");
         d.nivelesHechos = text;
-        text = d.nivelesVisibles;
         // Positions 1..29 are summed as digits. Position 0 is not counted, and both strings must
         // hold at least 30 characters.
         for (int i = 1; i < 30; i++)
@@ -1407,8 +1410,8 @@ public partial class Car21 : MonoBehaviour
             text = d.nivelesVisibles;
             text = text.Remove(num4, 1);
             text = text.Insert(num4, "1");
+            d.nivelesVisibles = text;
         }
-        d.nivelesVisibles = text;
     }
 
     public virtual void finalizaNivel05()

@@ -149,6 +149,20 @@ public class Escena21y31Tests : Juego
         Assert.Equal(Cadena(7), PlayerPrefs.GetString("visibles"));
     }
 
+    [Fact]
+    public void LaMetaEnCamaraLentaDevuelveLaVelocidadNormal()
+    {
+        Nivel("escena21", 5, 4, 5);
+        Ordenes("tap", "frames 40", "hold GUIacelerador", "frames 100", "hit 20", "frames 1");
+        Assert.Equal(0.2f, Time.timeScale);
+        Monedas(25);
+        Ordenes("enter triggerLlegada", "frames 1");
+        Assert.Equal(1f, Time.timeScale);
+        Assert.False(Visible("mascaraMenuCL"));
+        Ordenes("frames 100");
+        Assert.Equal("Very good!", Texto("mensaje1").text);
+    }
+
     [Theory]
     [InlineData("escena21", 22)]
     [InlineData("escena31", 26)]

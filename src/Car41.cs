@@ -857,7 +857,7 @@ public partial class Car41 : MonoBehaviour {
 			};
 			// This runs after the lap increment, so vuelta already counts the new lap. Crossings
 			// that start laps 2 and later add 35 s.
-			if(gG == "triggerSalida" && vuelta > 1 && vuelta < totalVueltas+1){
+			if(gG == "triggerSalida" && cronoFunciona && vuelta > 1 && vuelta < totalVueltas+1){
 				crono = crono+35;
 				audio.PlayOneShot(fxMasTiempo);
 			};

@@ -1152,9 +1152,9 @@ public partial class Car42 : MonoBehaviour
 				audio.PlayOneShot(fxMasTiempo);
 			}
 			// This runs after the increment, so in level 35 the bonus is paid when vuelta is 2.
-			// That happens on the second crossing and again on the finishing crossing, because
-			// vuelta stays at 2 and so still passes the test.
-			if (nombreTrigger == "triggerSalida" && vuelta > 1 && vuelta < totalVueltas +1)
+			// That happens on the second crossing; the finishing crossing has stopped the timer,
+			// so it pays nothing.
+			if (nombreTrigger == "triggerSalida" && cronoFunciona && vuelta > 1 && vuelta < totalVueltas +1)
 			{
 				crono += 35;
 				audio.PlayOneShot(fxMasTiempo);

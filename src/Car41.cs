@@ -1106,13 +1106,13 @@ public partial class Car41 : MonoBehaviour {
 	public virtual void  finalizaNivel32 (){
 		bool oi = true;
 		// Level 32 (one lap) is won by crossing the line before the rival with at least 60
-		// coins and time left. The rival arriving first loses whatever the coins.
+		// coins, time left and a heart left. The rival arriving first loses whatever the coins.
 		if(d.rivalLlego == oi){
 			PlayerPrefs.SetInt("camara" , d.camara);
 			PlayerPrefs.Save();
 			finalizaMal();
 		}else{
-			if(monedasContador > 59 && finTiempo == false){
+			if(monedasContador > 59 && finTiempo == false && explosiones < 2){
 				d.nivel = 33;
 				actualizaCadena(32);
 				PlayerPrefs.SetInt("camara" , d.camara);
@@ -1126,7 +1126,7 @@ public partial class Car41 : MonoBehaviour {
 				PlayerPrefs.Save();
 				finalizaMalTiempo();
 			};
-			if(monedasContador < 60 && finTiempo == false){
+			if((monedasContador < 60 || explosiones > 1) && finTiempo == false){
 				PlayerPrefs.SetInt("camara" , d.camara);
 				PlayerPrefs.Save();
 				finalizaMal();
@@ -1137,13 +1137,13 @@ public partial class Car41 : MonoBehaviour {
 	public virtual void  finalizaNivel33 (){
 		bool oi = true;
 		// Level 33 (two laps) is won by crossing the line before the rival with at least 80
-		// coins and time left. The rival arriving first loses whatever the coins.
+		// coins, time left and a heart left. The rival arriving first loses whatever the coins.
 		if(d.rivalLlego == oi){
 			PlayerPrefs.SetInt("camara" , d.camara);
 			PlayerPrefs.Save();
 			finalizaMal();
 		}else{
-			if(monedasContador > 79 && finTiempo == false){
+			if(monedasContador > 79 && finTiempo == false && explosiones < 2){
 				d.nivel = 34;
 				actualizaCadena(33);
 				PlayerPrefs.SetInt("camara" , d.camara);
@@ -1157,7 +1157,7 @@ public partial class Car41 : MonoBehaviour {
 				PlayerPrefs.Save();
 				finalizaMalTiempo();
 			};
-			if(monedasContador < 80 && finTiempo == false){
+			if((monedasContador < 80 || explosiones > 1) && finTiempo == false){
 				PlayerPrefs.SetInt("camara" , d.camara);
 				PlayerPrefs.Save();
 				finalizaMal();

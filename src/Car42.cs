@@ -1441,9 +1441,9 @@ else
 	{
 		
 		// Winning needs at least 60 coins before the timer runs out, in one lap. Running out of
-		// time or collecting fewer coins each leads to their own losing screen. The rival
+		// time, or fewer coins or a second bomb, each leads to their own losing screen. The rival
 		// arriving first loses regardless.
-		if (monedasContador>59 && finTiempo==false) 
+		if (monedasContador>59 && finTiempo==false && explosiones<2) 
 		{
 			d.nivel = 35;
 			actualizaCadena(34);
@@ -1461,7 +1461,7 @@ else
 			finalizaMalTiempo();
 		}
 
-		if (monedasContador<60 && finTiempo==false) 
+		if ((monedasContador<60 || explosiones>1) && finTiempo==false) 
 		{
 			PlayerPrefs.SetInt("camara", d.camara); //recupera resolucion
 			PlayerPrefs.Save();
@@ -1487,10 +1487,10 @@ if (d.rivalLlego==r)
 else
 	{
 		
-		// Winning needs at least 80 coins before the timer runs out. Running out of time or
-		// collecting fewer coins each leads to their own losing screen. The rival arriving first
+		// Winning needs at least 80 coins before the timer runs out. Running out of time, or fewer
+		// coins or a second bomb, each leads to their own losing screen. The rival arriving first
 		// loses regardless.
-		if (monedasContador>79 && finTiempo==false) 
+		if (monedasContador>79 && finTiempo==false && explosiones<2) 
 		{
 			d.nivel = 35;
 			actualizaCadena(35);
@@ -1507,7 +1507,7 @@ else
 			finalizaMalTiempo();
 		}
 
-		if (monedasContador<80 && finTiempo==false) 
+		if ((monedasContador<80 || explosiones>1) && finTiempo==false) 
 		{
 			PlayerPrefs.SetInt("camara", d.camara); //recupera resolucion
 			PlayerPrefs.Save();

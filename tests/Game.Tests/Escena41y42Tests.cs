@@ -73,7 +73,7 @@ public class Escena41y42Tests : Juego
     {
         Cargar(escena, nivel);
         Ordenes("tap", "frames 40", "enter triggerSalida");
-        if (como == "bombas") Ordenes("enter bomba bomba", "frames 5", "enter bomba bomba");
+        if (como == "bombas") Ordenes(Monedas(monedas).Concat(new[] { "enter bomba bomba", "frames 5", "enter bomba bomba" }).ToArray());
         if (como == "pocas" || como == "rival") Ordenes(Monedas(como == "pocas" ? monedas - 1 : monedas));
         if (como == "pocas" || como == "rival") for (int v = 1; v < vueltas; v++) Ordenes("enter triggerSalida");
         if (como == "rival") for (int v = 0; v < vueltas; v++) Ordenes("frames 950", "enter triggerSalida - Rival01");

@@ -1384,7 +1384,7 @@ public class Car10 : MonoBehaviour {
         Rueda0.transform.localEulerAngles = anguloDireccion;
         Rueda1.transform.localEulerAngles = anguloDireccion;
         GameObject.Find("cubo").transform.localEulerAngles = new Vector3(0, -anguloDireccion.y*1.5f);
-        float giraVolante = Rueda0.transform.localEulerAngles.y*1.5f;
+        float giraVolante = anguloDireccion.y*1.5f;
         Vector3 rotacionvolante = GameObject.Find("WheelFL.2").transform.localEulerAngles;
         rotacionvolante.y=giraVolante;
         GameObject.Find("WheelFL.2").transform.localEulerAngles = rotacionvolante;

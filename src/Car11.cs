@@ -1510,7 +1510,7 @@ public partial class Car11 : MonoBehaviour
 		Rueda1.transform.localEulerAngles = anguloDireccion;
 		GameObject.Find("cubo").transform.localEulerAngles = new Vector3(0,-anguloDireccion.y*1.5f,0);		//gira el cubo del morro del volante
 		
-		float miGiroSuperior = Rueda0.transform.localEulerAngles.y*1.5f;	// rotacion ruedas modelo
+		float miGiroSuperior = anguloDireccion.y*1.5f;	// rotacion ruedas modelo
 		Vector3 auxw4 = GameObject.Find("WheelFL.2").transform.localEulerAngles;
 		auxw4.y = miGiroSuperior;		
 		GameObject.Find("WheelFL.2").transform.localEulerAngles = auxw4;

@@ -1647,7 +1647,7 @@ public partial class Car12 : MonoBehaviour
 		//Copia las rotaciones de las ruedas delanteras al modelo en blender del coche
 		//Ruedas delanteras del modelo 3D
 		Vector3 anguloRuedaFL = GameObject.Find("WheelFL.2").transform.localEulerAngles;
-		anguloRuedaFL.y = Rueda0.transform.localEulerAngles.y *1.5f;
+		anguloRuedaFL.y = anguloDireccion.y *1.5f;
 		GameObject.Find("WheelFL.2").transform.localEulerAngles = anguloRuedaFL;
 		GameObject.Find("WheelFR.2").transform.localEulerAngles = GameObject.Find("WheelFL.2").transform.localEulerAngles;
 

@@ -2054,7 +2054,7 @@ public partial class Car21 : MonoBehaviour
         Rueda1.transform.localEulerAngles = anguloDireccion;
         // The "cubo" object turns opposite to the wheels at 1.5 times the angle.
         GameObject.Find("cubo").transform.localEulerAngles = new Vector3(0f, (0f - anguloDireccion.y) * 1.5f);
-        float y2 = Rueda0.transform.localEulerAngles.y * 1.5f;
+        float y2 = anguloDireccion.y * 1.5f;
         Vector3 localEulerAngles = GameObject.Find("WheelFL.2").transform.localEulerAngles;
         localEulerAngles.y = y2;
         GameObject.Find("WheelFL.2").transform.localEulerAngles = localEulerAngles;

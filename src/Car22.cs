@@ -1457,7 +1457,7 @@ public partial class Car22 : MonoBehaviour {
     Rueda0.transform.localEulerAngles = anguloDireccion;
     Rueda1.transform.localEulerAngles = anguloDireccion;
     GameObject.Find("cubo").transform.localEulerAngles = new Vector3(0f, 0f - anguloDireccion.y * 1.5f);
-    float y2 = Rueda0.transform.localEulerAngles.y * 1.5f;
+    float y2 = anguloDireccion.y * 1.5f;
     Vector3 vector2 = GameObject.Find("WheelFL.2").transform.localEulerAngles;
     vector2.y = y2;
     GameObject.Find("WheelFL.2").transform.localEulerAngles = vector2;

@@ -1298,7 +1298,7 @@ public partial class Car30 : MonoBehaviour{
 		// The object named "cubo" turns 1.5 times the opposite of the steering angle.
 		GameObject.Find("cubo").transform.localEulerAngles = new Vector3(0, -anguloDireccion.y * 1.5f);
 		// estas ruedas son para visualizar pues en la realidad las ruedas de los coches miniatura no giran y esto es mucho mejor.
-		float rotaY= Rueda0.transform.localEulerAngles.y * 1.5f;
+		float rotaY= anguloDireccion.y * 1.5f;
 		Vector3 rotRueda= GameObject.Find("WheelFL.2").transform.localEulerAngles;
 		rotRueda.y = rotaY;
 		GameObject.Find("WheelFL.2").transform.localEulerAngles= rotRueda;

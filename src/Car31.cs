@@ -1914,7 +1914,7 @@ public partial class Car31 : MonoBehaviour
 
 		//  ángulo de las ruedas delanteras ya en el modelo
 		Vector3 anguloRueda = GameObject.Find("WheelFL.2").transform.localEulerAngles;
-		anguloRueda.y = (Rueda0.transform.localEulerAngles.y * 1.5f);
+		anguloRueda.y = (anguloDireccion.y * 1.5f);
 		GameObject.Find("WheelFL.2").transform.localEulerAngles = anguloRueda;
 		GameObject.Find("WheelFR.2").transform.localEulerAngles = GameObject.Find("WheelFL.2").transform.localEulerAngles;
 

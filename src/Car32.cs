@@ -1751,7 +1751,7 @@ public partial class Car32 : MonoBehaviour
 		////cuando giramos un cuerpo específico se mueve de forma relativa
 		GameObject.Find ("cubo").transform.localEulerAngles =  new Vector3(0,-anguloDireccion.y*1.5f,0);
 		Vector3 optiAngulos = GameObject.Find ("WheelFL.2").transform.localEulerAngles;
-		optiAngulos.y = Rueda0.transform.localEulerAngles.y*1.5f;
+		optiAngulos.y = anguloDireccion.y*1.5f;
 		GameObject.Find ("WheelFL.2").transform.localEulerAngles = optiAngulos;
 		GameObject.Find ("WheelFR.2").transform.localEulerAngles = GameObject.Find ("WheelFL.2").transform.localEulerAngles;
 		

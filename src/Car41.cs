@@ -1517,7 +1517,7 @@ public partial class Car41 : MonoBehaviour {
 		GameObject.Find("cubo").transform.localEulerAngles = new Vector3(0,-(anguloDireccion.y)*1.5f);
 		//Giros de las ruedas forzados
 		Vector3 giroRuedaFL = GameObject.Find("WheelFL.2").transform.localEulerAngles;
-		giroRuedaFL.y = Rueda0.transform.localEulerAngles.y*1.5f;
+		giroRuedaFL.y = anguloDireccion.y*1.5f;
 		GameObject.Find("WheelFL.2").transform.localEulerAngles = giroRuedaFL;
 		GameObject.Find("WheelFR.2").transform.localEulerAngles = GameObject.Find("WheelFL.2").transform.localEulerAngles;
 		Vector3 wheelQRot = new Vector3();

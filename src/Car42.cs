@@ -1978,7 +1978,7 @@ else
 		GameObject.Find("cubo").transform.localEulerAngles = new Vector3(0f,-anguloDireccion.y*1.5f,0f);
 		
 		Vector3 anguloRuedaFL = GameObject.Find("WheelFL.2").transform.localEulerAngles;
-		anguloRuedaFL.y = Rueda0.transform.localEulerAngles.y*1.5f;
+		anguloRuedaFL.y = anguloDireccion.y*1.5f;
 		GameObject.Find("WheelFL.2").transform.localEulerAngles = anguloRuedaFL;
 		
 		GameObject.Find("WheelFR.2").transform.localEulerAngles = GameObject.Find("WheelFL.2").transform.localEulerAngles;

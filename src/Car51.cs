@@ -1692,7 +1692,7 @@ public partial class Car51 : MonoBehaviour
 		Rueda1.transform.localEulerAngles = anguloDireccion;
 		GameObject.Find("cubo").transform.localEulerAngles = new Vector3(0f, 0f - anguloDireccion.y * 1.5f);
 		Vector3 localEulerAngles = GameObject.Find("WheelFL.2").transform.localEulerAngles;
-		localEulerAngles.y = Rueda0.transform.localEulerAngles.y * 1.5f;
+		localEulerAngles.y = anguloDireccion.y * 1.5f;
 		GameObject.Find("WheelFL.2").transform.localEulerAngles = localEulerAngles;
 		GameObject.Find("WheelFR.2").transform.localEulerAngles = GameObject.Find("WheelFL.2").transform.localEulerAngles;
 		// 57.29578 converts radians to degrees for Rotate.

@@ -1964,7 +1964,7 @@ public partial class Car52 : MonoBehaviour
         Rueda0.transform.localEulerAngles = anguloDireccion;
         Rueda1.transform.localEulerAngles = anguloDireccion;
         GameObject.Find("cubo").transform.localEulerAngles = new Vector3(0, -anguloDireccion.y * 1.5f);
-        float num2 = Rueda0.transform.localEulerAngles.y * 1.5f;
+        float num2 = anguloDireccion.y * 1.5f;
         Vector3 localEulerAngles = GameObject.Find("WheelFL.2").transform.localEulerAngles;
         localEulerAngles.y = num2;
         GameObject.Find("WheelFL.2").transform.localEulerAngles = localEulerAngles;

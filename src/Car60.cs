@@ -1905,7 +1905,7 @@ public partial class Car60 : MonoBehaviour
 		this.Rueda1.transform.localEulerAngles = this.anguloDireccion;
 		GameObject.Find("cubo").transform.localEulerAngles = new Vector3(0, -this.anguloDireccion.y * 1.5f);
 		Vector3 anguloRueda = GameObject.Find("WheelFL.2").transform.localEulerAngles;
-		anguloRueda.y = this.Rueda0.transform.localEulerAngles.y * 1.5f;
+		anguloRueda.y = this.anguloDireccion.y * 1.5f;
 		GameObject.Find("WheelFL.2").transform.localEulerAngles = anguloRueda;
 		GameObject.Find("WheelFR.2").transform.localEulerAngles = GameObject.Find("WheelFL.2").transform.localEulerAngles;
 		Vector3 flDelta;

@@ -1437,7 +1437,7 @@ public partial class Car40 : UnityEngine.MonoBehaviour
 		Rueda0.transform.localEulerAngles = anguloDireccion;
 		Rueda1.transform.localEulerAngles = anguloDireccion;
 		UnityEngine.GameObject.Find("cubo").transform.localEulerAngles = new Vector3(0, -anguloDireccion.y * 1.5f);
-		float VarGiroRuedas = Rueda0.transform.localEulerAngles.y * 1.5f;
+		float VarGiroRuedas = anguloDireccion.y * 1.5f;
 		UnityEngine.Vector3 VarAngulosRueda = UnityEngine.GameObject.Find("WheelFL.2").transform.localEulerAngles;
 		VarAngulosRueda.y = VarGiroRuedas;
 		UnityEngine.GameObject.Find("WheelFL.2").transform.localEulerAngles = VarAngulosRueda;

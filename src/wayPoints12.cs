@@ -373,7 +373,7 @@ public void texturasCoche(){
 	public void reseteo(){
 
         // Moves the car back to the waypoint two behind the current target. Targets 1 to 3 all go
-        // back to way01, and from 4 to 30 the car goes to way(punto-2). The car also takes that
+        // back to way01, and from 4 to 31 the car goes to way(punto-2). The car also takes that
         // waypoint's rotation.
         Transform newT = null;
         switch (punto)
@@ -467,6 +467,9 @@ public void texturasCoche(){
                 break;
             case 30:
                 newT = way28.transform;
+                break;
+            case 31:
+                newT = way29.transform;
                 break;
         }
         destino = newT.position;

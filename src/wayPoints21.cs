@@ -400,7 +400,7 @@ public class wayPoints21 : MonoBehaviour
 	
 	/// <summary>
 	/// This puts the car back about two checkpoints behind its target. The first three targets go
-	/// to way01, 46 to 51 all go to way44, and 52 to 53 go to way51. Only punto 1 to 55 have an
+	/// to way01, 46 to 51 all go to way44, and 52 to 53 go to way51. Only punto 1 to 56 have an
 	/// entry.
 	/// </summary>
 	public virtual 	void reseteo()
@@ -572,6 +572,9 @@ public class wayPoints21 : MonoBehaviour
 				break;
 			case 55:
 				reseteo = way53.transform;
+				break;
+			case 56:
+				reseteo = way54.transform;
 				break;
 		}
 		

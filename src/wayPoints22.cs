@@ -477,6 +477,7 @@ public class wayPoints22 : MonoBehaviour
             case 53: destinoReset = way51.transform; break;
             case 54: destinoReset = way52.transform; break;
             case 55: destinoReset = way53.transform; break;
+            case 56: destinoReset = way54.transform; break;
         }
         destino = destinoReset.position;
         transform.position = destino;

@@ -485,7 +485,7 @@ public class wayPoints32 : MonoBehaviour {
 		Transform esto = null;
 		// Maps the checkpoint being driven to onto an earlier one to respawn at, mostly two back.
 		// Inside the fast sections, punto 32 to 37 go back to way30 and punto 51 to 56 go back to
-		// way49. Only punto 1 to 73 have a case; any other value leaves esto null.
+		// way49. Only punto 1 to 74 have a case; any other value leaves esto null.
 		switch(punto)
 		{
 			case 1: esto = way01.transform; break;
@@ -566,6 +566,7 @@ public class wayPoints32 : MonoBehaviour {
 			case 71: esto = way69.transform; break;
 			case 72: esto = way70.transform; break;
 			case 73: esto = way71.transform; break;
+			case 74: esto = way72.transform; break;
 			default: break;
 		}
 		

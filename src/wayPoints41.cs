@@ -113,7 +113,7 @@ public class wayPoints41 : MonoBehaviour
 	
 		/// <summary>
 		/// punto is the index of the waypoint being driven to. It runs 1 to 96 during laps and
-		/// reaches 97 only after the last lap. reseteo has no case for 0 or 97.
+		/// reaches 97 only after the last lap. reseteo has no case for 0.
 		/// </summary>
 		int punto;
 		Vector3 destino;
@@ -798,6 +798,7 @@ public class wayPoints41 : MonoBehaviour
 				ppos = way94.transform;
 				break;
 			case 96:
+			case 97:
 				ppos = way94.transform;
 				break;
 			}

@@ -793,6 +793,7 @@ public class wayPoints42 : MonoBehaviour {
 				destinoFinal = way94.transform;
 				break;
 			case 96:
+			case 97:
 				destinoFinal = way94.transform;
 				break;
 		}

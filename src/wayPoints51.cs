@@ -483,7 +483,7 @@ public class wayPoints51 : MonoBehaviour
 	}
 	/// <summary>
 	/// Puts the car on a checkpoint behind punto, mostly two back (punto 10 goes to way08). punto
-	/// itself is not changed, so triggers advance it again. punto must be 1 to 76, or reinicio
+	/// itself is not changed, so triggers advance it again. punto must be 1 to 77, or reinicio
 	/// stays null.
 	/// </summary>
 	public void reseteo()
@@ -697,6 +697,7 @@ public class wayPoints51 : MonoBehaviour
 			reinicio = way73.transform;
 			break;
 		case 76:
+		case 77:
 			reinicio = way74.transform;
 			// Resetting from this leg also lowers vuelta by one before way76 is reached again.
 			vuelta--;

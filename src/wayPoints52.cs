@@ -702,6 +702,7 @@ public class  wayPoints52 : MonoBehaviour {
 				waypoint = way73.transform;
 				break;
 			case 76:
+			case 77:
 				waypoint = way74.transform;
 				// Passing way76 again after this reset can count a lap, so vuelta is lowered
 				// first.

@@ -369,7 +369,7 @@ public class wayPoints60 : MonoBehaviour
 		// Elemina cualquier velocidad
 		Transform transWaypoint= null;
 		// Puts the car two waypoints behind the one it was heading for, e.g. heading for vay10
-		// puts it on vay08. punto 1 to 3 all use vay01. Covers punto 1 to 26.
+		// puts it on vay08. punto 1 to 3 all use vay01. Covers punto 1 to 27.
 		switch (punto) {
 			case 1: transWaypoint=vay01.transform; break;
 			case 2: transWaypoint=vay01.transform; break;
@@ -397,8 +397,9 @@ public class wayPoints60 : MonoBehaviour
 			case 24: transWaypoint=vay22.transform; break;
 			case 25: transWaypoint=vay23.transform; break;
 			case 26: 
+			case 27: 
 				transWaypoint=vay24.transform; 
-				// Resetting while heading for vay26 also takes one from vuelta.
+				// Resetting while heading for vay26 or vay27 also takes one from vuelta.
 				vuelta=vuelta-1;
 			break;
 		}

@@ -162,6 +162,17 @@ public class Escena12Tests : Juego12y51
         Rivales(n, rivales, () => GameObject.Find("way01").transform.position = new Vector3(4, 0, 80));
     }
 
+    /// <summary>A rival that falls while heading for the last point (way31) is put back on way29.</summary>
+    [Fact]
+    public void UnRivalQueCaeYendoAlUltimoPuntoVuelveDosPuntosAtras()
+    {
+        Nivel(24);
+        Carrera();
+        GameObject.Find("way29").transform.position = new Vector3(6, 0, 60);
+        Ordenes("enter way30 - Rival01", "enter triggerInferior - Rival01");
+        Assert.True(Vector3.Distance(GameObject.Find("Rival01").transform.position, new Vector3(6, 0, 60)) < 0.01f);
+    }
+
     /// <summary>escena12 has no CrashController: a hard crash sounds only through the car's slow motion.</summary>
     [Fact]
     public void ElChoqueDisparaLaCamaraLenta()

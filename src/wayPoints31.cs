@@ -611,6 +611,8 @@ public class wayPoints31 : MonoBehaviour {
 			break;
 		case 73: way = way71.transform;
 			break;
+		case 74: way = way72.transform;
+			break;
 
 			
 			

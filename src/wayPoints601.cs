@@ -117,15 +117,15 @@ public class wayPoints601 : MonoBehaviour
 		Vector3 angulos= new Vector3();
 		Vector3 rotacion= new Vector3();
 
-		// Speed is taken from moveSpeed only on the first frame.
+		// Speed is taken from moveSpeed on the first frame and again after a flip reset.
 		if(!motor)
 		{	
 			motor=true;
 			actualSpeed=moveSpeed;
 		}
 		
-		// Once a flip reset sets actualSpeed to 0, this block no longer runs and the car stays
-		// still.
+		// A flip reset sets actualSpeed to 0, so this block is skipped until motor restores the
+		// speed on the next frame.
 		if(actualSpeed>0)
 		{
 			
@@ -180,6 +180,7 @@ public class wayPoints601 : MonoBehaviour
 		{
 			actualSpeed=0;
 			rotacion.y=0;reseteo();
+			motor=false;
 		}
 		
 		// return angulos
@@ -192,8 +193,8 @@ public class wayPoints601 : MonoBehaviour
 	public void reseteo(){
 		// Elemina cualquier velocidad
 		Transform transWaypoint= null;
-		// Moves the car two waypoints behind its target, with 11 to 13 using way11. Unlike the
-		// rival, its rotation is left as it is. Covers punto 11 to 22.
+		// Moves the car two waypoints behind its target, with 11 to 13 using way11. Its rotation
+		// is set to that waypoint's. Covers punto 11 to 22.
 		switch (punto) {
 			case 11: transWaypoint=way11.transform; break;
 			case 12: transWaypoint=way11.transform; break;
@@ -208,8 +209,9 @@ public class wayPoints601 : MonoBehaviour
 			case 21: transWaypoint=way19.transform; break;
 			case 22: transWaypoint=way20.transform; break;
 		}
-		destino=transWaypoint.position;
-		transform.position=destino;
+		transform.position=transWaypoint.position;
+		transform.rotation=transWaypoint.rotation;
+		destino=GameObject.Find ("way"+punto).transform.position;
 
 		// Clears rigidbody motion after the teleport.
 		rigidbody.velocity    = Vector3.zero;

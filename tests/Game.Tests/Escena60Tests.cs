@@ -118,4 +118,20 @@ public class Escena60Tests : Juego
         Assert.Contains(GameObject.Find("Car").transform.GetComponentsInChildren<AudioSource>(),
             a => a.ultimoDisparo != null && a.ultimoDisparo.name.StartsWith("crashHighSpeed"));
     }
+
+    [Fact]
+    public void Trafico_volcado_vuelve_derecho_y_sigue_hacia_su_punto()
+    {
+        Nivel(10);
+        Ordenes("tap", "frames 40");
+        Transform trafico = GameObject.Find("Trafico01").transform;
+        Vector3 way12 = GameObject.Find("way12").transform.position = new Vector3(0, 0, 100);
+        Ordenes("enter way11 - Trafico01");
+        trafico.rotation = Quaternion.Euler(0, 0, 170);
+        Ordenes("frames 1");
+        float antes = Vector3.Distance(trafico.position, way12);
+        Ordenes("frames 30");
+        Assert.True(trafico.localEulerAngles.z < 80 || trafico.localEulerAngles.z > 280);
+        Assert.True(Vector3.Distance(trafico.position, way12) < antes - 10);
+    }
 }

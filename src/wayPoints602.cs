@@ -104,8 +104,8 @@ public class wayPoints602 : MonoBehaviour {
 	public void Update () {
 		Vector3 girar= new Vector3();
 		Vector3 girar2= new Vector3();
-		// Speed is set on the first frame, so the car always moves from then on. Once a roll-over
-		// sets actualSpeed to 0, the car stays stopped.
+		// Speed is set on the first frame, so the car always moves from then on. A roll-over
+		// sets actualSpeed to 0, and reseteo restores it.
 		if (motor==false) {
 			motor=true;
 			actualSpeed=moveSpeed;
@@ -184,10 +184,11 @@ public class wayPoints602 : MonoBehaviour {
 		case 21: origen=way39.transform;break;
 		case 22: origen=way40.transform;break;
 		}
-		// Only position and physics velocity are reset. The car keeps its rotation, so the next
-		// frame's Slerp has to turn it upright toward destino.
-		destino=origen.position;
-		transform.position=destino;
+		// Position, rotation, speed and physics velocity are reset. destino stays on the target
+		// waypoint, so the car drives on toward it.
+		transform.position=origen.position;
+		transform.rotation=origen.rotation;
+		actualSpeed=moveSpeed;
 		rigidbody.velocity=Vector3.zero;
 		rigidbody.angularVelocity=Vector3.zero;
 	}

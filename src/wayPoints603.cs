@@ -133,11 +133,12 @@ public class wayPoints603 : MonoBehaviour {
 			transform.FindChild("rueda1").transform.localEulerAngles=girar;
 			transform.FindChild("rueda2").transform.localEulerAngles=girar;
 		}
-		// A car rolled more than 80° is respawned and stops driving.
+		// A car rolled more than 80° is respawned upright and drives on.
 		if (invertido==false)
 			if (transform.localEulerAngles.z>80)
 				if (transform.localEulerAngles.z<280) {
 					actualSpeed=0;
+					motor=false;
 					girar.y=0;
 					reseteo();
 				}
@@ -161,8 +162,9 @@ public class wayPoints603 : MonoBehaviour {
 		case 59: origen=way57.transform;break;
 		case 60: origen=way58.transform;break;
 		}
-		destino=origen.position;
-		transform.position=destino;
+		destino=GameObject.Find("way" + punto.ToString()).transform.position;
+		transform.position=origen.position;
+		transform.rotation=origen.rotation;
 		rigidbody.velocity=Vector3.zero;
 		rigidbody.angularVelocity=Vector3.zero;
 	}

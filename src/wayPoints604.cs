@@ -142,6 +142,7 @@ public class wayPoints604 : MonoBehaviour {
 					actualSpeed=0;
 					girar.y=0;
 					reseteo();
+					motor=false;
 				}
 		rrotacion=nrotacion;
 		estadoInicio=transform.position;
@@ -164,8 +165,9 @@ public class wayPoints604 : MonoBehaviour {
 		case 80: origen=way78.transform;break;
 		case 81: origen=way79.transform;break;
 		}
-		destino=origen.position;
-		transform.position=destino;
+		destino=GameObject.Find("way" + punto.ToString()).transform.position;
+		transform.position=origen.position;
+		transform.rotation=origen.rotation;
 		rigidbody.velocity=Vector3.zero;
 		rigidbody.angularVelocity=Vector3.zero;
 	}

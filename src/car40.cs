@@ -7,7 +7,7 @@ public partial class Car40 : UnityEngine.MonoBehaviour
 	public virtual void Awake()
 	{
 		// Sound starts muted so that the fade-in in FixedUpdate can raise it.
-		UnityEngine.AudioListener.volume = (float)(0);
+		UnityEngine.AudioListener.volume = 0;
 	}
 	public virtual void Start()
 	{
@@ -20,12 +20,12 @@ public partial class Car40 : UnityEngine.MonoBehaviour
 		// Start sets the time allowed on the side before a reset to 1.5 s. The way19 and way37
 		// triggers change it later.
 		tiempoVolcado = 1.5f;
-		tiempoTurbos = (float)(0);
+		tiempoTurbos = 0;
 		turboActivo = false;
 		controlCLenta = false;
 		vuelta = 0;
 		totalVueltas = 1;
-		empujando = (float)(0);
+		empujando = 0;
 		UnityEngine.GameObject.Find("boing1").renderer.enabled = false;
 		UnityEngine.GameObject.Find("boing2").renderer.enabled = false;
 		((((UnityEngine.Component)(this))).audio).PlayOneShot(sonidoMoneda);
@@ -52,36 +52,36 @@ public partial class Car40 : UnityEngine.MonoBehaviour
 		// engineForceValues with its own 7-entry table.
 		engineForceValues = new float[numeroDeCambios];
 		velocidadesCambio = new float[numeroDeCambios];
-		miVelocidadRelativa = (float)(0);
-		rmiVelocidadRelativa = (float)(0);
+		miVelocidadRelativa = 0;
+		rmiVelocidadRelativa = 0;
 		relativeVelocity = UnityEngine.Vector3.zero;
 		explosiones = 0;
 		derrapaje = false;
-		tiempoDerrapaje = (float)(0);
-		float VarancAvertical = ((float)(UnityEngine.Screen.width)) * 1f;
-		float VarancVertical = ((float)(UnityEngine.Screen.height)) * 1f;
+		tiempoDerrapaje = 0;
+		float VarancAvertical = UnityEngine.Screen.width * 1f;
+		float VarancVertical = UnityEngine.Screen.height * 1f;
 		// coefH is the screen width relative to a 1280-wide design, and coefV the height relative
 		// to 720. For example, 1920 wide gives 1 + 640/1280 = 1.5, and 1280 wide gives exactly
 		// 1.0.
-		coefH = (float)(1 + (VarancAvertical - 1280) / 1280);
-		coefV = (float)(1 + (VarancVertical - 720) / 720);
+		coefH = 1 + (VarancAvertical - 1280) / 1280;
+		coefV = 1 + (VarancVertical - 720) / 720;
 		UnityEngine.Rect VarInsetPixel;
-		float VarAncho = (float)(1280 * coefH);
+		float VarAncho = 1280 * coefH;
 		VarInsetPixel = UnityEngine.GameObject.Find("fondoNegro").guiTexture.pixelInset;
 		float VarAlto;
 		VarInsetPixel.width = VarAncho;
 		UnityEngine.GameObject.Find("fondoNegro").guiTexture.pixelInset = VarInsetPixel;
-		VarAlto = (float)(720 * coefV);
+		VarAlto = 720 * coefV;
 		VarInsetPixel = UnityEngine.GameObject.Find("fondoNegro").guiTexture.pixelInset;
 		float VarAncho2;
 		VarInsetPixel.height = VarAlto;
 		UnityEngine.GameObject.Find("fondoNegro").guiTexture.pixelInset = VarInsetPixel;
-		VarAncho2 = (float)(1280 * coefH);
+		VarAncho2 = 1280 * coefH;
 		VarInsetPixel = UnityEngine.GameObject.Find("mascaraMenuCL").guiTexture.pixelInset;
 		float VarAlto2;
 		VarInsetPixel.width = VarAncho2;
 		UnityEngine.GameObject.Find("mascaraMenuCL").guiTexture.pixelInset = VarInsetPixel;
-		VarAlto2 = (float)(720 * coefV);
+		VarAlto2 = 720 * coefV;
 		VarInsetPixel = UnityEngine.GameObject.Find("mascaraMenuCL").guiTexture.pixelInset;
 		VarInsetPixel.height = VarAlto2;
 		UnityEngine.GameObject.Find("mascaraMenuCL").guiTexture.pixelInset = VarInsetPixel;
@@ -100,13 +100,13 @@ public partial class Car40 : UnityEngine.MonoBehaviour
 		else {
 			coefH = coefV;
 		}
-		rotacion = (float)(0);
+		rotacion = 0;
 		pantalla = 0;
-		transpa = (float)(0.5f);
+		transpa = 0.5f;
 		monedasContador = 0;
 		d.baseMensajes = 0;
 		// Message panel animation starts here: it slides in from off-screen (x = 1.5).
-		posMensajes = (float)(1.5f);
+		posMensajes = 1.5f;
 		accelerationTimer = UnityEngine.Time.time;
 		Rueda0 = UnityEngine.GameObject.Find("gizmoRueda0");
 		Rueda1 = UnityEngine.GameObject.Find("gizmoRueda1");
@@ -200,23 +200,23 @@ public partial class Car40 : UnityEngine.MonoBehaviour
 		float VarancHorizontal27;
 		float VarancHorizontal28;
 		float VarancVertical23;
-		VarColorAlpha = (float)(0);
+		VarColorAlpha = 0;
 		VarColor = UnityEngine.GameObject.Find("fondoNegro").guiTexture.color;
 		VarColor.a = VarColorAlpha;
 		UnityEngine.GameObject.Find("fondoNegro").guiTexture.color = VarColor;
-		VarancHorizontal = (float)(700 * coefH);
+		VarancHorizontal = 700 * coefH;
 		VarInsetPixel6 = UnityEngine.GameObject.Find("baseMensajes").guiTexture.pixelInset;
 		VarInsetPixel6.width = VarancHorizontal;
 		UnityEngine.GameObject.Find("baseMensajes").guiTexture.pixelInset = VarInsetPixel6;
-		VarancHorizontal2 = (float)(380 * coefV);
+		VarancHorizontal2 = 380 * coefV;
 		VarInsetPixel7 = UnityEngine.GameObject.Find("baseMensajes").guiTexture.pixelInset;
 		VarInsetPixel7.height = VarancHorizontal2;
 		UnityEngine.GameObject.Find("baseMensajes").guiTexture.pixelInset = VarInsetPixel7;
-		VarancVertical2 = (float)(-350 * coefH);
+		VarancVertical2 = -350 * coefH;
 		VarInsetPixel8 = UnityEngine.GameObject.Find("baseMensajes").guiTexture.pixelInset;
 		VarInsetPixel8.x = VarancVertical2;
 		UnityEngine.GameObject.Find("baseMensajes").guiTexture.pixelInset = VarInsetPixel8;
-		VarancVertical3 = (float)(-190 * coefV);
+		VarancVertical3 = -190 * coefV;
 		VarInsetPixel9 = UnityEngine.GameObject.Find("baseMensajes").guiTexture.pixelInset;
 		VarInsetPixel9.y = VarancVertical3;
 		UnityEngine.GameObject.Find("baseMensajes").guiTexture.pixelInset = VarInsetPixel9;
@@ -227,123 +227,123 @@ public partial class Car40 : UnityEngine.MonoBehaviour
 		UnityEngine.GameObject.Find("baseMensajes").transform.position = VarVector35;
 		((UnityEngine.Behaviour)(UnityEngine.GameObject.Find("baseMensajes").guiTexture)).enabled = true;
 		UnityEngine.GameObject.Find("GUIacelerador").guiTexture.color = new UnityEngine.Color(0.5f, 0.5f, 0.5f, 0.2f);
-		VarancHorizontal4 = (float)(170 * coefH);
+		VarancHorizontal4 = 170 * coefH;
 		VarInsetPixel12 = UnityEngine.GameObject.Find("GUIacelerador").guiTexture.pixelInset;
 		VarInsetPixel12.width = VarancHorizontal4;
 		UnityEngine.GameObject.Find("GUIacelerador").guiTexture.pixelInset = VarInsetPixel12;
-		VarancHorizontal5 = (float)(260 * coefV);
+		VarancHorizontal5 = 260 * coefV;
 		VarInsetPixel13 = UnityEngine.GameObject.Find("GUIacelerador").guiTexture.pixelInset;
 		VarInsetPixel13.height = VarancHorizontal5;
 		UnityEngine.GameObject.Find("GUIacelerador").guiTexture.pixelInset = VarInsetPixel13;
-		VarancVertical5 = (float)(-170 * coefH);
+		VarancVertical5 = -170 * coefH;
 		VarInsetPixel14 = UnityEngine.GameObject.Find("GUIacelerador").guiTexture.pixelInset;
 		VarInsetPixel14.x = VarancVertical5;
 		UnityEngine.GameObject.Find("GUIacelerador").guiTexture.pixelInset = VarInsetPixel14;
 		((UnityEngine.Behaviour)(UnityEngine.GameObject.Find("GUIacelerador").guiTexture)).enabled = false;
 		UnityEngine.GameObject.Find("GUIfreno").guiTexture.color = new UnityEngine.Color(0.5f, 0.5f, 0.5f, 0.2f);
-		VarancHorizontal7 = (float)(170 * coefH);
+		VarancHorizontal7 = 170 * coefH;
 		VarInsetPixel15 = UnityEngine.GameObject.Find("GUIfreno").guiTexture.pixelInset;
 		VarInsetPixel15.width = VarancHorizontal7;
 		UnityEngine.GameObject.Find("GUIfreno").guiTexture.pixelInset = VarInsetPixel15;
-		VarancHorizontal8 = (float)(260 * coefV);
+		VarancHorizontal8 = 260 * coefV;
 		VarInsetPixel16 = UnityEngine.GameObject.Find("GUIfreno").guiTexture.pixelInset;
 		VarInsetPixel16.height = VarancHorizontal8;
 		UnityEngine.GameObject.Find("GUIfreno").guiTexture.pixelInset = VarInsetPixel16;
 		((UnityEngine.Behaviour)(UnityEngine.GameObject.Find("GUIfreno").guiTexture)).enabled = false;
-		VarancHorizontal10 = (float)(200 * coefH);
+		VarancHorizontal10 = 200 * coefH;
 		VarInsetPixel19 = UnityEngine.GameObject.Find("GUIvelocimetro").guiTexture.pixelInset;
 		VarInsetPixel19.width = VarancHorizontal10;
 		UnityEngine.GameObject.Find("GUIvelocimetro").guiTexture.pixelInset = VarInsetPixel19;
-		VarancHorizontal11 = (float)(200 * coefV);
+		VarancHorizontal11 = 200 * coefV;
 		VarInsetPixel20 = UnityEngine.GameObject.Find("GUIvelocimetro").guiTexture.pixelInset;
 		VarInsetPixel20.height = VarancHorizontal11;
 		UnityEngine.GameObject.Find("GUIvelocimetro").guiTexture.pixelInset = VarInsetPixel20;
-		VarancHorizontal12 = (float)(-100 * coefH);
+		VarancHorizontal12 = -100 * coefH;
 		VarInsetPixel21 = UnityEngine.GameObject.Find("GUIvelocimetro").guiTexture.pixelInset;
 		VarInsetPixel21.x = VarancHorizontal12;
 		UnityEngine.GameObject.Find("GUIvelocimetro").guiTexture.pixelInset = VarInsetPixel21;
-		VarancVertical6 = (float)(-200 * coefV);
+		VarancVertical6 = -200 * coefV;
 		VarInsetPixel22 = UnityEngine.GameObject.Find("GUIvelocimetro").guiTexture.pixelInset;
 		VarInsetPixel22.y = VarancVertical6;
 		UnityEngine.GameObject.Find("GUIvelocimetro").guiTexture.pixelInset = VarInsetPixel22;
-		VarancHorizontal13 = (float)(200 * coefH);
+		VarancHorizontal13 = 200 * coefH;
 		VarInsetPixel23 = UnityEngine.GameObject.Find("GUIfinalBien").guiTexture.pixelInset;
 		VarInsetPixel23.width = VarancHorizontal13;
 		UnityEngine.GameObject.Find("GUIfinalBien").guiTexture.pixelInset = VarInsetPixel23;
-		VarancHorizontal14 = (float)(200 * coefV);
+		VarancHorizontal14 = 200 * coefV;
 		VarInsetPixel24 = UnityEngine.GameObject.Find("GUIfinalBien").guiTexture.pixelInset;
 		VarInsetPixel24.height = VarancHorizontal14;
 		UnityEngine.GameObject.Find("GUIfinalBien").guiTexture.pixelInset = VarInsetPixel24;
-		VarancVertical11 = (float)(-100 * coefV);
+		VarancVertical11 = -100 * coefV;
 		VarInsetPixel27 = UnityEngine.GameObject.Find("GUIfinalBien").guiTexture.pixelInset;
 		VarInsetPixel27.x = VarancVertical11;
 		UnityEngine.GameObject.Find("GUIfinalBien").guiTexture.pixelInset = VarInsetPixel27;
-		VarancVertical12 = (float)(-100 * coefV);
+		VarancVertical12 = -100 * coefV;
 		VarInsetPixel28 = UnityEngine.GameObject.Find("GUIfinalBien").guiTexture.pixelInset;
 		VarInsetPixel28.y = VarancVertical12;
 		UnityEngine.GameObject.Find("GUIfinalBien").guiTexture.pixelInset = VarInsetPixel28;
 		((UnityEngine.Behaviour)(UnityEngine.GameObject.Find("GUIfinalBien").guiTexture)).enabled = false;
-		VarancHorizontal15 = (float)(200 * coefH);
+		VarancHorizontal15 = 200 * coefH;
 		VarInsetPixel29 = UnityEngine.GameObject.Find("GUIfinalMal").guiTexture.pixelInset;
 		VarInsetPixel29.width = VarancHorizontal15;
 		UnityEngine.GameObject.Find("GUIfinalMal").guiTexture.pixelInset = VarInsetPixel29;
-		VarancHorizontal16 = (float)(200 * coefV);
+		VarancHorizontal16 = 200 * coefV;
 		VarInsetPixel30 = UnityEngine.GameObject.Find("GUIfinalMal").guiTexture.pixelInset;
 		VarInsetPixel30.height = VarancHorizontal16;
 		UnityEngine.GameObject.Find("GUIfinalMal").guiTexture.pixelInset = VarInsetPixel30;
-		VarancVertical13 = (float)(-100 * coefV);
+		VarancVertical13 = -100 * coefV;
 		VarInsetPixel31 = UnityEngine.GameObject.Find("GUIfinalMal").guiTexture.pixelInset;
 		VarInsetPixel31.x = VarancVertical13;
 		UnityEngine.GameObject.Find("GUIfinalMal").guiTexture.pixelInset = VarInsetPixel31;
-		VarancVertical14 = (float)(-100 * coefV);
+		VarancVertical14 = -100 * coefV;
 		VarInsetPixel32 = UnityEngine.GameObject.Find("GUIfinalMal").guiTexture.pixelInset;
 		VarInsetPixel32.y = VarancVertical14;
 		UnityEngine.GameObject.Find("GUIfinalMal").guiTexture.pixelInset = VarInsetPixel32;
 		((UnityEngine.Behaviour)(UnityEngine.GameObject.Find("GUIfinalMal").guiTexture)).enabled = false;
-		VarancHorizontal17 = (float)(50 * coefH);
+		VarancHorizontal17 = 50 * coefH;
 		VarInsetPixel33 = UnityEngine.GameObject.Find("corazon1").guiTexture.pixelInset;
 		VarInsetPixel33.width = VarancHorizontal17;
 		UnityEngine.GameObject.Find("corazon1").guiTexture.pixelInset = VarInsetPixel33;
-		VarancHorizontal18 = (float)(50 * coefV);
+		VarancHorizontal18 = 50 * coefV;
 		VarInsetPixel34 = UnityEngine.GameObject.Find("corazon1").guiTexture.pixelInset;
 		VarInsetPixel34.height = VarancHorizontal18;
 		UnityEngine.GameObject.Find("corazon1").guiTexture.pixelInset = VarInsetPixel34;
 		((UnityEngine.Behaviour)(UnityEngine.GameObject.Find("corazon1").guiTexture)).enabled = true;
-		VarancHorizontal20 = (float)(50 * coefH);
+		VarancHorizontal20 = 50 * coefH;
 		VarInsetPixel36 = UnityEngine.GameObject.Find("corazon2").guiTexture.pixelInset;
 		VarInsetPixel36.width = VarancHorizontal20;
 		UnityEngine.GameObject.Find("corazon2").guiTexture.pixelInset = VarInsetPixel36;
-		VarancHorizontal21 = (float)(50 * coefV);
+		VarancHorizontal21 = 50 * coefV;
 		VarInsetPixel37 = UnityEngine.GameObject.Find("corazon2").guiTexture.pixelInset;
 		VarInsetPixel37.height = VarancHorizontal21;
 		UnityEngine.GameObject.Find("corazon2").guiTexture.pixelInset = VarInsetPixel37;
 		((UnityEngine.Behaviour)(UnityEngine.GameObject.Find("corazon2").guiTexture)).enabled = true;
 		UnityEngine.GameObject.Find("GUIreset").guiTexture.color = new UnityEngine.Color(0.5f, 0.5f, 0.5f, 0.25f);
-		VarancHorizontal22 = (float)(150 * coefH);
+		VarancHorizontal22 = 150 * coefH;
 		VarInsetPixel38 = UnityEngine.GameObject.Find("GUIreset").guiTexture.pixelInset;
 		VarInsetPixel38.width = VarancHorizontal22;
 		UnityEngine.GameObject.Find("GUIreset").guiTexture.pixelInset = VarInsetPixel38;
-		VarancVertical19 = (float)(150 * coefV);
+		VarancVertical19 = 150 * coefV;
 		VarInsetPixel39 = UnityEngine.GameObject.Find("GUIreset").guiTexture.pixelInset;
 		VarInsetPixel39.height = VarancVertical19;
 		UnityEngine.GameObject.Find("GUIreset").guiTexture.pixelInset = VarInsetPixel39;
 		((UnityEngine.Behaviour)(UnityEngine.GameObject.Find("GUIreset").guiTexture)).enabled = false;
 		UnityEngine.GameObject.Find("GUIcamara").guiTexture.color = new UnityEngine.Color(0.5f, 0.5f, 0.5f, 0.25f);
-		VarancHorizontal24 = (float)(150 * coefH);
+		VarancHorizontal24 = 150 * coefH;
 		VarInsetPixel40 = UnityEngine.GameObject.Find("GUIcamara").guiTexture.pixelInset;
 		VarInsetPixel40.width = VarancHorizontal24;
 		UnityEngine.GameObject.Find("GUIcamara").guiTexture.pixelInset = VarInsetPixel40;
-		VarancVertical20 = (float)(150 * coefV);
+		VarancVertical20 = 150 * coefV;
 		VarInsetPixel41 = UnityEngine.GameObject.Find("GUIcamara").guiTexture.pixelInset;
 		VarInsetPixel41.height = VarancVertical20;
 		UnityEngine.GameObject.Find("GUIcamara").guiTexture.pixelInset = VarInsetPixel41;
 		((UnityEngine.Behaviour)(UnityEngine.GameObject.Find("GUIcamara").guiTexture)).enabled = false;
 		UnityEngine.GameObject.Find("GUImenu").guiTexture.color = new UnityEngine.Color(0.5f, 0.5f, 0.5f, 0.25f);
-		VarancHorizontal26 = (float)(100 * coefH);
+		VarancHorizontal26 = 100 * coefH;
 		VarInsetPixel42 = UnityEngine.GameObject.Find("GUImenu").guiTexture.pixelInset;
 		VarInsetPixel42.width = VarancHorizontal26;
 		UnityEngine.GameObject.Find("GUImenu").guiTexture.pixelInset = VarInsetPixel42;
-		VarancVertical21 = (float)(100 * coefV);
+		VarancVertical21 = 100 * coefV;
 		VarInsetPixel43 = UnityEngine.GameObject.Find("GUImenu").guiTexture.pixelInset;
 		VarInsetPixel43.height = VarancVertical21;
 		UnityEngine.GameObject.Find("GUImenu").guiTexture.pixelInset = VarInsetPixel43;
@@ -367,26 +367,26 @@ public partial class Car40 : UnityEngine.MonoBehaviour
 		UnityEngine.GameObject.Find("textTime").guiText.fontSize = fSize;
 		UnityEngine.GameObject.Find("textCoin").guiText.fontSize = fSize;
 		UnityEngine.GameObject.Find("textTime").guiText.text = crono.ToString();
-		VarancHorizontal27 = (float)(100 * coefH);
+		VarancHorizontal27 = 100 * coefH;
 		VarInsetPixel44 = UnityEngine.GameObject.Find("GUIcoin").guiTexture.pixelInset;
 		VarInsetPixel44.width = VarancHorizontal27;
 		UnityEngine.GameObject.Find("GUIcoin").guiTexture.pixelInset = VarInsetPixel44;
-		VarancVertical22 = (float)(100 * coefV);
+		VarancVertical22 = 100 * coefV;
 		VarInsetPixel45 = UnityEngine.GameObject.Find("GUIcoin").guiTexture.pixelInset;
 		VarInsetPixel45.height = VarancVertical22;
 		UnityEngine.GameObject.Find("GUIcoin").guiTexture.pixelInset = VarInsetPixel45;
-		VarancHorizontal28 = (float)(100 * coefH);
+		VarancHorizontal28 = 100 * coefH;
 		VarInsetPixel46 = UnityEngine.GameObject.Find("GUIreloj").guiTexture.pixelInset;
 		VarInsetPixel46.width = VarancHorizontal28;
 		UnityEngine.GameObject.Find("GUIreloj").guiTexture.pixelInset = VarInsetPixel46;
-		VarancVertical23 = (float)(100 * coefV);
+		VarancVertical23 = 100 * coefV;
 		VarInsetPixel47 = UnityEngine.GameObject.Find("GUIreloj").guiTexture.pixelInset;
 		VarInsetPixel47.height = VarancVertical23;
 		UnityEngine.GameObject.Find("GUIreloj").guiTexture.pixelInset = VarInsetPixel47;
 		UnityEngine.GameObject.Find("explosion").particleEmitter.emit = false;
 		explotando = false;
-		tiempoExplosion = (float)(0);
-		timeStars = (float)(0);
+		tiempoExplosion = 0;
+		timeStars = 0;
 		texturasCoche();
 	}
 	public virtual void texturasCoche()
@@ -444,7 +444,7 @@ public partial class Car40 : UnityEngine.MonoBehaviour
 			posMensajes -= 0.025f;
 			float VarancHorizontal;
 			UnityEngine.Vector3 VarVector3;
-			VarancHorizontal = (float)(posMensajes);
+			VarancHorizontal = posMensajes;
 			VarVector3 = UnityEngine.GameObject.Find("baseMensajes").transform.position;
 			VarVector3.x = VarancHorizontal;
 			UnityEngine.GameObject.Find("baseMensajes").transform.position = VarVector3;
@@ -464,10 +464,10 @@ public partial class Car40 : UnityEngine.MonoBehaviour
 			((UnityEngine.Behaviour)(UnityEngine.GameObject.Find("mensaje1").guiText)).enabled = false;
 			((UnityEngine.Behaviour)(UnityEngine.GameObject.Find("mensaje2").guiText)).enabled = false;
 			((UnityEngine.Behaviour)(UnityEngine.GameObject.Find("mensaje3").guiText)).enabled = false;
-			posMensajes -= (float)(0.05f);
+			posMensajes -= 0.05f;
 			float VarancHorizontal3;
 			UnityEngine.Vector3 VarVector34;
-			VarancHorizontal3 = (float)(posMensajes);
+			VarancHorizontal3 = posMensajes;
 			VarVector34 = UnityEngine.GameObject.Find("baseMensajes").transform.position;
 			VarVector34.x = VarancHorizontal3;
 			UnityEngine.GameObject.Find("baseMensajes").transform.position = VarVector34;
@@ -492,7 +492,7 @@ public partial class Car40 : UnityEngine.MonoBehaviour
 			monedasTiempo += UnityEngine.Time.deltaTime;
 			if (monedasTiempo > 0.3f) {
 				resultadosFinales();
-				monedasTiempo = (float)(0);
+				monedasTiempo = 0;
 			}
 		}
 		if (d.baseMensajes == 12) {
@@ -539,13 +539,13 @@ public partial class Car40 : UnityEngine.MonoBehaviour
 					transpa -= 0.02f;
 					float VarColorAlpha;
 					UnityEngine.Color VarColor;
-					VarColorAlpha = (float)(transpa);
+					VarColorAlpha = transpa;
 					VarColor = UnityEngine.GameObject.Find("fondoNegro").guiTexture.color;
 					VarColor.a = VarColorAlpha;
 					UnityEngine.GameObject.Find("fondoNegro").guiTexture.color = VarColor;
 				}
 				else {
-					transpa = (float)(0);
+					transpa = 0;
 					((UnityEngine.Behaviour)(UnityEngine.GameObject.Find("fondoNegro").guiTexture)).enabled = false;
 					pantalla = 1;
 					cronoAnterior = UnityEngine.Time.time;
@@ -569,13 +569,13 @@ public partial class Car40 : UnityEngine.MonoBehaviour
 				UnityEngine.AudioListener.volume -= 0.01f;
 				float VarancHorizontal;
 				UnityEngine.Vector3 VarVector32;
-				VarancHorizontal = (float)(UnityEngine.GameObject.Find("GUIacelerador").transform.position.x + 0.01f);
+				VarancHorizontal = UnityEngine.GameObject.Find("GUIacelerador").transform.position.x + 0.01f;
 				VarVector32 = UnityEngine.GameObject.Find("GUIacelerador").transform.position;
 				VarVector32.x = VarancHorizontal;
 				UnityEngine.GameObject.Find("GUIacelerador").transform.position = VarVector32;
 				float VarancHorizontal3;
 				UnityEngine.Vector3 VarVector35;
-				VarancHorizontal3 = (float)(UnityEngine.GameObject.Find("GUIfreno").transform.position.x - 0.01f);
+				VarancHorizontal3 = UnityEngine.GameObject.Find("GUIfreno").transform.position.x - 0.01f;
 				VarVector35 = UnityEngine.GameObject.Find("GUIfreno").transform.position;
 				VarVector35.x = VarancHorizontal3;
 				UnityEngine.GameObject.Find("GUIfreno").transform.position = VarVector35;
@@ -663,7 +663,7 @@ public partial class Car40 : UnityEngine.MonoBehaviour
 				// skid.
 				if (tiempoDerrapaje > 3) {
 					derrapaje = false;
-					tiempoDerrapaje = (float)(0);
+					tiempoDerrapaje = 0;
 					int VarRigidez;
 					UnityEngine.WheelFrictionCurve VarFriccion;
 					int VarRigidez2;
@@ -710,7 +710,7 @@ public partial class Car40 : UnityEngine.MonoBehaviour
 			if (crono < 1) {
 				cronoFunciona = false;
 				d.juego = 0;
-				crono = (int)(0);
+				crono = 0;
 				d.baseMensajes = 8;
 				finTiempo = true;
 			}
@@ -735,7 +735,7 @@ public partial class Car40 : UnityEngine.MonoBehaviour
 		// seconds.
 		UnityEngine.Time.timeScale = 0.2f;
 		UnityEngine.Time.fixedDeltaTime = 0.03f * UnityEngine.Time.timeScale;
-		camaraLenta = (float)(0);
+		camaraLenta = 0;
 		controlCLenta = true;
 		((UnityEngine.Behaviour)(UnityEngine.GameObject.Find("mascaraMenuCL").guiTexture)).enabled = true;
 	}
@@ -814,17 +814,17 @@ public partial class Car40 : UnityEngine.MonoBehaviour
 			// Coins picked up within 0.8 s of each other raise the pitch by 0.012 each, so a quick
 			// run of coins climbs in tone.
 			if (timeStars > 0.8f) {
-				timeStars = (float)(0);
+				timeStars = 0;
 			}
 			else {
 				((((UnityEngine.Component)(this))).audio).pitch = ((((UnityEngine.Component)(this))).audio).pitch + 0.012f;
-				timeStars = (float)(0);
+				timeStars = 0;
 			}
 			((((UnityEngine.Component)(this))).audio).PlayOneShot(sonidoMoneda);
 			monedasContador++;
 			// The counter text is the count followed by the target suffix set in defineNivel, for
 			// example "12/40".
-			UnityEngine.GameObject.Find("textCoin").guiText.text = ((string)(monedasContador.ToString())) + aAlcanzar;
+			UnityEngine.GameObject.Find("textCoin").guiText.text = monedasContador.ToString() + aAlcanzar;
 		}
 		// The first bomb removes one heart. The second ends the level through stage 8.
 		if (VarTag == "bomba") {
@@ -833,7 +833,7 @@ public partial class Car40 : UnityEngine.MonoBehaviour
 			// The spin direction alternates on each bomb.
 			flipRot *= -1;
 			((UnityEngine.Behaviour)(UnityEngine.GameObject.Find("corazon1").guiTexture)).enabled = false;
-			tiempoExplosion = (float)(0);
+			tiempoExplosion = 0;
 			anguloRot = UnityEngine.Random.Range(0.3f, 0.6f);
 			((((UnityEngine.Component)(this))).audio).PlayOneShot(explosionSound);
 			UnityEngine.GameObject.Find("explosion").particleEmitter.emit = true;
@@ -941,7 +941,7 @@ public partial class Car40 : UnityEngine.MonoBehaviour
 			UnityEngine.GameObject.Find("llamaDoble3").renderer.enabled = true;
 			UnityEngine.GameObject.Find("llamaDoble4").renderer.enabled = true;
 		}
-		tiempoTurbos = (float)(0);
+		tiempoTurbos = 0;
 	}
 	public virtual void desactivaTurbos()
 	{
@@ -1056,12 +1056,12 @@ public partial class Car40 : UnityEngine.MonoBehaviour
 	{
 		UnityEngine.GameObject.Find("baseMensajes").guiTexture.texture = texturaFinalB;
 		int VarVictoria;
-		float VarancVertical = (float)(0.5f);
+		float VarancVertical = 0.5f;
 		UnityEngine.Vector3 VarVector3;
 		UnityEngine.Vector3 VarVector32;
 		float VarancHorizontal;
 		float VarancHorizontal2;
-		VarancHorizontal = (float)(VarancVertical);
+		VarancHorizontal = VarancVertical;
 		VarVector3 = UnityEngine.GameObject.Find("baseMensajes").transform.position;
 		VarVector3.x = VarancHorizontal;
 		UnityEngine.GameObject.Find("baseMensajes").transform.position = VarVector3;
@@ -1110,12 +1110,12 @@ public partial class Car40 : UnityEngine.MonoBehaviour
 			((((UnityEngine.Component)(this))).audio).PlayOneShot(finalmal2);
 		}
 		UnityEngine.GameObject.Find("baseMensajes").guiTexture.texture = texturaFinalM;
-		float VarancVertical = (float)(0.5f);
+		float VarancVertical = 0.5f;
 		UnityEngine.Vector3 VarVector3;
 		UnityEngine.Vector3 VarVector32;
 		float VarancHorizontal;
 		float VarancHorizontal2;
-		VarancHorizontal = (float)(VarancVertical);
+		VarancHorizontal = VarancVertical;
 		VarVector3 = UnityEngine.GameObject.Find("baseMensajes").transform.position;
 		VarVector3.x = VarancHorizontal;
 		UnityEngine.GameObject.Find("baseMensajes").transform.position = VarVector3;
@@ -1152,12 +1152,12 @@ public partial class Car40 : UnityEngine.MonoBehaviour
 			((((UnityEngine.Component)(this))).audio).PlayOneShot(finalmal2);
 		}
 		UnityEngine.GameObject.Find("baseMensajes").guiTexture.texture = texturaFinalM;
-		float VarancVertical = (float)(0.5f);
+		float VarancVertical = 0.5f;
 		UnityEngine.Vector3 VarVector3;
 		UnityEngine.Vector3 VarVector32;
 		float VarancHorizontal;
 		float VarancHorizontal2;
-		VarancHorizontal = (float)(VarancVertical);
+		VarancHorizontal = VarancVertical;
 		VarVector3 = UnityEngine.GameObject.Find("baseMensajes").transform.position;
 		VarVector3.x = VarancHorizontal;
 		UnityEngine.GameObject.Find("baseMensajes").transform.position = VarVector3;
@@ -1195,7 +1195,7 @@ public partial class Car40 : UnityEngine.MonoBehaviour
 				monedasContador--;
 				VarVictoria2 = monedasContador - monedasNivel;
 				if (VarVictoria2 < 0) {
-					VarVictoria2 = (int)(0);
+					VarVictoria2 = 0;
 				}
 				d.monedasAcumulado += 2;
 				((((UnityEngine.Component)(this))).audio).PlayOneShot(sonidoMoneda);
@@ -1249,11 +1249,11 @@ public partial class Car40 : UnityEngine.MonoBehaviour
 		int VarNivel;
 		VarNivel = d.nivel;
 		if (VarNivel == 16) {
-			totalVueltas = (int)(1);
+			totalVueltas = 1;
 			cronoNivel = 100;
 			monedasNivel = 40;
 			aAlcanzar = "/40";
-			UnityEngine.GameObject.Find("textCoin").guiText.text = ((string)(monedasContador.ToString())) + aAlcanzar;
+			UnityEngine.GameObject.Find("textCoin").guiText.text = monedasContador.ToString() + aAlcanzar;
 			normalMulti = 1.6f * d.turbo;
 			semiMulti = normalMulti / 2;
 			multiplicador = normalMulti;
@@ -1306,8 +1306,8 @@ public partial class Car40 : UnityEngine.MonoBehaviour
 	}
 	public virtual void AplicaEmpuje()
 	{
-		FuerzaAceleracion = (float)(0);
-		FuerzaFrenada = (float)(0);
+		FuerzaAceleracion = 0;
+		FuerzaFrenada = 0;
 		// Force is applied as acceleration when the pedal and the motion point the same way, and
 		// as braking otherwise. Mathf.Sign returns 1 for 0, so a stopped car or a released pedal
 		// both count as forward.
@@ -1409,7 +1409,7 @@ public partial class Car40 : UnityEngine.MonoBehaviour
 			resetTimer += UnityEngine.Time.deltaTime;
 		}
 		else {
-			resetTimer = (float)(0);
+			resetTimer = 0;
 		}
 		if (resetTimer > tiempoVolcado) {
 			// Looking along the current forward direction with world up keeps the heading but
@@ -1419,8 +1419,8 @@ public partial class Car40 : UnityEngine.MonoBehaviour
 			transform.position = transform.position + Vector3.up;
 			GetComponent<UnityEngine.Rigidbody>().velocity = Vector3.zero;
 			GetComponent<UnityEngine.Rigidbody>().angularVelocity = Vector3.zero;
-			resetTimer = (float)(0);
-			currentEnginePower = (float)(0);
+			resetTimer = 0;
+			currentEnginePower = 0;
 		}
 	}
 	public virtual void ActualizaModeloRuedas()
@@ -1563,7 +1563,7 @@ public partial class Car40 : UnityEngine.MonoBehaviour
 		}
 		else {
 			skidmarkTime[2] = 0;
-			velocidadDerrapeLateral = (float)(Mathf.Abs(groundSpeed.x));
+			velocidadDerrapeLateral = Mathf.Abs(groundSpeed.x);
 			// Pulling away with the pedal at 1 below speed 2 counts as wheelspin. It forces a mark
 			// and turns the visual wheel an extra 50 degrees.
 			if (d.posAcelerador == 1 && relativeVelocity.z < 2) {
@@ -1580,11 +1580,11 @@ public partial class Car40 : UnityEngine.MonoBehaviour
 				VarEmitterVelocity = transform.TransformDirection(skidSmoke.localVelocity) + skidSmoke.worldVelocity;
 				if (lastSkidmark2 != -1) {
 					float VarCountPerMeter;
-					VarCountPerMeter = (float)(UnityEngine.Random.Range(skidSmoke.minEmission, skidSmoke.maxEmission));
+					VarCountPerMeter = UnityEngine.Random.Range(skidSmoke.minEmission, skidSmoke.maxEmission);
 					float VarEmittedBefore;
-					VarEmittedBefore = (float)(lastEmitTime2 * VarCountPerMeter);
+					VarEmittedBefore = lastEmitTime2 * VarCountPerMeter;
 					float VarEmittedNow;
-					VarEmittedNow = (float)(UnityEngine.Time.time * VarCountPerMeter);
+					VarEmittedNow = UnityEngine.Time.time * VarCountPerMeter;
 					int VarCount;
 					// The smoke count is the number of whole emission ticks between the last emit
 					// time and now at this rate. Each particle is then placed along the line from
@@ -1624,7 +1624,7 @@ public partial class Car40 : UnityEngine.MonoBehaviour
 		}
 		else {
 			skidmarkTime[3] = 0;
-			velocidadDerrapeLateral = (float)(Mathf.Abs(groundSpeed.x));
+			velocidadDerrapeLateral = Mathf.Abs(groundSpeed.x);
 			if (d.posAcelerador == 1 && relativeVelocity.z < 2) {
 				velocidadDerrapeLateral = 0.4f;
 				UnityEngine.GameObject.Find("WheelRR.2").transform.Rotate(UnityEngine.Vector3.right * 50);
@@ -1637,11 +1637,11 @@ public partial class Car40 : UnityEngine.MonoBehaviour
 				VarEmitterVelocity = transform.TransformDirection(skidSmoke.localVelocity) + skidSmoke.worldVelocity;
 				if (lastSkidmark3 != -1) {
 					float VarCountPerMeter;
-					VarCountPerMeter = (float)(UnityEngine.Random.Range(skidSmoke.minEmission, skidSmoke.maxEmission));
+					VarCountPerMeter = UnityEngine.Random.Range(skidSmoke.minEmission, skidSmoke.maxEmission);
 					float VarEmittedBefore;
-					VarEmittedBefore = (float)(lastEmitTime3 * VarCountPerMeter);
+					VarEmittedBefore = lastEmitTime3 * VarCountPerMeter;
 					float VarEmittedNow;
-					VarEmittedNow = (float)(UnityEngine.Time.time * VarCountPerMeter);
+					VarEmittedNow = UnityEngine.Time.time * VarCountPerMeter;
 					int VarCount;
 					VarCount = (int)(UnityEngine.Mathf.CeilToInt(VarEmittedNow) - UnityEngine.Mathf.CeilToInt(VarEmittedBefore));
 					int VarBase;

@@ -377,7 +377,7 @@ public class d : UnityEngine.MonoBehaviour
         // Strings saved shorter than 34 characters get three '0's appended in memory only, so the
         // Substring reads below stay in range. The padded value is not saved back.
         if (nivelesHechos.Length < 34)
-            nivelesHechos = ((string)(nivelesHechos + "000"));
+            nivelesHechos = nivelesHechos + "000";
         numerosTXT = UnityEngine.PlayerPrefs.GetString("visibles");
         if (numerosTXT == string.Empty)
         {
@@ -389,7 +389,7 @@ public class d : UnityEngine.MonoBehaviour
         else
             nivelesVisibles = numerosTXT;
         if (nivelesVisibles.Length < 34)
-            nivelesVisibles = ((string)(nivelesVisibles + "000"));
+            nivelesVisibles = nivelesVisibles + "000";
         sumaHechos = 0;
         sumaVisibles = 0;
         caracter = null;
@@ -433,8 +433,8 @@ public class d : UnityEngine.MonoBehaviour
                     // Strings are immutable, so the character is replaced by Remove then Insert at
                     // the same index. For example, if index 22 is the last '1', index 23 becomes
                     // '1'.
-                    numerosTXT = ((string)(numerosTXT).Remove(sumaVisibles, 1));
-                    numerosTXT = ((string)(numerosTXT).Insert(sumaVisibles, "1"));
+                    numerosTXT = numerosTXT.Remove(sumaVisibles, 1);
+                    numerosTXT = numerosTXT.Insert(sumaVisibles, "1");
                     nivelesVisibles = numerosTXT;
                     // Saved immediately, so the unlock survives even if the scene is left before
                     // anything else saves.

@@ -1311,47 +1311,47 @@ public partial class Car60 : MonoBehaviour
 	/// </summary>
 	public virtual void actualizaCadena(int n)
 	{
-		string docs = null;
-		int doc1;
-		doc1 = default(int);
-		int doc2;
-		doc2 = default(int);
-		int doc3;
-		doc3 = default(int);
-		docs = d.nivelesHechos;
+		string cadena = null;
+		int restantes;
+		restantes = default(int);
+		int sumaHechos;
+		sumaHechos = default(int);
+		int sumaVisibles;
+		sumaVisibles = default(int);
+		cadena = d.nivelesHechos;
 		// n must be a valid index into nivelesHechos. Both strings need at least 32 characters of
 		// digits, because the loop reads positions 1 to 31.
-		docs = docs.Remove(n, 1);
-		docs = docs.Insert(n, "1");
-		d.nivelesHechos = docs;
-		docs = d.nivelesVisibles;
+		cadena = cadena.Remove(n, 1);
+		cadena = cadena.Insert(n, "1");
+		d.nivelesHechos = cadena;
+		cadena = d.nivelesVisibles;
 		for (int i = 1; i < 32; i++)
 		{
-			doc2 += UnityBuiltins.parseInt(d.nivelesHechos.Substring(i, 1));
-			doc3 += UnityBuiltins.parseInt(d.nivelesVisibles.Substring(i, 1));
+			sumaHechos += UnityBuiltins.parseInt(d.nivelesHechos.Substring(i, 1));
+			sumaVisibles += UnityBuiltins.parseInt(d.nivelesVisibles.Substring(i, 1));
 		}
 
-		doc1 = doc3 - doc2;
-		if (doc1 < 2)
+		restantes = sumaVisibles - sumaHechos;
+		if (restantes < 2)
 		{
-			int docs1;
-			docs1 = default(int);
+			int posicion;
+			posicion = default(int);
 			// This search assumes that a '0' exists within the first 32 characters. Otherwise
-			// docs1 ends at 32.
-			for (; docs1 < 32; docs1++)
+			// posicion ends at 32.
+			for (; posicion < 32; posicion++)
 			{
-				if (d.nivelesVisibles.Substring(docs1, 1) == "0")
+				if (d.nivelesVisibles.Substring(posicion, 1) == "0")
 				{
 					break;
 				}
 			}
 
-			docs = d.nivelesVisibles;
-			docs = docs.Remove(docs1, 1);
-			docs = docs.Insert(docs1, "1");
+			cadena = d.nivelesVisibles;
+			cadena = cadena.Remove(posicion, 1);
+			cadena = cadena.Insert(posicion, "1");
 		}
 
-		d.nivelesVisibles = docs;
+		d.nivelesVisibles = cadena;
 	}
 
 	//CALCULOS FINAL NIVEL 10
@@ -1507,9 +1507,9 @@ public partial class Car60 : MonoBehaviour
 		// A win adds the level target at once. The coins above the target are paid later, one per
 		// tick, by resultadosFinales.
 		d.monedasAcumulado += this.monedasNivel;
-		int doc = this.monedasContador - this.monedasNivel;
+		int diferencia = this.monedasContador - this.monedasNivel;
 		GameObject.Find("textResumen1").guiText.text = d.monedasAcumulado.ToString();
-		GameObject.Find("textResumen2").guiText.text = doc.ToString();
+		GameObject.Find("textResumen2").guiText.text = diferencia.ToString();
 		this.ActualizaModeloRuedas();
 		this.relativeVelocity = new Vector3(0, 0, 0);
 		d.baseMensajes = 10;
@@ -1610,28 +1610,28 @@ public partial class Car60 : MonoBehaviour
 	/// </summary>
 	public virtual void resultadosFinales()
 	{
-		int doc;
-		doc = default(int);
+		int diferencia;
+		diferencia = default(int);
 		if (d.baseMensajes == 10)
 		{
-			doc = this.monedasContador - this.monedasNivel;
-			if (!(doc <= 0))
+			diferencia = this.monedasContador - this.monedasNivel;
+			if (!(diferencia <= 0))
 			{
 				this.monedasContador -= 1;
-				doc = this.monedasContador - this.monedasNivel;
-				if (!(doc >= 0))
+				diferencia = this.monedasContador - this.monedasNivel;
+				if (!(diferencia >= 0))
 				{
-					doc = 0;
+					diferencia = 0;
 				}
 
 				d.monedasAcumulado += 2;
 				this.audio.PlayOneShot(this.sonidoMoneda);
-				GameObject.Find("textResumen2").guiText.text = doc.ToString();
+				GameObject.Find("textResumen2").guiText.text = diferencia.ToString();
 				GameObject.Find("textResumen1").guiText.text = d.monedasAcumulado.ToString();
 			}
 
 			// If there were no extra coins, the state moves straight to 11 on the first tick.
-			if (doc < 1)
+			if (diferencia < 1)
 			{
 				d.baseMensajes = 11;
 			}

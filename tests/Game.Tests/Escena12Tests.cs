@@ -8,8 +8,6 @@ public abstract class Juego12y51 : Juego
     /// <summary>The scene the tests load.</summary>
     protected abstract string Escena { get; }
 
-    /// <summary>Levels 1..unos set, the rest not, as the progress strings are saved.</summary>
-
     /// <summary>Boot, then level n as the bought version's menu loads it (by default levels before it done); the intro panel slid in.</summary>
     internal void Nivel(int n, int hechos = -1, int visibles = -1, System.Action escena = null)
     {

@@ -8,8 +8,6 @@ using Xunit;
 /// </summary>
 public class Escena21y31Tests : Juego
 {
-    /// <summary>Progress strings with levels 1..unos marked.</summary>
-
     /// <summary>Boots, sets the level as the bought menu would, loads the scene and waits for the intro panel.</summary>
     void Nivel(string escena, int nivel, int hechos, int visibles)
     {

@@ -6,8 +6,6 @@ using Xunit;
 /// <summary>What the tests of escena22 and escena40 share: a level started as the bought version's menu starts it.</summary>
 public abstract class Juego22y40 : Juego
 {
-    /// <summary>"-" and levels 1..n marked, as the progress strings are saved.</summary>
-
     /// <summary>Boots, then loads the scene at that level as the bought version's menu would, and waits for the intro panel.</summary>
     internal void Nivel(string escena, int nivel, int hechos, int visibles)
     {

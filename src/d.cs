@@ -366,7 +366,7 @@ public class d : UnityEngine.MonoBehaviour
         // is a '-' placeholder, and positions 1 onward hold one digit per level, '1' meaning done.
         if (numerosTXT == string.Empty)
         {
-            // The default holds 35 characters: the '-' placeholder plus 34 level digits, all
+            // The default holds 36 characters: the '-' placeholder plus 35 level digits, all
             // starting as not done.
             nivelesHechos = "-00000000000000000000000000000000000";
             UnityEngine.PlayerPrefs.SetString("hechos", nivelesHechos);

@@ -548,7 +548,6 @@ public class Car10 : MonoBehaviour {
         GUI.DrawTexture(new Rect(x,y,200*coefH,200*coefV),puntero);
     }
     public virtual void  FixedUpdate (){
-        bool si = true;
         empujando +=Time.deltaTime;
         Vector3 giro = new Vector3();
         // The bomb spin turns the car each step by anguloRot radians converted to degrees (0.3 rad
@@ -633,7 +632,7 @@ public class Car10 : MonoBehaviour {
                 }
             }
         }
-        if (controlCLenta==si)
+        if (controlCLenta)
         {
             // This counts scaled deltaTime, so 0.6 here is about 3 real seconds at timeScale 0.2.
             camaraLenta = camaraLenta + Time.deltaTime;
@@ -652,7 +651,7 @@ public class Car10 : MonoBehaviour {
                 GameObject.Find("mascaraMenuCL").guiTexture.enabled=false;
             }
         }
-        if (cronoFunciona==si)
+        if (cronoFunciona)
         {
             timeStars = timeStars + Time.deltaTime;
             // The countdown ticks once per real second, measured against cronoAnterior rather than
@@ -702,7 +701,7 @@ public class Car10 : MonoBehaviour {
                 AplicaEmpuje();
             }
 
-            if (derrapaje==si){
+            if (derrapaje){
                 tiempoDerrapaje+=Time.deltaTime;
                 if (tiempoDerrapaje > 3){
                     derrapaje = false;
@@ -904,7 +903,6 @@ public class Car10 : MonoBehaviour {
         d.nivelesVisibles = cadLocal;
     }
     public virtual void  finalizaNivel01 (){
-        bool si = true;
         // Level 1 is won with at least 10 coins before time runs out. The three conditions are
         // exclusive, so exactly one ending runs.
         if (monedasContador>9 && finTiempo==false){
@@ -918,7 +916,7 @@ public class Car10 : MonoBehaviour {
             PlayerPrefs.Save();
             finalizaBien();
         }
-        if (finTiempo==si)
+        if (finTiempo)
         {
             PlayerPrefs.SetInt("camara", d.camara);
             PlayerPrefs.Save();
@@ -950,7 +948,6 @@ public class Car10 : MonoBehaviour {
         }
     }
     public virtual void  finalizaNivel03 (){
-        bool si = true;
         // Level 3 is won with fewer than two bomb hits before time runs out. Two hits already end
         // the level from OnTriggerEnter.
         if (explosiones<2 && finTiempo==false)
@@ -963,7 +960,7 @@ public class Car10 : MonoBehaviour {
             PlayerPrefs.Save();
             finalizaBien();
         }
-        if (finTiempo==si)
+        if (finTiempo)
         {
             PlayerPrefs.SetInt("camara", d.camara);
             PlayerPrefs.Save();
@@ -977,7 +974,6 @@ public class Car10 : MonoBehaviour {
         }
     }
     public virtual void  finalizaNivel04 (){
-        bool si = true;
         // The timer is set high here, so the time-out check in FixedUpdate does not fire after the
         // rival result is known.
         crono = 10;
@@ -993,7 +989,7 @@ public class Car10 : MonoBehaviour {
             PlayerPrefs.Save();
             finalizaBien();
         }
-        if (d.rivalLlego==si)
+        if (d.rivalLlego)
         {
             PlayerPrefs.SetInt("camara", d.camara);
             PlayerPrefs.Save();

@@ -609,7 +609,6 @@ public partial class Car11 : MonoBehaviour
     {
 		
 		//Animaciones de rotación de coche tras la explosión
-		bool miFlag = true;
 		empujando+=Time.deltaTime;
 
 		Vector3 tempRot = Vector3.zero;
@@ -686,7 +685,7 @@ public partial class Car11 : MonoBehaviour
 
 			}
         //camara lenta apagado
-		if (Car11.controlCLenta==miFlag) {
+		if (Car11.controlCLenta) {
 			camaraLenta+=Time.deltaTime;
 			// Slow motion lasts 0.4 seconds of unscaled-equivalent deltaTime. Because
 			// Time.deltaTime is scaled by 0.2, this takes about 2 real seconds.
@@ -705,7 +704,7 @@ public partial class Car11 : MonoBehaviour
 			}
 		}
 
-		if (cronoFunciona==miFlag) {
+		if (cronoFunciona) {
 			timeStars+=Time.deltaTime;
 			// The clock ticks in whole seconds of game time. Beeps play for the last 5, with a
 			// long beep at 0.
@@ -747,7 +746,7 @@ public partial class Car11 : MonoBehaviour
 			UpdateDrag();
 			CalculateEnginePower();
 			if (puedoConducir) AplicaEmpuje();
-			if (derrapaje==miFlag) {
+			if (derrapaje) {
 				tiempoDerrapaje+=Time.deltaTime;
 				// Oil lowers rear grip to 400 for 3 seconds, then the stiffness returns to 40000.
 				if (tiempoDerrapaje > 3.0f) {
@@ -1053,7 +1052,6 @@ public partial class Car11 : MonoBehaviour
 
 	// Nivel 7, contrarreloj: 25 monedas antes de que acabe el tiempo. No hay rivales ni bombas.
 	public virtual void finalizaNivel07() {
-		bool miFlag = true;
 		if ((monedasContador > 24) && (finTiempo == false)) {
 			d.nivel = 8;
 			actualizaCadena(7);
@@ -1063,7 +1061,7 @@ public partial class Car11 : MonoBehaviour
 			PlayerPrefs.Save();
 			finalizaBien();
 		}
-		if (finTiempo == miFlag) {
+		if (finTiempo) {
 			PlayerPrefs.SetInt("camara", d.camara);
 			PlayerPrefs.Save();
 			finalizaMalTiempo();
@@ -1078,8 +1076,7 @@ public partial class Car11 : MonoBehaviour
 	// Nivel 9, competición: llegar antes que los rivales con 40 monedas, sin perder los dos
 	// corazones y antes de que acabe el tiempo. Si un rival llega primero se pierde siempre.
 	public virtual void finalizaNivel09() {
-		bool miFlag = true;
-		if (d.rivalLlego == miFlag) {
+		if (d.rivalLlego) {
 			PlayerPrefs.SetInt("camara", d.camara);
 			PlayerPrefs.Save();
 			finalizaMal();
@@ -1093,7 +1090,7 @@ public partial class Car11 : MonoBehaviour
 				PlayerPrefs.Save();
 				finalizaBien();
 			}
-			if (finTiempo == miFlag) {
+			if (finTiempo) {
 				PlayerPrefs.SetInt("camara", d.camara);
 				PlayerPrefs.Save();
 				finalizaMalTiempo();
@@ -1109,8 +1106,7 @@ public partial class Car11 : MonoBehaviour
 	// Nivel 21, carrera por tramos: la misma regla que el nivel 9 con 50 segundos; los triggers de
 	// más tiempo suman 40 segundos cada uno.
 	public virtual void finalizaNivel21() {
-		bool miFlag = true;
-		if (d.rivalLlego == miFlag) {
+		if (d.rivalLlego) {
 			PlayerPrefs.SetInt("camara", d.camara);
 			PlayerPrefs.Save();
 			finalizaMal();
@@ -1124,7 +1120,7 @@ public partial class Car11 : MonoBehaviour
 				PlayerPrefs.Save();
 				finalizaBien();
 			}
-			if (finTiempo == miFlag) {
+			if (finTiempo) {
 				PlayerPrefs.SetInt("camara", d.camara);
 				PlayerPrefs.Save();
 				finalizaMalTiempo();

@@ -750,7 +750,6 @@ public partial class Car21 : MonoBehaviour
 
     public virtual void FixedUpdate()
     {
-        bool flag = true;
         empujando += Time.deltaTime;
         if (explotando)
         {
@@ -849,7 +848,7 @@ public partial class Car21 : MonoBehaviour
                 }
             }
         }
-        if (controlCLenta == flag)
+        if (controlCLenta)
         {
             camaraLenta += Time.deltaTime;
             // camaraLenta adds scaled time, so 0.4 game seconds at timeScale 0.2 lasts about 2
@@ -869,7 +868,7 @@ public partial class Car21 : MonoBehaviour
                 GameObject.Find("mascaraMenuCL").GetComponent<GUITexture>().enabled = false;
             }
         }
-        if (cronoFunciona == flag)
+        if (cronoFunciona)
         {
             timeStars += Time.deltaTime;
             // The timer drops one unit per second of scaled time, so it also runs slow during slow
@@ -924,7 +923,7 @@ public partial class Car21 : MonoBehaviour
             }
             // Oil lasts 3 s. Then both rear wheels get their sideways stiffness back to 40000,
             // from the 400 set on contact.
-            if (derrapaje == flag)
+            if (derrapaje)
             {
                 tiempoDerrapaje += Time.deltaTime;
                 if (tiempoDerrapaje > 3f)
@@ -1416,7 +1415,6 @@ public partial class Car21 : MonoBehaviour
 
     public virtual void finalizaNivel05()
     {
-        bool flag = true;
         // Level 5 is the time trial: 25 coins at the finish before the 80 s run out. It has no
         // rivals and no bombs. The three conditions are exclusive, so exactly one ending runs.
         if (monedasContador > 24 && !finTiempo)
@@ -1432,7 +1430,7 @@ public partial class Car21 : MonoBehaviour
             PlayerPrefs.Save();
             finalizaBien();
         }
-        if (finTiempo == flag)
+        if (finTiempo)
         {
             PlayerPrefs.SetInt("camara", d.camara);
             PlayerPrefs.Save();
@@ -1448,10 +1446,9 @@ public partial class Car21 : MonoBehaviour
 
     public virtual void finalizaNivel11()
     {
-        bool flag = true;
         // Level 11 is a race against Rival01 with 25 coins to collect. The rival reaching the
         // finish first loses the level whatever the coins or the clock say.
-        if (d.rivalLlego == flag)
+        if (d.rivalLlego)
         {
             PlayerPrefs.SetInt("camara", d.camara);
             PlayerPrefs.Save();
@@ -1469,7 +1466,7 @@ public partial class Car21 : MonoBehaviour
                 PlayerPrefs.Save();
                 finalizaBien();
             }
-            if (finTiempo == flag)
+            if (finTiempo)
             {
                 PlayerPrefs.SetInt("camara", d.camara);
                 PlayerPrefs.Save();
@@ -1486,11 +1483,10 @@ public partial class Car21 : MonoBehaviour
 
     public virtual void finalizaNivel17()
     {
-        bool flag = true;
         // Level 17 races Rival01 and Rival02 for 40 coins, with bombs on the track. The second
         // bomb already ends the race from OnTriggerEnter, and it loses like a rival arriving
         // first.
-        if (d.rivalLlego == flag)
+        if (d.rivalLlego)
         {
             PlayerPrefs.SetInt("camara", d.camara);
             PlayerPrefs.Save();
@@ -1508,7 +1504,7 @@ public partial class Car21 : MonoBehaviour
                 PlayerPrefs.Save();
                 finalizaBien();
             }
-            if (finTiempo == flag)
+            if (finTiempo)
             {
                 PlayerPrefs.SetInt("camara", d.camara);
                 PlayerPrefs.Save();
@@ -1525,10 +1521,9 @@ public partial class Car21 : MonoBehaviour
 
     public virtual void finalizaNivel22()
     {
-        bool flag = true;
         // Level 22 is the race by sections against all three rivals: 40 coins and no second bomb,
         // with only 60 s that the time pickups stretch.
-        if (d.rivalLlego == flag)
+        if (d.rivalLlego)
         {
             PlayerPrefs.SetInt("camara", d.camara);
             PlayerPrefs.Save();
@@ -1546,7 +1541,7 @@ public partial class Car21 : MonoBehaviour
                 PlayerPrefs.Save();
                 finalizaBien();
             }
-            if (finTiempo == flag)
+            if (finTiempo)
             {
                 PlayerPrefs.SetInt("camara", d.camara);
                 PlayerPrefs.Save();

@@ -590,7 +590,6 @@ public partial class Car22 : MonoBehaviour {
   /// rollover and timeout checks.
   /// </summary>
   public virtual void FixedUpdate() {
-    bool flag = true;
     // empujando counts the time since the last ramp push. The slow-motion trigger below ignores
     // speed drops within 0.5 s of a push.
     empujando += Time.deltaTime;
@@ -667,7 +666,7 @@ public partial class Car22 : MonoBehaviour {
     }
     // Slow motion lasts 0.4 s of scaled game time. At timeScale 0.2 that is about 2 real seconds.
     // fixedDeltaTime is rescaled with timeScale so physics steps keep the same size in real time.
-    if (controlCLenta == flag) {
+    if (controlCLenta) {
       camaraLenta += Time.deltaTime;
       if (!(camaraLenta <= 0.4f)) {
         GameObject.Find("GUIacelerador").guiTexture.enabled = true;
@@ -681,7 +680,7 @@ public partial class Car22 : MonoBehaviour {
         GameObject.Find("mascaraMenuCL").guiTexture.enabled = false;
       }
     }
-    if (cronoFunciona == flag) {
+    if (cronoFunciona) {
       timeStars += Time.deltaTime;
       // One tick per real-time second. Time.time slows under timeScale, so the clock also slows
       // during slow motion. The last five seconds beep, with a long beep at zero.
@@ -726,7 +725,7 @@ public partial class Car22 : MonoBehaviour {
       }
       // An oil slick lasts 3 s. After that, rear sideways stiffness goes back to 40000, which must
       // match the rear wheels' normal setting or the grip changes permanently.
-      if (derrapaje == flag) {
+      if (derrapaje) {
         tiempoDerrapaje += Time.deltaTime;
         if (!(tiempoDerrapaje <= 3f)) {
           derrapaje = false;

@@ -973,7 +973,6 @@ public partial class Car30 : MonoBehaviour{
 	}
 	//CALCULOS FINAL NIVEL 08
 	public virtual  void finalizaNivel08 (){
-		bool si = true;
 		// Level 8 is won by crossing the line before the rival with at least 25 coins. A bomb
 		// also ends the run, so a run with a bomb never reached the line. The three conditions
 		// are exclusive, so exactly one ending runs.
@@ -986,12 +985,12 @@ public partial class Car30 : MonoBehaviour{
 			PlayerPrefs.Save();
 			finalizaBien();
 		}
-		if (finTiempo == si) {
+		if (finTiempo) {
 			PlayerPrefs.SetInt("camara", d.camara); //recupera resolucion
 			PlayerPrefs.Save();
 			finalizaMalTiempo();
 		}
-		if ((d.rivalLlego == si || monedasContador < 25 || explosiones > 0) && finTiempo == false) {
+		if ((d.rivalLlego || monedasContador < 25 || explosiones > 0) && finTiempo == false) {
 			PlayerPrefs.SetInt("camara", d.camara); //recupera resolucion
 			PlayerPrefs.Save();
 			finalizaMal();

@@ -592,7 +592,6 @@ public partial class Car31 : MonoBehaviour
   	public virtual void  FixedUpdate ()
     {
 
-		bool acti = true;
       	// primero los vfx transversales ( explosion y camaraLenta)
       	empujando += Time.deltaTime;
 
@@ -698,7 +697,7 @@ public partial class Car31 : MonoBehaviour
 		}
 
 		// EFECTO DE CAMARA LENTA
-		if (controlCLenta == acti)
+		if (controlCLenta)
 		{
 			camaraLenta += Time.deltaTime;
 			//control de reanudación 
@@ -721,7 +720,7 @@ public partial class Car31 : MonoBehaviour
 		}
 		
 
-		if (cronoFunciona == acti)
+		if (cronoFunciona)
 		{
 			timeStars += Time.deltaTime;
 			// Whole seconds are counted against Time.time, which is scaled time. The countdown
@@ -790,7 +789,7 @@ public partial class Car31 : MonoBehaviour
 	       	}
 
 	       	// gestiona la perdida del control del coche
-	       	if(derrapaje == acti)
+	       	if(derrapaje)
 	       	{
 	       		tiempoDerrapaje += Time.deltaTime;
 	       		// Oil lasts 3 s of game time. Rear sideways stiffness then returns to 40000 from
@@ -1258,12 +1257,11 @@ public partial class Car31 : MonoBehaviour
 	//CALCULOS FINAL NIVEL 06
 	public virtual void finalizaNivel06()
 	{	// contrarreloj con Rival03, 30 monedas
-		bool r = true;
 		// Level 6 keeps only Rival03 and asks for 30 coins in 80 s. The rival arriving first loses
 		// whatever the coins say. Otherwise the coins and the clock decide, and the three endings
 		// are exclusive. d.nivel stays on the level played: resultadosFinales reads it during the
 		// tally that finalizaBien starts.
-		if (d.rivalLlego == r)
+		if (d.rivalLlego)
 		{	// el rival ha llegado antes a la meta
 			PlayerPrefs.SetInt("camara", d.camara);
 			PlayerPrefs.Save();
@@ -1281,7 +1279,7 @@ public partial class Car31 : MonoBehaviour
 				finalizaBien();
 			}
 
-			if (finTiempo == r)
+			if (finTiempo)
 			{	// se ha terminado el tiempo
 				PlayerPrefs.SetInt("camara", d.camara);
 				PlayerPrefs.Save();
@@ -1301,9 +1299,8 @@ public partial class Car31 : MonoBehaviour
 	//CALCULOS FINAL NIVEL 12
 	public virtual void finalizaNivel12()
 	{	// competicion contra Rival01, 30 monedas
-		bool r = true;
 		// Level 12 races Rival01 for 30 coins in 75 s, with the same three endings as level 6.
-		if (d.rivalLlego == r)
+		if (d.rivalLlego)
 		{	// el rival ha llegado antes a la meta
 			PlayerPrefs.SetInt("camara", d.camara);
 			PlayerPrefs.Save();
@@ -1321,7 +1318,7 @@ public partial class Car31 : MonoBehaviour
 				finalizaBien();
 			}
 
-			if (finTiempo == r)
+			if (finTiempo)
 			{	// se ha terminado el tiempo
 				PlayerPrefs.SetInt("camara", d.camara);
 				PlayerPrefs.Save();
@@ -1341,10 +1338,9 @@ public partial class Car31 : MonoBehaviour
 	//CALCULOS FINAL NIVEL 23
 	public virtual void finalizaNivel23()
 	{	// competicion contra Rival01 y Rival02, 50 monedas y bombas
-		bool r = true;
 		// Level 23 races two rivals for 50 coins in 150 s, with bombs. The second bomb already ends
 		// the race from OnTriggerEnter, and it loses like too few coins.
-		if (d.rivalLlego == r)
+		if (d.rivalLlego)
 		{	// el rival ha llegado antes a la meta
 			PlayerPrefs.SetInt("camara", d.camara);
 			PlayerPrefs.Save();
@@ -1362,7 +1358,7 @@ public partial class Car31 : MonoBehaviour
 				finalizaBien();
 			}
 
-			if (finTiempo == r)
+			if (finTiempo)
 			{	// se ha terminado el tiempo
 				PlayerPrefs.SetInt("camara", d.camara);
 				PlayerPrefs.Save();
@@ -1382,10 +1378,9 @@ public partial class Car31 : MonoBehaviour
 	//CALCULOS FINAL NIVEL 26
 	public virtual void finalizaNivel26()
 	{	// carrera por tramos contra los tres rivales, 50 monedas y bombas
-		bool r = true;
 		// Level 26 is the race by sections against all three rivals: 50 coins and no second bomb,
 		// with only 70 s that the time pickups stretch.
-		if (d.rivalLlego == r)
+		if (d.rivalLlego)
 		{	// el rival ha llegado antes a la meta
 			PlayerPrefs.SetInt("camara", d.camara);
 			PlayerPrefs.Save();
@@ -1403,7 +1398,7 @@ public partial class Car31 : MonoBehaviour
 				finalizaBien();
 			}
 
-			if (finTiempo == r)
+			if (finTiempo)
 			{	// se ha terminado el tiempo
 				PlayerPrefs.SetInt("camara", d.camara);
 				PlayerPrefs.Save();

@@ -702,7 +702,6 @@ public partial class Car32 : MonoBehaviour
 			
 	public virtual void FixedUpdate () 
 	{
-		bool simpleCierto = true;
 		//tiempo que llevamos empujando
 		empujando += Time.deltaTime;
 		
@@ -793,7 +792,7 @@ public partial class Car32 : MonoBehaviour
 			}
 		}
 		
-		if (controlCLenta == simpleCierto) {
+		if (controlCLenta) {
 			camaraLenta += Time.deltaTime;
 			if (camaraLenta > 0.4f) {
 				GameObject.Find ("GUIacelerador").guiTexture.enabled = true;
@@ -812,7 +811,7 @@ public partial class Car32 : MonoBehaviour
 		}
 		
 		//Controlas el tiempo del niuvel
-		if (cronoFunciona == simpleCierto) {
+		if (cronoFunciona) {
 			timeStars += Time.deltaTime;
 			// The countdown drops one second per real second based on Time.time. Under the last 6
 			// seconds it beeps, with the long beep at 0.
@@ -864,7 +863,7 @@ public partial class Car32 : MonoBehaviour
 				AplicaEmpuje ();
 			
 					//Comprueba si el derrape a acabado
-			if (derrapaje == simpleCierto) {
+			if (derrapaje) {
 						tiempoDerrapaje += Time.deltaTime;
 						if (tiempoDerrapaje > 3) {
 							derrapaje = false;
@@ -1253,7 +1252,6 @@ public partial class Car32 : MonoBehaviour
 	
 	//CALCULOS FINAL NIVEL 18. Contrarreloj: 30 monedas antes de que acabe el tiempo. No hay rivales ni bombas
 	public virtual void finalizaNivel18 (){
-		bool si = true;
 		
 		if (monedasContador > 29 && finTiempo == false){
 			d.nivel = 19;
@@ -1265,7 +1263,7 @@ public partial class Car32 : MonoBehaviour
 			finalizaBien();
 		}
 		
-		if (finTiempo == si){
+		if (finTiempo){
 			PlayerPrefs.SetInt("camara", d.camara);
 			PlayerPrefs.Save();
 			finalizaMalTiempo();
@@ -1281,10 +1279,9 @@ public partial class Car32 : MonoBehaviour
 	//CALCULOS FINAL NIVEL 29. Carrera por tramos: llegar antes que los rivales con 60 monedas.
 	//Las dos bombas (corazones) también acaban la carrera
 	public virtual void finalizaNivel29 (){
-		bool si = true;
 		
 		//Si un rival ha llegado antes se pierde
-		if (d.rivalLlego == si){
+		if (d.rivalLlego){
 			PlayerPrefs.SetInt("camara", d.camara);
 			PlayerPrefs.Save();
 			finalizaMal();
@@ -1300,7 +1297,7 @@ public partial class Car32 : MonoBehaviour
 				finalizaBien();
 			}
 			
-			if (finTiempo == si){
+			if (finTiempo){
 				PlayerPrefs.SetInt("camara", d.camara);
 				PlayerPrefs.Save();
 				finalizaMalTiempo();

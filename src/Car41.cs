@@ -546,12 +546,11 @@ public partial class Car41 : MonoBehaviour {
 	/// wheel visuals and the fall-out check, in that order.
 	/// </summary>
 	public virtual void  FixedUpdate (){
-		bool oi = true;
 		// Time since the last ramp impulse. Slow motion is only allowed once this passes 0.5 s, so
 		// the sudden speed change from a ramp push does not trigger it.
 		empujando+= Time.deltaTime;
 		Vector3 rot = new Vector3();
-		if(explotando  == oi){
+		if(explotando){
 			tiempoExplosion = tiempoExplosion+Time.deltaTime;
 			// While exploding, the car spins a random 0.3 to 0.6 rad per step around Y. flipRot
 			// alternates the direction with each bomb.
@@ -626,7 +625,7 @@ public partial class Car41 : MonoBehaviour {
 		};
 		// camaraLenta counts scaled deltaTime, so 0.6 here lasts about 3 real seconds at a
 		// timeScale of 0.2.
-		if(controlCLenta == oi){
+		if(controlCLenta){
 			camaraLenta = camaraLenta+Time.deltaTime;
 			if (camaraLenta > 0.6f){
 				GameObject.Find("GUIacelerador").guiTexture.enabled = true;
@@ -642,7 +641,7 @@ public partial class Car41 : MonoBehaviour {
 				GameObject.Find("mascaraMenuCL").guiTexture.enabled = false;
 			};
 		};
-		if(cronoFunciona == oi){
+		if(cronoFunciona){
 			timeStars = timeStars+Time.deltaTime;
 			// Ticks once per second of scaled game time. Under 6 it beeps, with a long beep at 0.
 			if(Time.time > cronoAnterior+1){
@@ -660,7 +659,7 @@ public partial class Car41 : MonoBehaviour {
 		};
 		// Flames last 2.2 s after the last ramp. This only applies when some turbo is installed
 		// (above 1).
-		if((d.turbo > 1 && turboActivo  == oi)){
+		if((d.turbo > 1 && turboActivo)){
 			tiempoTurbos = tiempoTurbos+Time.deltaTime;
 			if (tiempoTurbos > 2.2f){
 				desactivaTurbos();
@@ -686,7 +685,7 @@ public partial class Car41 : MonoBehaviour {
 				AplicaEmpuje();
 			};
 			// Oil lasts 3 s. The rear wheels' sideways stiffness then goes back from 400 to 40000.
-			if(derrapaje  == oi){
+			if(derrapaje){
 				tiempoDerrapaje = tiempoDerrapaje + Time.deltaTime;
 				if (tiempoDerrapaje > 3){
 					derrapaje = false;
@@ -1104,10 +1103,9 @@ public partial class Car41 : MonoBehaviour {
 	}
 	// final nivel 32
 	public virtual void  finalizaNivel32 (){
-		bool oi = true;
 		// Level 32 (one lap) is won by crossing the line before the rival with at least 60
 		// coins, time left and a heart left. The rival arriving first loses whatever the coins.
-		if(d.rivalLlego == oi){
+		if(d.rivalLlego){
 			PlayerPrefs.SetInt("camara" , d.camara);
 			PlayerPrefs.Save();
 			finalizaMal();
@@ -1121,7 +1119,7 @@ public partial class Car41 : MonoBehaviour {
 				PlayerPrefs.Save();
 				finalizaBien();
 			};
-			if(finTiempo == oi){
+			if(finTiempo){
 				PlayerPrefs.SetInt("camara" , d.camara);
 				PlayerPrefs.Save();
 				finalizaMalTiempo();
@@ -1135,10 +1133,9 @@ public partial class Car41 : MonoBehaviour {
 	}
 	// final nivel 33
 	public virtual void  finalizaNivel33 (){
-		bool oi = true;
 		// Level 33 (two laps) is won by crossing the line before the rival with at least 80
 		// coins, time left and a heart left. The rival arriving first loses whatever the coins.
-		if(d.rivalLlego == oi){
+		if(d.rivalLlego){
 			PlayerPrefs.SetInt("camara" , d.camara);
 			PlayerPrefs.Save();
 			finalizaMal();
@@ -1152,7 +1149,7 @@ public partial class Car41 : MonoBehaviour {
 				PlayerPrefs.Save();
 				finalizaBien();
 			};
-			if(finTiempo == oi){
+			if(finTiempo){
 				PlayerPrefs.SetInt("camara" , d.camara);
 				PlayerPrefs.Save();
 				finalizaMalTiempo();

@@ -730,7 +730,6 @@ public partial class Car42 : MonoBehaviour
 	public virtual void FixedUpdate()
 	{
 
-		bool r = true;
 		
 		empujando += Time.deltaTime;
 		
@@ -836,7 +835,7 @@ public partial class Car42 : MonoBehaviour
 		
 
 		
-		if (controlCLenta==r)
+		if (controlCLenta)
 		{
 			// While slowed, deltaTime is scaled by 0.2, so 0.6 of game time is about 3 s of real
 			// time.
@@ -862,7 +861,7 @@ public partial class Car42 : MonoBehaviour
 		
 
 		
-		if (cronoFunciona==r)
+		if (cronoFunciona)
 		{
 			timeStars += Time.deltaTime;
 			
@@ -921,7 +920,7 @@ public partial class Car42 : MonoBehaviour
 			if (puedoConducir) AplicaEmpuje();
 			
 			// control del aceite
-			if (derrapaje==r)
+			if (derrapaje)
 			{
 				tiempoDerrapaje += Time.deltaTime;
 				if (tiempoDerrapaje>3)
@@ -1428,9 +1427,8 @@ public partial class Car42 : MonoBehaviour
 	public virtual void finalizaNivel34()
 	{
 		
-bool r = true;
 
-if (d.rivalLlego==r)
+if (d.rivalLlego)
 	{
 		PlayerPrefs.SetInt("camara", d.camara); //recupera resolucion
 		PlayerPrefs.Save();
@@ -1454,7 +1452,7 @@ else
 			finalizaBien();
 		}
 
-		if (finTiempo==r) 
+		if (finTiempo) 
 		{
 			PlayerPrefs.SetInt("camara", d.camara); //recupera resolucion
 			PlayerPrefs.Save();
@@ -1475,9 +1473,8 @@ else
 	public virtual void finalizaNivel35()
 	{
 		
-bool r = true;
 
-if (d.rivalLlego==r)
+if (d.rivalLlego)
 	{
 		PlayerPrefs.SetInt("camara", d.camara); //recupera resolucion
 		PlayerPrefs.Save();
@@ -1500,7 +1497,7 @@ else
 			finalizaBien();
 		}
 
-		if (finTiempo==r) 
+		if (finTiempo) 
 		{
 			PlayerPrefs.SetInt("camara", d.camara); //recupera resolucion
 			PlayerPrefs.Save();

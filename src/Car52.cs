@@ -738,7 +738,6 @@ public partial class Car52 : MonoBehaviour
 
     public virtual void FixedUpdate()
     {
-        bool num = true;
         empujando += Time.deltaTime;
         Vector3 vector = default(Vector3);
         // During an explosion the car spins about its vertical axis by anguloRot radians per step,
@@ -836,7 +835,7 @@ public partial class Car52 : MonoBehaviour
             }
         }
 
-        if (controlCLenta == num)
+        if (controlCLenta)
         {
             // Time.deltaTime is scaled here, so the 0.6 s limit is 0.6 game seconds. At timeScale
             // 0.2 that is 3 real seconds of slow motion.
@@ -857,7 +856,7 @@ public partial class Car52 : MonoBehaviour
             }
         }
 
-        if (cronoFunciona == num)
+        if (cronoFunciona)
         {
             timeStars += Time.deltaTime;
             float num6 = Time.time;
@@ -920,7 +919,7 @@ public partial class Car52 : MonoBehaviour
             }
 
             // After 3 s of derrapaje, rear sideways stiffness is restored to 40000.
-            if (derrapaje == num)
+            if (derrapaje)
             {
                 tiempoDerrapaje += Time.deltaTime;
                 if (tiempoDerrapaje > 3)
@@ -1427,8 +1426,7 @@ public partial class Car52 : MonoBehaviour
     /// </summary>
     public virtual void finalizaNivel25()
     {
-        bool flag = true;
-        if (d.rivalLlego == flag)
+        if (d.rivalLlego)
         {
             PlayerPrefs.SetInt("camara", d.camara);
             PlayerPrefs.Save();
@@ -1447,7 +1445,7 @@ public partial class Car52 : MonoBehaviour
                 finalizaBien();
             }
 
-            if (finTiempo == flag)
+            if (finTiempo)
             {
                 PlayerPrefs.SetInt("camara", d.camara);
                 PlayerPrefs.Save();
@@ -1469,8 +1467,7 @@ public partial class Car52 : MonoBehaviour
     /// </summary>
     public virtual void finalizaNivel30()
     {
-        bool flag = true;
-        if (d.rivalLlego == flag)
+        if (d.rivalLlego)
         {
             PlayerPrefs.SetInt("camara", d.camara);
             PlayerPrefs.Save();
@@ -1489,7 +1486,7 @@ public partial class Car52 : MonoBehaviour
                 finalizaBien();
             }
 
-            if (finTiempo == flag)
+            if (finTiempo)
             {
                 PlayerPrefs.SetInt("camara", d.camara);
                 PlayerPrefs.Save();

@@ -677,7 +677,6 @@ public partial class Car60 : MonoBehaviour
 
 	public virtual void FixedUpdate()
 	{
-		bool oi = true;
 		this.empujando += Time.deltaTime;
 		Vector3 a;
 		if (this.explotando)
@@ -786,7 +785,7 @@ public partial class Car60 : MonoBehaviour
 			}
 		}
 
-		if (Car60.controlCLenta == oi)
+		if (Car60.controlCLenta)
 		{
 			// In FixedUpdate, deltaTime is the scaled fixed step. So 0.6 seconds of game time at
 			// timeScale 0.2 lasts about 3 real seconds before the controls come back.
@@ -805,7 +804,7 @@ public partial class Car60 : MonoBehaviour
 			}
 		}
 
-		if (this.cronoFunciona == oi)
+		if (this.cronoFunciona)
 		{
 			this.timeStars += Time.deltaTime;
 			// The clock counts down in whole seconds of scaled time. It beeps under 6 seconds,
@@ -861,7 +860,7 @@ public partial class Car60 : MonoBehaviour
 				this.AplicaEmpuje();
 			}
 
-			if (this.derrapaje == oi)
+			if (this.derrapaje)
 			{
 				// Oil lowers rear sideways grip to 400 for 3 s, then sets it to 40000. Hitting
 				// more oil while it is active does not reset the timer.
@@ -1357,7 +1356,6 @@ public partial class Car60 : MonoBehaviour
 	//CALCULOS FINAL NIVEL 10
 	public virtual void finalizaNivel10()
 	{
-		bool r = true;
 		// The race only ends on the finish crossing after the last lap or when the clock runs
 		// out. It is won if the rival (Rival01) has not arrived first and at least 40 coins
 		// were taken. The three conditions are exclusive, so exactly one ending runs.
@@ -1372,14 +1370,14 @@ public partial class Car60 : MonoBehaviour
 			this.finalizaBien();
 		}
 
-		if (this.finTiempo == r)
+		if (this.finTiempo)
 		{
 			PlayerPrefs.SetInt("camara", d.camara); //recupera resolucion
 			PlayerPrefs.Save();
 			this.finalizaMalTiempo();
 		}
 
-		if (((d.rivalLlego == r) | (this.monedasContador < 40)) & (this.finTiempo == false))
+		if (((d.rivalLlego) | (this.monedasContador < 40)) & (this.finTiempo == false))
 		{
 			PlayerPrefs.SetInt("camara", d.camara); //recupera resolucion
 			PlayerPrefs.Save();
@@ -1390,7 +1388,6 @@ public partial class Car60 : MonoBehaviour
 	//CALCULOS FINAL NIVEL 20
 	public virtual void finalizaNivel20()
 	{
-		bool r = true;
 		// The race only ends on the finish crossing after the last lap or when the clock runs
 		// out. It is won if the rival (Rival01) has not arrived first and at least 40 coins
 		// were taken. The three conditions are exclusive, so exactly one ending runs.
@@ -1405,14 +1402,14 @@ public partial class Car60 : MonoBehaviour
 			this.finalizaBien();
 		}
 
-		if (this.finTiempo == r)
+		if (this.finTiempo)
 		{
 			PlayerPrefs.SetInt("camara", d.camara); //recupera resolucion
 			PlayerPrefs.Save();
 			this.finalizaMalTiempo();
 		}
 
-		if (((d.rivalLlego == r) | (this.monedasContador < 40)) & (this.finTiempo == false))
+		if (((d.rivalLlego) | (this.monedasContador < 40)) & (this.finTiempo == false))
 		{
 			PlayerPrefs.SetInt("camara", d.camara); //recupera resolucion
 			PlayerPrefs.Save();
@@ -1423,7 +1420,6 @@ public partial class Car60 : MonoBehaviour
 	//CALCULOS FINAL NIVEL 27
 	public virtual void finalizaNivel27()
 	{
-		bool r = true;
 		// The race only ends on the finish crossing after the last lap or when the clock runs
 		// out. It is won if the rival (Rival01) has not arrived first and at least 80 coins
 		// were taken. The three conditions are exclusive, so exactly one ending runs.
@@ -1438,14 +1434,14 @@ public partial class Car60 : MonoBehaviour
 			this.finalizaBien();
 		}
 
-		if (this.finTiempo == r)
+		if (this.finTiempo)
 		{
 			PlayerPrefs.SetInt("camara", d.camara); //recupera resolucion
 			PlayerPrefs.Save();
 			this.finalizaMalTiempo();
 		}
 
-		if (((d.rivalLlego == r) | (this.monedasContador < 80)) & (this.finTiempo == false))
+		if (((d.rivalLlego) | (this.monedasContador < 80)) & (this.finTiempo == false))
 		{
 			PlayerPrefs.SetInt("camara", d.camara); //recupera resolucion
 			PlayerPrefs.Save();
@@ -1456,7 +1452,6 @@ public partial class Car60 : MonoBehaviour
 	//CALCULOS FINAL NIVEL 31
 	public virtual void finalizaNivel31()
 	{
-		bool r = true;
 		// The race only ends on the finish crossing after the last lap or when the clock runs
 		// out. It is won if the rival (Rival01) has not arrived first and at least 80 coins
 		// were taken. The three conditions are exclusive, so exactly one ending runs.
@@ -1471,14 +1466,14 @@ public partial class Car60 : MonoBehaviour
 			this.finalizaBien();
 		}
 
-		if (this.finTiempo == r)
+		if (this.finTiempo)
 		{
 			PlayerPrefs.SetInt("camara", d.camara); //recupera resolucion
 			PlayerPrefs.Save();
 			this.finalizaMalTiempo();
 		}
 
-		if (((d.rivalLlego == r) | (this.monedasContador < 80)) & (this.finTiempo == false))
+		if (((d.rivalLlego) | (this.monedasContador < 80)) & (this.finTiempo == false))
 		{
 			PlayerPrefs.SetInt("camara", d.camara); //recupera resolucion
 			PlayerPrefs.Save();

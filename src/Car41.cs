@@ -766,13 +766,13 @@ public partial class Car41 : MonoBehaviour {
 	/// bonuses, ramps, coins, bombs, oil and the fall-out floor.
 	/// </summary>
 	public virtual void  OnTriggerEnter ( Collider disparador  ){
-		string gG = "";
-		string gT = "";
-		gG = disparador.gameObject.name;
-		gT = disparador.gameObject.tag;
+		string nombreTrigger = "";
+		string triggerTag = "";
+		nombreTrigger = disparador.gameObject.name;
+		triggerTag = disparador.gameObject.tag;
 		// Must stay before the lap increment below. If it came after, crossing the line for the
 		// last lap would finish the race on the same pass.
-		if((gG == "triggerSalida" && vuelta == totalVueltas)){
+		if((nombreTrigger == "triggerSalida" && vuelta == totalVueltas)){
 			audio.PlayOneShot(espectadores);
 			cronoFunciona = false;
 			d.juego = 0;
@@ -780,88 +780,88 @@ public partial class Car41 : MonoBehaviour {
 		};
 		// The first crossing at the start takes vuelta from 0 to 1, so totalVueltas laps need
 		// totalVueltas + 1 crossings to finish.
-		if((gG == "triggerSalida" && vuelta<totalVueltas)){
+		if((nombreTrigger == "triggerSalida" && vuelta<totalVueltas)){
 			vuelta=vuelta+1;
 			GameObject.Find("salidaT").guiText.text = d.texto28+vuelta+"/"+totalVueltas;
 		};
-		if(gG == "way01"){
+		if(nombreTrigger == "way01"){
 			normalMulti = 2.5f;
 			int tRnd = Mathf.FloorToInt(Random.Range(0, 2));
 			if(tRnd == 1){
 				audio.PlayOneShot(fxInicio);
 			};
 		};
-		if(gG == "way03"){
+		if(nombreTrigger == "way03"){
 			// Power multiplier is the base 1.6 times the turbo level, for example 1.6 times 1.2
 			// gives 1.92. The big ramp waypoints raise it to 4 or 5 and later waypoints restore
 			// it.
 			normalMulti = 1.6f*d.turbo;
 		};
 		// turbostopper leve
-		if(gG == "way39" || gG == "way79" || gG == "way94"){
+		if(nombreTrigger == "way39" || nombreTrigger == "way79" || nombreTrigger == "way94"){
 			audio.PlayOneShot(fxToma);
 		};
 		// curva mambo
-		if(gG == "way16" || gG == "way48" || gG == "way63" || gG == "way83"){
+		if(nombreTrigger == "way16" || nombreTrigger == "way48" || nombreTrigger == "way63" || nombreTrigger == "way83"){
 			audio.PlayOneShot(fxMambo);
 		};
 		// turbostopper grave
-		if(gG == "way28" || gG == "way53" || gG == "way68"){
+		if(nombreTrigger == "way28" || nombreTrigger == "way53" || nombreTrigger == "way68"){
 			audio.PlayOneShot(fxToma);
 		};
 		if(d.nivel == 32){
-		if(gG == "triggerMasTiempo1"){
+		if(nombreTrigger == "triggerMasTiempo1"){
 			crono = crono+45;
 			Destroy(disparador.gameObject);
 			audio.PlayOneShot(fxMasTiempo);
 		};
-		if(gG == "triggerMasTiempo2"){
+		if(nombreTrigger == "triggerMasTiempo2"){
 			crono = crono+40;
 			Destroy(disparador.gameObject);
 			audio.PlayOneShot(fxMasTiempo);
 		};
-		if(gG == "triggerMasTiempo3"){
+		if(nombreTrigger == "triggerMasTiempo3"){
 			crono = crono+40;
 			Destroy(disparador.gameObject);
 			audio.PlayOneShot(fxMasTiempo);
 		};
-		if(gG == "triggerMasTiempo4"){
+		if(nombreTrigger == "triggerMasTiempo4"){
 			crono = crono+40;
 			Destroy(disparador.gameObject);
 			audio.PlayOneShot(fxMasTiempo);
 		};
 		};
 		if(d.nivel == 33){
-			if(gG == "triggerMasTiempo1"){
+			if(nombreTrigger == "triggerMasTiempo1"){
 				crono = crono+40;
 				// On level 33 the time bonuses stay in place until the final lap, so each one can
 				// be taken once per lap.
 				if(vuelta == totalVueltas){Destroy(disparador.gameObject);};
 				audio.PlayOneShot(fxMasTiempo);
 			};
-			if(gG == "triggerMasTiempo2"){
+			if(nombreTrigger == "triggerMasTiempo2"){
 				crono = crono+40;
 				if(vuelta == totalVueltas){Destroy(disparador.gameObject);};
 				audio.PlayOneShot(fxMasTiempo);
 			};
-			if(gG == "triggerMasTiempo3"){
+			if(nombreTrigger == "triggerMasTiempo3"){
 				crono = crono+40;
 				if(vuelta == totalVueltas){Destroy(disparador.gameObject);};
 				audio.PlayOneShot(fxMasTiempo);
 			};
-			if(gG == "triggerMasTiempo4"){
+			if(nombreTrigger == "triggerMasTiempo4"){
 				crono = crono+40;
 				if(vuelta == totalVueltas){Destroy(disparador.gameObject);};
 				audio.PlayOneShot(fxMasTiempo);
 			};
 			// This runs after the lap increment, so vuelta already counts the new lap. Crossings
 			// that start laps 2 and later add 35 s.
-			if(gG == "triggerSalida" && cronoFunciona && vuelta > 1 && vuelta < totalVueltas+1){
+			if(nombreTrigger == "triggerSalida" && cronoFunciona && vuelta > 1 && vuelta < totalVueltas+1){
 				crono = crono+35;
 				audio.PlayOneShot(fxMasTiempo);
 			};
 		};
-		if(gG == "rampa1"){
+		if(nombreTrigger == "rampa1"){
 			// The ramp impulse resets empujando so the speed change it causes cannot fire slow
 			// motion.
 			rigidbody.AddForce(transform.forward *50000, ForceMode.Impulse);
@@ -873,7 +873,7 @@ public partial class Car41 : MonoBehaviour {
 			}
 			activaTurbos();
 		};
-		if(gG == "rampa2"){
+		if(nombreTrigger == "rampa2"){
 			rigidbody.AddForce(transform.forward *50000, ForceMode.Impulse);
 			empujando = 0;
 			int tRnd = Mathf.FloorToInt(Random.Range(0, 2));
@@ -897,7 +897,7 @@ public partial class Car41 : MonoBehaviour {
 		if(timeStars>0.8f){
 		audio.pitch = 1.0f;
 		};
-		if(gT == "moneda"){			
+		if(triggerTag == "moneda"){			
 			Transform particulitas;
 			particulitas = (Transform)Instantiate(estrellitas,disparador.gameObject.transform.position,Quaternion.identity);
 			Destroy(disparador.gameObject);
@@ -911,7 +911,7 @@ public partial class Car41 : MonoBehaviour {
 			monedasContador++;
 			GameObject.Find("textCoin").guiText.text = monedasContador+aAlcanzar;			
 		};
-		if(gT == "bomba"){
+		if(triggerTag == "bomba"){
 			explosiones++;
 			explotando  = true;
 			flipRot = flipRot*-1;
@@ -928,7 +928,7 @@ public partial class Car41 : MonoBehaviour {
 				GameObject.Find("corazon2").guiTexture.enabled = false;
 			};
 		};
-		if(gT == "aceite"){
+		if(triggerTag == "aceite"){
 			derrapaje = true;
 			audio.PlayOneShot(fxAceite);
 			// Sideways stiffness of the rear wheels drops from 40000 to 400 so the back slides.
@@ -943,7 +943,7 @@ public partial class Car41 : MonoBehaviour {
 			((WheelCollider)Rueda3.GetComponent(typeof(WheelCollider))).sidewaysFriction = auxWFC2;
 		};
 		// rampa grande
-		if(gG == "way30"){
+		if(nombreTrigger == "way30"){
 			tiempoVolcado = 5f;
 			normalMulti = 5.0f;
 			if(d.turbo < 1.1f){				
@@ -953,12 +953,12 @@ public partial class Car41 : MonoBehaviour {
 			}
 			activaTurbos();
 		};
-		if(gG == "way38" || gG == "way39"){
+		if(nombreTrigger == "way38" || nombreTrigger == "way39"){
 			tiempoVolcado = 1.5f;
 			normalMulti = 1.6f*d.turbo;
 		};
 		// rampa grande
-		if(gG == "way70"){
+		if(nombreTrigger == "way70"){
 			tiempoVolcado = 5f;
 			normalMulti = 5.0f;
 			if(d.turbo < 1.1f){				
@@ -968,12 +968,12 @@ public partial class Car41 : MonoBehaviour {
 			}
 			activaTurbos();
 		};
-		if(gG == "way78" || gG == "way79"){
+		if(nombreTrigger == "way78" || nombreTrigger == "way79"){
 			tiempoVolcado = 1.5f;
 			normalMulti = 1.6f*d.turbo;
 		};
 		// rampa grande
-		if(gG == "way88"){
+		if(nombreTrigger == "way88"){
 			tiempoVolcado = 5f;
 			normalMulti = 4.0f;
 			if(d.turbo < 1.1f){				
@@ -983,12 +983,12 @@ public partial class Car41 : MonoBehaviour {
 			}
 			activaTurbos();
 		};
-		if(gG == "way94" || gG == "way95"){
+		if(nombreTrigger == "way94" || nombreTrigger == "way95"){
 			tiempoVolcado = 1.5f;
 			normalMulti = 1.6f*d.turbo;
 		};
 		// abajo
-		if(gG == "triggerInferior"){
+		if(nombreTrigger == "triggerInferior"){
 			d.estoyJugando = true;
 			sound.Skid(false, 0);
 			Application.LoadLevel("escena41");

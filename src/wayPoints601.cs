@@ -194,7 +194,7 @@ public class wayPoints601 : MonoBehaviour
 		// Elemina cualquier velocidad
 		Transform transWaypoint= null;
 		// Moves the car two waypoints behind its target, with 11 to 13 using way11. Its rotation
-		// is set to that waypoint's. Covers punto 11 to 22.
+		// is set to that waypoint's and destino stays on the target. Covers punto 11 to 22.
 		switch (punto) {
 			case 11: transWaypoint=way11.transform; break;
 			case 12: transWaypoint=way11.transform; break;
@@ -211,7 +211,6 @@ public class wayPoints601 : MonoBehaviour
 		}
 		transform.position=transWaypoint.position;
 		transform.rotation=transWaypoint.rotation;
-		destino=GameObject.Find ("way"+punto).transform.position;
 
 		// Clears rigidbody motion after the teleport.
 		rigidbody.velocity    = Vector3.zero;

@@ -162,7 +162,6 @@ public class wayPoints603 : MonoBehaviour {
 		case 59: origen=way57.transform;break;
 		case 60: origen=way58.transform;break;
 		}
-		destino=GameObject.Find("way" + punto.ToString()).transform.position;
 		transform.position=origen.position;
 		transform.rotation=origen.rotation;
 		rigidbody.velocity=Vector3.zero;

@@ -165,7 +165,6 @@ public class wayPoints604 : MonoBehaviour {
 		case 80: origen=way78.transform;break;
 		case 81: origen=way79.transform;break;
 		}
-		destino=GameObject.Find("way" + punto.ToString()).transform.position;
 		transform.position=origen.position;
 		transform.rotation=origen.rotation;
 		rigidbody.velocity=Vector3.zero;

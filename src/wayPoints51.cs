@@ -697,9 +697,11 @@ public class wayPoints51 : MonoBehaviour
 			reinicio = way73.transform;
 			break;
 		case 76:
+			reinicio = way74.transform;
+			break;
 		case 77:
 			reinicio = way74.transform;
-			// Resetting from this leg also lowers vuelta by one before way76 is reached again.
+			// The lap way76 counted is taken back, as the car passes way76 again.
 			vuelta--;
 			break;
 		}

@@ -702,9 +702,11 @@ public class  wayPoints52 : MonoBehaviour {
 				waypoint = way73.transform;
 				break;
 			case 76:
+				waypoint = way74.transform;
+				break;
 			case 77:
 				waypoint = way74.transform;
-				// Passing way76 again after this reset can count a lap, so vuelta is lowered
+				// Passing way76 again after this reset counts the lap again, so vuelta is lowered
 				// first.
 				vuelta--;
 				break;

@@ -396,10 +396,10 @@ public class wayPoints60 : MonoBehaviour
 			case 23: transWaypoint=vay21.transform; break;
 			case 24: transWaypoint=vay22.transform; break;
 			case 25: transWaypoint=vay23.transform; break;
-			case 26: 
+			case 26: transWaypoint=vay24.transform; break;
 			case 27: 
 				transWaypoint=vay24.transform; 
-				// Resetting while heading for vay26 or vay27 also takes one from vuelta.
+				// Resetting while heading for vay27 also takes one from vuelta: vay26 counts that lap again.
 				vuelta=vuelta-1;
 			break;
 		}

@@ -30,8 +30,8 @@ public class Escena51Tests : Juego12y51
 
     /// <summary>
     /// The other endings: too few coins at the finish, a rival over the line first (its way76,
-    /// counted 30 s after its last lap), the timer running out. Each shows the lose panel, saves
-    /// no progress and goes on to publicidad.
+    /// counted 30 s after its last lap; a fall before way76 takes back no lap), the timer running
+    /// out. Each shows the lose panel, saves no progress and goes on to publicidad.
     /// </summary>
     [Theory]
     [InlineData(13, 1, 39, 0, false)]
@@ -40,7 +40,8 @@ public class Escena51Tests : Juego12y51
     [InlineData(19, 2, 60, 2, false)]
     [InlineData(13, 1, 40, 0, true)]
     [InlineData(19, 2, 60, 0, true)]
-    public void PierdeElNivel(int n, int vueltas, int monedas, int pasosRival, bool tiempo)
+    [InlineData(19, 2, 60, 2, false, true)]
+    public void PierdeElNivel(int n, int vueltas, int monedas, int pasosRival, bool tiempo, bool rivalCae = false)
     {
         Nivel(n);
         Carrera();
@@ -51,6 +52,7 @@ public class Escena51Tests : Juego12y51
             // the first crossing of the line and the ten checkpoints in order add 130 s
             Ordenes("enter triggerSalida");
             for (int i = 1; i <= 10; i++) Ordenes("enter triggerMasTiempo" + i.ToString("00"));
+            if (rivalCae) Ordenes("enter way75 - Rival01", "enter triggerInferior - Rival01");
             for (int i = 0; i < pasosRival; i++) Ordenes("frames 920", "enter way76 - Rival01");
             Assert.Equal(pasosRival > 0, d.rivalLlego);
             for (int i = 0; i < vueltas; i++) Ordenes("enter way68", "enter triggerSalida");

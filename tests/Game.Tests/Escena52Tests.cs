@@ -24,6 +24,8 @@ public class Escena52Tests : Juego32y52
     [InlineData(30, "monedas 59;vueltas 2;enter triggerSalida", false)]
     [InlineData(25, "enter triggerMasTiempo01;enter triggerMasTiempo02;frames 800;enter way76 - Rival01;monedas 40;vueltas 1;enter triggerSalida", false)]
     [InlineData(30, "monedas 60;vueltas 1;enter triggerSalida;frames 900", true)]
+    // the rival falls before way76 and still ends its two laps first
+    [InlineData(30, "enter triggerMasTiempo01;enter triggerMasTiempo02;enter triggerMasTiempo03;enter triggerMasTiempo04;enter triggerMasTiempo05;enter way75 - Rival01;enter triggerInferior - Rival01;frames 800;enter way76 - Rival01;frames 920;enter way76 - Rival01;monedas 60;vueltas 2;enter triggerSalida", false)]
     public void FaltanMonedasOVueltasLlegaAntesUnRivalOSeAcabaElTiempoYSePierde(int nivel, string ordenes, bool tiempo)
     {
         Perdido(nivel, ordenes, tiempo);

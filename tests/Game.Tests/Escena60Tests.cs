@@ -61,18 +61,20 @@ public class Escena60Tests : Juego
     }
 
     /// <summary>Short of coins at the line, the rival home first (one vay26 pass per lap, 30 s
-    /// apart), the clock at zero.</summary>
+    /// apart; a fall before vay26 takes back no lap), the clock at zero.</summary>
     [Theory]
     [InlineData(10, 1, 39, 0, false)]
     [InlineData(10, 1, 40, 1, false)]
     [InlineData(27, 3, 80, 3, false)]
     [InlineData(10, 0, 0, 0, true)]
-    public void Derrotas(int n, int vueltas, int monedas, int vueltasRival, bool tiempo)
+    [InlineData(10, 1, 40, 1, false, true)]
+    public void Derrotas(int n, int vueltas, int monedas, int vueltasRival, bool tiempo, bool rivalCae = false)
     {
         Nivel(n);
         Ordenes("tap", "frames 40");
         Ordenes(Vueltas(vueltas));
         Monedas(monedas);
+        if (rivalCae) Ordenes("enter vay25 - Rival01", "enter triggerInferior - Rival01");
         for (int i = 0; i < vueltasRival; i++) Ordenes("frames 930", "enter vay26 - Rival01");
         Ordenes(tiempo ? "frames 800" : "enter triggerSalida");
         HastaPanel();
